@@ -1,0 +1,794 @@
+using App.Configuration;
+using App.Converters;
+using App.Options;
+using App.Reports.Formatting;
+using App.Reports.Grouping;
+using App.Reports.Translation;
+using Bindings;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+
+namespace App.Reports
+{
+	internal static partial class ReportLayouts
+	{
+		/// <summary>
+		/// There is no fallback for an unknown name. Callers that may pass a name not in
+		/// SheetBuilders should check HasSheet first.
+		/// </summary>
+		public static FormatRule GetSheet(string name)
+		{
+			return SheetBuilders[name];
+		}
+
+		/// <summary>
+		/// Returns SheetBuilders as it is, without copying it. Callers enumerate the same entries
+		/// that GetSheet and HasSheet look up.
+		/// </summary>
+		public static IEnumerable<KeyValuePair<string, FormatRule>> GetAllSheets()
+		{
+			return SheetBuilders;
+		}
+
+		/// <summary>
+		/// Use this as the guard before GetSheet when a sheet name comes from outside this class.
+		/// </summary>
+		public static bool HasSheet(string name)
+		{
+			return SheetBuilders.ContainsKey(name);
+		}
+
+		/// <summary>
+		/// A visible sheet with no legend and no rows.
+		/// </summary>
+		private static FormatRule CreateBlankSheet()
+		{
+			FormatRule rule = new FormatRule();
+			rule.SetVisible(true);
+			return rule;
+		}
+
+		/// <summary>
+		/// Cover page. It has no legend and never calls hmtV4Z or auj, unlike the data sheets.
+		/// Every row holds a single cell, and the rows are laid out in the order of the aus calls
+		/// below.
+		/// </summary>
+		private static FormatRule BuildSummarySheet2()
+		{
+			FormatRule rule = new FormatRule();
+			rule.SetVisible(true);
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithFontStyle(StyleExtensions.WithIndent(TextStyle.CreateWithLayout(ResourceStrings.ResourceText004, Alignment.Qh1YcZQh1YcZ), 200), FontStyle.Bold)
+			});
+			// The version line comes from AssemblyInfo.FormatVersion applied to a resource string,
+			// so the shown version follows the running assembly rather than the resource text
+			// alone.
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithFontStyle(StyleExtensions.WithIndent(TextStyle.CreateWithLayout(AssemblyInfo.FormatVersion(ResourceStrings.ResourceText014), Alignment.KHd1LZKHd1LZ), 80), FontStyle.Bold)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateCountFive()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithFormat(StyleExtensions.WithFontStyle(StyleExtensions.WithIndent(TextStyle.CreateWithLayout(Messages2.glj(), Alignment.a7hZBZa7hZBZ), 120), FontStyle.Bold), Messages2.glk())
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateCountFive()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWithLayout(AssemblyInfo.Copyright(), (Alignment)1)
+			});
+			return rule;
+		}
+
+		/// <summary>
+		/// Detail sheet. Each row is one aus or aut call, with cells running left to right. The
+		/// blocks introduced by a wrapped heading each make up one section.
+		/// </summary>
+		private static FormatRule BuildDetailSheet()
+		{
+			FormatRule rule = new FormatRule();
+			rule.SetLegend(new SeriesLegend(Messages2.gkl(), null, null, null, null));
+			// The data sheets all open with this same hmtV4Z and auj pair. The score sheets add
+			// zgxNc, aul and F6yMo after it.
+			rule.GetRules().hmtV4Z((Rank)1);
+			rule.GetRules().auj(new int?(0));
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gkm()),
+				StyleExtensions.WithFormat(TextStyle.CreateDefault(FieldId.YByQcZYByQcZ), Messages2.fvz())
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gkn()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gko()),
+				TextStyle.CreateBound(FieldId.Bbr7sBbr7s, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gkp()),
+				StyleExtensions.WithTitle(TextStyle.CreateSpanned((FieldId)3), Messages2.gax())
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			// This heading row has six cells. The three rows below and the grouped row after them
+			// each have one label cell plus five bound cells, so they line up under these
+			// headings. Adding or removing a column means changing all five rows together.
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateHeading(Messages2.gkq()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.gkr()), Alignment.IZkiPZIZkiPZ), Messages2.gks()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.ә()), Alignment.IZkiPZIZkiPZ), Messages2.gkt()),
+				TextStyle.CreateHeading(Messages2.gba()),
+				TextStyle.CreateHeading(Messages2.gku()),
+				TextStyle.CreateHeading(Messages2.gkv())
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjs()),
+				TextStyle.CreateBound((FieldId)4, (CodeKind)3),
+				TextStyle.CreateBound((FieldId)8, CodeKind.Code13),
+				TextStyle.CreateBound((FieldId)14, (CodeKind)3),
+				TextStyle.CreateBound(FieldId.cuRCjZcuRCjZ, (CodeKind)3),
+				TextStyle.CreateBound((FieldId)22, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjt()),
+				TextStyle.CreateBound((FieldId)5, (CodeKind)3),
+				TextStyle.CreateBound(FieldId.xjDFGxjDFG, (CodeKind)14),
+				TextStyle.CreateBound((FieldId)15, (CodeKind)3),
+				TextStyle.CreateBound(FieldId.QIYGyZQIYGyZ, (CodeKind)3),
+				TextStyle.CreateBound(FieldId.J2i7ZZJ2i7ZZ, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gju()),
+				TextStyle.CreateBound((FieldId)6, (CodeKind)3),
+				TextStyle.CreateBound((FieldId)10, (CodeKind)15),
+				TextStyle.CreateBound((FieldId)16, (CodeKind)3),
+				TextStyle.CreateBound(FieldId.GLgPAGLgPA, (CodeKind)3),
+				TextStyle.CreateBound(FieldId.qZIvaqZIva, (CodeKind)3)
+			});
+			// A grouped row keyed on the m5Xhbm5Xhb field through a CellReference. Its cells keep
+			// the six-column shape of the heading row above. Its last three values are given value
+			// type (Alignment)13, which the rows above do not use.
+			rule.GetRules().aut(new CellSequence[]
+			{
+				new CellSequence(new CellReference(FieldId.m5Xhbm5Xhb, null, null), new TextStyle[]
+				{
+					TextStyle.CreateGrayBold(Messages2.gkw()),
+					TextStyle.CreateBound(FieldId.iMWpRiMWpR, (CodeKind)3),
+					TextStyle.CreateBound(FieldId.ZKn7MZKn7M, (CodeKind)16),
+					StyleExtensions.WithValueType(TextStyle.CreateBound((FieldId)17, (CodeKind)3), (Alignment)13),
+					StyleExtensions.WithValueType(TextStyle.CreateBound((FieldId)21, (CodeKind)3), (Alignment)13),
+					StyleExtensions.WithValueType(TextStyle.CreateBound(FieldId.ZuHyNZuHyN, (CodeKind)3), (Alignment)13)
+				})
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gcc()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gkx()),
+				TextStyle.CreateBound((FieldId)26, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gky()),
+				TextStyle.CreateBound((FieldId)27, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gkz()),
+				TextStyle.CreateBound(FieldId.HtMrqZHtMrqZ, (CodeKind)17)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gla()))
+			});
+			// This lone row in the section reuses the section heading text as its label.
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gla()),
+				TextStyle.CreateBound((FieldId)29, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gba()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.glb()),
+				StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.fkWIvZfkWIvZ), Messages2.gax())
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gbd()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.fjk()),
+				TextStyle.CreateBound((FieldId)31, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gba()),
+				TextStyle.CreateBound((FieldId)32, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjk()),
+				TextStyle.CreateBound((FieldId)33, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.glc()),
+				StyleExtensions.WithTitle(StyleExtensions.WithWrapMode(TextStyle.CreateSpanned(FieldId.eeRPPeeRPP), CodeKind.Code19), Messages2.gau())
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gld()),
+				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.b3WDJZb3WDJZ), Messages2.gau()), DisplayStrings.labelText04, Alignment.ywpo1Zywpo1Z)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			// This section and the two that follow use the same three labels (gdx, glf, glg) in
+			// the same order. They differ only in the fields bound to them, so a change to one
+			// block normally belongs in all three.
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gle()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gdx()),
+				TextStyle.CreateBound(FieldId.l2Su1Zl2Su1Z, CodeKind.Code18)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.glf()),
+				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.P3f0DZP3f0DZ), Messages2.gau()), DisplayStrings.labelText04, Alignment.ywpo1Zywpo1Z)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.glg()),
+				TextStyle.CreateBound((FieldId)38, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.glh()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gdx()),
+				TextStyle.CreateBound((FieldId)39, CodeKind.Code18)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.glf()),
+				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned((FieldId)40), Messages2.gau()), DisplayStrings.labelText04, Alignment.ywpo1Zywpo1Z)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.glg()),
+				TextStyle.CreateBound((FieldId)41, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gli()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gdx()),
+				TextStyle.CreateBound(FieldId.V9mcJZV9mcJZ, CodeKind.Code18)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.glf()),
+				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned((FieldId)43), Messages2.gau()), DisplayStrings.labelText04, Alignment.ywpo1Zywpo1Z)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.glg()),
+				TextStyle.CreateBound(FieldId.R43gKR43gK, (CodeKind)3)
+			});
+			return rule;
+		}
+
+		/// <summary>
+		/// Index sheet. It has a fixed set of labelled rows, then one numbered row per column
+		/// number in the ColumnSet range, then a closing single-row section.
+		/// </summary>
+		private static FormatRule BuildIndexSheet()
+		{
+			FormatRule rule = new FormatRule();
+			rule.SetLegend(new SeriesLegend(Messages2.gjv(), null, null, null, null));
+			rule.GetRules().hmtV4Z((Rank)1);
+			rule.GetRules().auj(new int?(0));
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithFormat(TextStyle.CreateGrayBold(Messages2.gjw()), Messages2.gco()),
+				TextStyle.CreateBound((FieldId)45, (CodeKind)27)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjx()),
+				TextStyle.CreateBound((FieldId)46, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjy()),
+				TextStyle.CreateStatus((FieldId)47)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gbd()),
+				TextStyle.CreateBound(FieldId.GQknuZGQknuZ, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gjz()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.ggn()),
+				TextStyle.CreateBound(FieldId.TTAGOZTTAGOZ, CodeKind.Code28)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gka()),
+				TextStyle.CreateBound((FieldId)50, CodeKind.Code29)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.ggv()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gkb()),
+				TextStyle.CreateBound((FieldId)51, (CodeKind)30)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gkc()),
+				TextStyle.CreateBound((FieldId)52, (CodeKind)30)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gkd()),
+				TextStyle.CreateBound((FieldId)53, (CodeKind)30)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gke()),
+				TextStyle.CreateBound(FieldId.DASe6ZDASe6Z, CodeKind.Code31)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gkf()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gca()),
+				TextStyle.CreateBound((FieldId)55, (CodeKind)24)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gcc()),
+				TextStyle.CreateBound(FieldId.hwvikhwvik, (CodeKind)25)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gkg()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gak()),
+				TextStyle.CreateBound(FieldId.nVd6bnVd6b, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gkh()),
+				TextStyle.CreateBound((FieldId)58, (CodeKind)32)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gki()),
+				TextStyle.CreateBound(FieldId.M7PBrM7PBr, (CodeKind)33)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gdx()),
+				TextStyle.CreateBound((FieldId)60, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gkj()))
+			});
+			// The upper bound is exclusive. If idphPidphP is not above PlaD1ZPlaD1Z, no numbered
+			// rows are added and the heading stands alone.
+			for (uint num = Constants2.ColumnSet.PlaD1ZPlaD1Z; num < Constants2.ColumnSet.idphPidphP; num += 1u)
+			{
+				// The label counts from 1 however the range starts: when num equals PlaD1ZPlaD1Z,
+				// num - (PlaD1ZPlaD1Z - 1) gives 1, and the next pass gives 2. The display order
+				// takes num itself, not the label number. FormattableString.Invariant keeps the
+				// number's formatting independent of the current culture.
+				rule.GetRules().aus(new TextStyle[]
+				{
+					TextStyle.CreateGrayBold(FormattableString.Invariant(FormattableStringFactory.Create(Messages2.ª(), new object[]
+					{
+						num - (Constants2.ColumnSet.PlaD1ZPlaD1Z - 1u)
+					}))),
+					StyleExtensions.WithDisplayOrder(TextStyle.CreateBound(FieldId.cXu1McXu1M, CodeKind.Code34), num)
+				});
+			}
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gkk()))
+			});
+			// As in the other single-row sections, the label repeats the section heading text.
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gkk()),
+				TextStyle.CreateBound((FieldId)62, (CodeKind)35)
+			});
+			return rule;
+		}
+
+		/// <summary>
+		/// Contact sheet. Its three-column table at the end pairs one heading row with three rows,
+		/// each holding a label plus two bound cells.
+		/// </summary>
+		private static FormatRule BuildContactSheet()
+		{
+			FormatRule rule = new FormatRule();
+			rule.SetLegend(new SeriesLegend(Messages2.gjh(), null, null, null, null));
+			rule.GetRules().hmtV4Z((Rank)1);
+			rule.GetRules().auj(new int?(0));
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gji()),
+				TextStyle.CreateBound(FieldId.Eddd7Eddd7, (CodeKind)20)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjj()),
+				TextStyle.CreateBound(FieldId.KfSrzKfSrz, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjk()),
+				TextStyle.CreateBound((FieldId)67, (CodeKind)21)
+			});
+			// A grouped row keyed on kZO5pkZO5p. It sits between ordinary rows, so the rows before
+			// and after it keep their positions.
+			rule.GetRules().aut(new CellSequence[]
+			{
+				new CellSequence(new CellReference(FieldId.kZO5pkZO5p, null, null), new TextStyle[]
+				{
+					TextStyle.CreateGrayBold(Messages2.gjl()),
+					TextStyle.CreateBound((FieldId)68, (CodeKind)22)
+				})
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjm()),
+				TextStyle.CreateBound(FieldId.kUNWrkUNWr, (CodeKind)23)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjn()),
+				TextStyle.CreateBound((FieldId)71, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			// There are three heading cells here because each row below has a label cell and two
+			// bound cells. Keep the counts equal.
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateHeading(Messages2.gjo()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.gjp()), Alignment.IZkiPZIZkiPZ), Messages2.gjq()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.gjr()), Alignment.IZkiPZIZkiPZ), Messages2.gjr())
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjs()),
+				TextStyle.CreateBound((FieldId)72, (CodeKind)26),
+				TextStyle.CreateBound((FieldId)75, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjt()),
+				TextStyle.CreateBound((FieldId)73, (CodeKind)26),
+				TextStyle.CreateBound(FieldId.GFaKBGFaKB, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gju()),
+				TextStyle.CreateBound(FieldId.p9ttgp9ttg, (CodeKind)26),
+				TextStyle.CreateBound((FieldId)77, (CodeKind)3)
+			});
+			return rule;
+		}
+
+		/// <summary>
+		/// Checklist sheet. It is made only of labelled single-value rows split into headed
+		/// sections, with no grouped rows or loops.
+		/// </summary>
+		private static FormatRule BuildChecklistSheet()
+		{
+			FormatRule rule = new FormatRule();
+			rule.SetLegend(new SeriesLegend(Messages2.gir(), null, null, null, null));
+			rule.GetRules().hmtV4Z((Rank)1);
+			rule.GetRules().auj(new int?(0));
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gis()),
+				TextStyle.CreateBound((FieldId)79, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.git()),
+				TextStyle.CreateBound((FieldId)80, CodeKind.Code39)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.giu()),
+				TextStyle.CreateBound((FieldId)81, CodeKind.Code7)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.giv()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.giw()),
+				TextStyle.CreateBound((FieldId)82, (CodeKind)42)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gix()),
+				TextStyle.CreateBound(FieldId.lbkNPlbkNP, (CodeKind)43)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.giy()),
+				TextStyle.CreateBound(FieldId.MOzwmMOzwm, (CodeKind)44)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.giz()),
+				TextStyle.CreateBound((FieldId)85, CodeKind.Code45)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gja()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjb()),
+				TextStyle.CreateBound((FieldId)86, (CodeKind)41)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjc()),
+				TextStyle.CreateBound((FieldId)87, (CodeKind)41)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateWideCount()
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gjd()))
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gje()),
+				TextStyle.CreateBound((FieldId)88, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjf()),
+				TextStyle.CreateBound((FieldId)89, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.fwa()),
+				TextStyle.CreateBound((FieldId)90, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.ggs()),
+				TextStyle.CreateBound((FieldId)91, (CodeKind)3)
+			});
+			rule.GetRules().aus(new TextStyle[]
+			{
+				TextStyle.CreateGrayBold(Messages2.gjg()),
+				TextStyle.CreateBound((FieldId)92, (CodeKind)3)
+			});
+			return rule;
+		}
+
+		/// <summary>
+		/// Score table. This sheet and BuildRankedSheet share the same layout and differ only in
+		/// the row count constant, the field pair (93/94 here, 95/96 there) and the predicate
+		/// handed to the click handler. Keep the two in step when changing the layout.
+		/// </summary>
+		private static FormatRule BuildScoreSheet()
+		{
+			FormatRule rule = new FormatRule();
+			rule.SetLegend(new SeriesLegend(Messages2.giq(), null, null, null, null));
+			rule.GetRules().hmtV4Z((Rank)1);
+			// These settings come on top of the hmtV4Z and auj pair used by every data sheet.
+			// BuildRankedSheet applies the same set in the same order.
+			rule.GetRules().zgxNc(true);
+			rule.GetRules().auj(new int?(0));
+			rule.GetRules().aul(new int?(0));
+			rule.GetRules().F6yMo(true);
+			// The header row has three cells, matching the number cell and two field cells of each
+			// row the loop adds.
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghi()), Alignment.IZkiPZIZkiPZ), Color.Olive), Messages2.ghi()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghv()), Alignment.IZkiPZIZkiPZ), Color.Gray), Messages2.gio()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.gbz()), Alignment.IZkiPZIZkiPZ), Color.Gray), Messages2.gip())
+			});
+			// This makes one row per entry, with num running from 0 up to, but not including, the
+			// ColumnSet count. A count of 0 leaves only the header row.
+			for (uint num = 0u; num < Constants2.ColumnSet.__ndb41ab8dba51dc333b75d10a; num += 1u)
+			{
+				// The visible row number is num + 1, so the first row reads 1 while its display
+				// order is 0. Both field cells use the same num, so they point at the same entry.
+				// The click handler is built on field 93, the first data column, at that same num
+				// rather than on the clicked field 94. The click therefore acts on that row's
+				// entry.
+				rule.GetRules().aus(new TextStyle[]
+				{
+					StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(FormattableString.Invariant(FormattableStringFactory.Create(Messages2.ª(), new object[]
+					{
+						num + 1u
+					}))), Alignment.IZkiPZIZkiPZ), Color.Olive),
+					StyleExtensions.WithFormat(StyleExtensions.WithWrapMode(StyleExtensions.WithDisplayOrder(TextStyle.CreateNamedFive((FieldId)93, Messages2.ghc()), num), CodeKind.Code19), Messages2.fvz()),
+					StyleExtensions.WithClickHandler(StyleExtensions.WithFormat(StyleExtensions.WithDisplayOrder(TextStyle.CreateDefault((FieldId)94), num), Messages2.fvz()), RowEventBinder.CreateRowHandler((FieldId)93, num, EmptyValuePredicates.Instance.HasNullValue))
+				});
+			}
+			return rule;
+		}
+
+		/// <summary>
+		/// Same layout as BuildScoreSheet, bound to fields 95 and 96, sized by a different
+		/// ColumnSet count, and given IsValueNull instead of HasNullValue for the click handler.
+		/// </summary>
+		private static FormatRule BuildRankedSheet()
+		{
+			FormatRule rule = new FormatRule();
+			rule.SetLegend(new SeriesLegend(Messages2.gin(), null, null, null, null));
+			rule.GetRules().hmtV4Z((Rank)1);
+			rule.GetRules().zgxNc(true);
+			rule.GetRules().auj(new int?(0));
+			rule.GetRules().aul(new int?(0));
+			rule.GetRules().F6yMo(true);
+			rule.GetRules().aus(new TextStyle[]
+			{
+				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghi()), Alignment.IZkiPZIZkiPZ), Color.Olive), Messages2.ghi()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghv()), Alignment.IZkiPZIZkiPZ), Color.Gray), Messages2.gio()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.gbz()), Alignment.IZkiPZIZkiPZ), Color.Gray), Messages2.gip())
+			});
+			// A count of 0 leaves only the header row. Labels run from 1 while display orders run
+			// from 0, as in BuildScoreSheet.
+			for (uint num = 0u; num < Constants2.ColumnSet.tak5ZZtak5ZZ; num += 1u)
+			{
+				rule.GetRules().aus(new TextStyle[]
+				{
+					StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(FormattableString.Invariant(FormattableStringFactory.Create(Messages2.ª(), new object[]
+					{
+						num + 1u
+					}))), Alignment.IZkiPZIZkiPZ), Color.Olive),
+					StyleExtensions.WithFormat(StyleExtensions.WithWrapMode(StyleExtensions.WithDisplayOrder(TextStyle.CreateNamedFive((FieldId)95, Messages2.ghc()), num), CodeKind.Code19), Messages2.fvz()),
+					StyleExtensions.WithClickHandler(StyleExtensions.WithFormat(StyleExtensions.WithDisplayOrder(TextStyle.CreateDefault((FieldId)96), num), Messages2.fvz()), RowEventBinder.CreateRowHandler((FieldId)95, num, EmptyValuePredicates.Instance.IsValueNull))
+				});
+			}
+			return rule;
+		}
+	}
+}

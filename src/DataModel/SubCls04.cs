@@ -1,0 +1,176 @@
+namespace DataModel
+{
+    using OFF9GZ;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    /// <summary>
+    /// 形式を保持する基底クラス
+    /// </summary>
+    public class DocumentBase
+    {
+        /// <summary>
+        /// Every derived object starts as Tier2 until SetFormat is called.
+        /// </summary>
+        private Tier format = Tier.Tier2;
+
+        /// <summary>
+        /// 形式を取得する
+        /// </summary>
+        /// <returns>形式</returns>
+        public Tier GetFormat()
+        {
+            return this.format;
+        }
+
+        /// <summary>
+        /// 形式を設定する
+        /// </summary>
+        /// <param name="format">形式</param>
+        public void SetFormat(Tier format)
+        {
+            this.format = format;
+        }
+    }
+
+    /// <summary>
+    /// バイト列を蓄積するクラス
+    /// </summary>
+    public class ByteBuffer : DocumentBase
+    {
+        private readonly List<byte> bytes = new List<byte>();
+
+        /// <summary>
+        /// Gets the data is appended.
+        /// </summary>
+        /// <returns>The data.</returns>
+        public IEnumerable<byte> GetBytes()
+        {
+            // Returns the live list, not a copy. Later appends are visible to the caller, and
+            // appending while the caller enumerates throws InvalidOperationException.
+            return this.bytes;
+        }
+
+        /// <summary>
+        /// Appends the specified data.
+        /// </summary>
+        /// <param name="data">The data.</param>
+        public void AppendBytes(IEnumerable<byte> data)
+        {
+            // A null argument throws ArgumentNullException. An empty sequence leaves the buffer
+            // unchanged.
+            this.bytes.AddRange(data);
+        }
+    }
+
+    /// <summary>
+    /// タグとデータを保持するクラス
+    /// </summary>
+    public class FileRecord : DocumentBase
+    {
+        private int tag;
+
+        private int count;
+
+        /// <summary>
+        /// Null until SetPayload is called, so GetPayload returns null on a new record.
+        /// </summary>
+        private byte[] payload;
+
+        /// <summary>
+        /// Gets the tag.
+        /// </summary>
+        /// <returns>The tag.</returns>
+        public int GetTag()
+        {
+            return this.tag;
+        }
+
+        /// <summary>
+        /// Sets the tag.
+        /// </summary>
+        /// <param name="tag">The tag.</param>
+        public void SetTag(int tag)
+        {
+            this.tag = tag;
+        }
+
+        /// <summary>
+        /// Gets the count.
+        /// </summary>
+        /// <returns>The count.</returns>
+        public int GetCount()
+        {
+            return this.count;
+        }
+
+        /// <summary>
+        /// Sets the count.
+        /// </summary>
+        /// <param name="count">The count.</param>
+        public void SetCount(int count)
+        {
+            this.count = count;
+        }
+
+        /// <summary>
+        /// Gets the data.
+        /// </summary>
+        /// <returns>The data.</returns>
+        public IEnumerable<byte> GetPayload()
+        {
+            return this.payload;
+        }
+
+        /// <summary>
+        /// Sets the data.
+        /// </summary>
+        /// <param name="data">Setting Data.</param>
+        public void SetPayload(IEnumerable<byte> data)
+        {
+            // ToArray copies the input, so later changes to the source do not reach the record.
+            // Null input throws ArgumentNullException.
+            this.payload = data.ToArray();
+        }
+    }
+
+    /// <summary>
+    /// 固定長のメモリ領域
+    /// </summary>
+    public class MemoryBlock : DocumentBase
+    {
+        private readonly byte[] data;
+
+        /// <summary>
+        /// Gets the data.
+        /// </summary>
+        /// <returns>The data.</returns>
+        public IEnumerable<byte> GetData()
+        {
+            // Returns the backing array itself, so changes made by SetByte show through it.
+            return this.data;
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="MemoryBlock" /> class.
+        /// </summary>
+        /// <param name="size">The size.</param>
+        public MemoryBlock(int size)
+        {
+            // All bytes start at zero. A negative size throws OverflowException.
+            this.data = new byte[size];
+        }
+
+        /// <summary>
+        /// Sets the specified value.
+        /// </summary>
+        /// <param name="address">The address.</param>
+        /// <param name="value">The value.</param>
+        public void SetByte(int address, byte value)
+        {
+            // The address must be in 0..size-1, otherwise IndexOutOfRangeException is thrown.
+            this.data[address] = value;
+        }
+    }
+
+}

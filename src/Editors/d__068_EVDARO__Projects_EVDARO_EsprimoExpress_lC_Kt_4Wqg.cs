@@ -1,0 +1,58 @@
+using System.Runtime.CompilerServices;
+using App.Reports.Grouping;
+
+namespace Editors
+{
+	/// <summary>
+	/// Values are implicit from 0, so default(EditMode) is Insert, and reordering members changes
+	/// the stored numbers.
+	/// </summary>
+	internal enum EditMode
+	{
+		Insert,
+		Overwrite,
+		Select
+	}
+
+	internal interface IEditor
+	{
+		[SpecialName]
+		string Text();
+
+		[SpecialName]
+		string Status();
+
+		[SpecialName]
+		void SetStatus(string status);
+
+		[SpecialName]
+		CellReference Cursor();
+
+		[SpecialName]
+		bool IsDirty();
+
+		[SpecialName]
+		void SetDirty(bool dirty);
+
+		[SpecialName]
+		bool IsEnabled();
+
+		[SpecialName]
+		void SetEnabled(bool enabled);
+
+		[SpecialName]
+		EditMode Mode();
+
+		[SpecialName]
+		void SetMode(EditMode mode);
+
+		/// <summary>
+		/// Overwrite is exposed both as an EditMode value and as this separate flag.
+		/// </summary>
+		[SpecialName]
+		bool IsOverwrite();
+
+		[SpecialName]
+		void SetOverwrite(bool overwrite);
+	}
+}

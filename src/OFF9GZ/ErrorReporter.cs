@@ -1,0 +1,87 @@
+using Dialogs2;
+using App.Reports;
+using App.Contracts;
+using Bindings;
+
+using System.Collections.Generic;
+
+namespace OFF9GZ
+{
+    /// <summary>
+    /// Turns a transfer outcome into an error dialog. Tier.None shows no dialog.
+    /// </summary>
+    internal static class ErrorReporter
+    {
+        /// <summary>
+        /// Every Tier passed to ShowError needs an entry. The indexer throws KeyNotFoundException
+        /// for a missing key.
+        /// </summary>
+        private static readonly IReadOnlyDictionary<Tier, string> ErrorMessages = new Dictionary<Tier, string>()
+        {
+            { Tier.None, ResourceStrings.ResourceText053 },
+            { Tier.Tier1, ResourceStrings.ResourceText054 },
+            { Tier.Tier2, ResourceStrings.ResourceText055 },
+            { Tier.Tier3, ResourceStrings.ResourceText056 },
+            { Tier.Tier4, ResourceStrings.ResourceText057 },
+            { Tier.Tier5, ResourceStrings.ResourceText058 },
+            { Tier.Tier6, ResourceStrings.ResourceText059 },
+            { Tier.Tier7, ResourceStrings.ResourceText060 },
+            { Tier.Tier8, ResourceStrings.ResourceText061 },
+            { Tier.Tier9, ResourceStrings.ResourceText062 },
+            { Tier.Tier10, ResourceStrings.ResourceText063 },
+            { Tier.Tier11, ResourceStrings.ResourceText064 },
+            { Tier.Tier12, ResourceStrings.ResourceText065 },
+            { Tier.Tier13, ResourceStrings.ResourceText066 },
+            { Tier.Tier14, ResourceStrings.ResourceText067 },
+            { Tier.Tier15, ResourceStrings.ResourceText068 },
+            { Tier.Tier16, ResourceStrings.ResourceText069 },
+            { Tier.Tier17, ResourceStrings.ResourceText070 },
+            { Tier.Tier18, ResourceStrings.ResourceText071 }
+        };
+        public static void ShowError(Tier tier, MessageBoxService messageBox)
+        {
+            // The lookup runs before the switch, so Tier.None must be present even though its text
+            // is discarded.
+            string message = ErrorMessages[tier];
+            message += Messages2.Ρ();
+            switch (tier)
+            {
+                case Tier.None:
+                    // An empty message suppresses the dialog below.
+                    message = string.Empty;
+                    break;
+                case Tier.Tier2:
+                    // Replaces the looked-up text. ResourceText055 is used as a format string
+                    // filled with a value from the print options.
+                    message = string.Format(System.Globalization.CultureInfo.InvariantCulture, ResourceStrings.ResourceText055, AppData.GetPrintOptions().crq());
+                    message += Messages2.Ρ();
+                    message += ResourceStrings.ResourceText072 + Messages2.Σ() + ResourceStrings.ResourceText073 + Messages2.Σ() + ResourceStrings.ResourceText074 + Messages2.Σ() + ResourceStrings.ResourceText075;
+                    break;
+                case Tier.Tier10:
+                    message += ResourceStrings.ResourceText072 + Messages2.Σ() + ResourceStrings.ResourceText074 + Messages2.Σ() + ResourceStrings.ResourceText075;
+                    break;
+                case Tier.Tier11:
+                case Tier.Tier12:
+                    message += ResourceStrings.ResourceText072 + Messages2.Σ() + ResourceStrings.ResourceText073 + Messages2.Σ() + ResourceStrings.ResourceText074 + Messages2.Σ() + ResourceStrings.ResourceText075 + Messages2.Σ() + ResourceStrings.ResourceText076 + Messages2.Σ() + ResourceStrings.ResourceText077;
+                    break;
+                case Tier.Tier13:
+                    message += ResourceStrings.ResourceText078 + Messages2.Σ() + ResourceStrings.ResourceText079;
+                    break;
+                case Tier.Tier14:
+                    message += ResourceStrings.ResourceText072 + Messages2.Σ() + ResourceStrings.ResourceText076 + Messages2.Σ() + ResourceStrings.ResourceText077;
+                    break;
+                // These tiers show their own text with no hint lines appended.
+                case Tier.Tier16:
+                case Tier.Tier18:
+                    break;
+                default:
+                    message += ResourceStrings.ResourceText072 + Messages2.Σ() + ResourceStrings.ResourceText073 + Messages2.Σ() + ResourceStrings.ResourceText074 + Messages2.Σ() + ResourceStrings.ResourceText075;
+                    break;
+            }
+            if (!string.IsNullOrWhiteSpace(message))
+            {
+                messageBox.Show(new MessageBoxRequest(message, ResourceStrings.ResourceText004, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error, System.Windows.Forms.MessageBoxDefaultButton.Button1));
+            }
+        }
+    }
+}

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using App.Contracts;
+using App.Core;
+using App.Printing;
+using App.Stages;
+using App.Storage;
+using Bindings;
+using Dialogs2;
+using Utilities;
+
+namespace Resources
+{
+	internal sealed class StatusSynchronizer : IDisposable
+	{
+		public CommandRegistry ViewContext()
+		{
+			return this.viewContext;
+		}
+
+		public StatusSynchronizer(CommandRegistry e, JobStateAdapter jobState)
+		{
+			this.viewContext = e;
+			this.jobState = jobState;
+			// Refresh runs on each bus message until Dispose releases this subscription.
+			this.subscriptions = new IDisposable[]
+			{
+				MessageBusHolder.Bus().rOZTZ(Messages2.flw(), new Action(this.Refresh))
+			};
+		}
+
+		public void SetResultSink(IMessageSink sink)
+		{
+			this.resultSink = sink;
+		}
+
+		public void AddItem(IViewState item)
+		{
+			this.items.Add(item);
+		}
+
+		public void SetProgress(IPrintJob job)
+		{
+			this.printJob = job;
+		}
+
+		private void Refresh()
+		{
+			string text = MessageResources.axi;
+			// The start page is zero-based, so 1 is added for display: start page 0 shows "1".
+			// With no print job the sum is null and its ToString() gives "", leaving the status
+			// blank.
+			int? pageNumber = this.printJob?.GetStartPage() + 1;
+			this.SetItemStatus(text, pageNumber.ToString() ?? "");
+			this.SetItemStatus(MessageResources.VprYVVprYV, Messages2.fqi() + this.jobState.GetPosition().ToString(CultureInfo.InvariantCulture));
+			this.SetItemVisible(MessageResources.BftetBftet, AppData.GetStartPage() == ZoomTable.Presets()[Stage.wkLgBwkLgB]);
+			this.SetItemVisible(MessageResources.BfteyBftey, AppData.GetStartPage() == ZoomTable.Presets()[Stage.sKE51sKE51]);
+			this.SetItemVisible(MessageResources.axu, AppData.GetStartPage() == ZoomTable.Presets()[Stage.IvvJdIvvJd]);
+			this.SetItemVisible(MessageResources.PGahAZPGahAZ, AppData.GetStartPage() == ZoomTable.Presets()[Stage.cBTyxcBTyx]);
+			this.SetItemVisible(MessageResources.axv, AppData.GetStartPage() == ZoomTable.Presets()[Stage.pWcrepWcre]);
+			// With no print job, null == value is false, so every range item is hidden.
+			this.SetItemVisible(MessageResources.axn, this.printJob?.GetZoomMode() == PrintRange.dPYDodPYDo);
+			this.SetItemVisible(MessageResources.axo, this.printJob?.GetZoomMode() == PrintRange.JSObJJSObJ);
+			this.SetItemVisible(MessageResources.axp, this.printJob?.GetZoomMode() == PrintRange.GpZiKGpZiK);
+			this.SetItemVisible(MessageResources.axq, this.printJob?.GetZoomMode() == PrintRange.fMjAefMjAe);
+			this.SetItemVisible(MessageResources.axr, this.printJob?.GetZoomMode() == PrintRange.yB0adyB0ad);
+			this.SetItemVisible(MessageResources.axs, this.printJob?.GetZoomMode() == PrintRange.nZfqrnZfqr);
+			this.SetItemVisible(MessageResources.kr37ykr37y, this.printJob?.GetZoomMode() == PrintRange.Custom);
+			this.SetItemVisible(MessageResources.axt, this.printJob?.GetZoomMode() == PrintRange.LLWL8LLWL8);
+			this.SetItemVisible(MessageResources.kr37wkr37w, this.printJob?.GetZoomMode() == PrintRange.Reverse);
+			// The flag is true unless the start page is 0. With no print job, null != 0 is also
+			// true, so these items become read-only.
+			this.SetItemReadOnly(MessageResources.axg, this.printJob?.GetStartPage() != 0);
+			this.SetItemReadOnly(MessageResources.axh, this.printJob?.GetStartPage() != 0);
+			// The last page index is the position minus 1: position 5 means page 4. With no print
+			// job, the items are read-only.
+			this.SetItemReadOnly(MessageResources.axj, this.printJob?.GetStartPage() != this.jobState.GetPosition() - 1);
+			this.SetItemReadOnly(MessageResources.axk, this.printJob?.GetStartPage() != this.jobState.GetPosition() - 1);
+		}
+
+		public void Submit(string message)
+		{
+			// Items are cleared before the bus message is sent. A Refresh it triggers then finds
+			// no items and changes nothing. SetResultSink must have been called first, or Post
+			// fails on null.
+			this.ClearItems();
+			this.resultSink.Post(message);
+			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+		}
+
+		private void ClearItems()
+		{
+			this.items.Clear();
+		}
+
+		private void SetItemVisible(string caption, bool value)
+		{
+			StatusSynchronizer.ItemNameMatcher matcher = new StatusSynchronizer.ItemNameMatcher();
+			matcher.ExpectedName = caption;
+			// Only the first item with a matching caption is changed. If no item matches, nothing
+			// happens.
+			IViewState item = this.items.FirstOrDefault(new Func<IViewState, bool>(matcher.MatchesName));
+			if (item != null)
+			{
+				item.SetVisible(value);
+			}
+		}
+
+		private void SetItemReadOnly(string caption, bool value)
+		{
+			StatusSynchronizer.ItemFlagMatcher matcher = new StatusSynchronizer.ItemFlagMatcher();
+			matcher.ExpectedFlag = caption;
+			IViewState item = this.items.FirstOrDefault(new Func<IViewState, bool>(matcher.MatchesFlag));
+			if (item != null)
+			{
+				item.SetReadOnly(value);
+			}
+		}
+
+		private void SetItemStatus(string caption, string value)
+		{
+			StatusSynchronizer.ItemKeyMatcher matcher = new StatusSynchronizer.ItemKeyMatcher();
+			matcher.ExpectedKey = caption;
+			IViewState item = this.items.FirstOrDefault(new Func<IViewState, bool>(matcher.MatchesKey));
+			if (item != null)
+			{
+				item.SetStatus(value);
+			}
+		}
+
+		public void Dispose()
+		{
+			SequenceExtensions.DisposeAll(this.subscriptions);
+		}
+
+		private IMessageSink resultSink;
+
+		private IPrintJob printJob;
+
+		private readonly List<IViewState> items = new List<IViewState>();
+
+		private readonly IEnumerable<IDisposable> subscriptions;
+
+		private readonly JobStateAdapter jobState;
+
+		private readonly CommandRegistry viewContext;
+
+		/// <summary>
+		/// All three matchers compare the item's Caption.
+		/// </summary>
+		private sealed class ItemNameMatcher
+		{
+			internal bool MatchesName(IViewState item)
+			{
+				return item.Caption() == this.ExpectedName;
+			}
+
+			public string ExpectedName;
+		}
+
+		private sealed class ItemFlagMatcher
+		{
+			internal bool MatchesFlag(IViewState item)
+			{
+				return item.Caption() == this.ExpectedFlag;
+			}
+
+			public string ExpectedFlag;
+		}
+
+		private sealed class ItemKeyMatcher
+		{
+			internal bool MatchesKey(IViewState item)
+			{
+				return item.Caption() == this.ExpectedKey;
+			}
+
+			public string ExpectedKey;
+		}
+	}
+}
