@@ -34,3 +34,4 @@ using System.Runtime.InteropServices;
 [assembly: AssemblyFileVersion("1.0.0.12")]
 
 [assembly: NeutralResourcesLanguage("ko-kr")]
+[assembly: InternalsVisibleTo("Tests")]

@@ -242,7 +242,7 @@ namespace App.Contracts
                 exportOptions.Load();
                 sessionState.Load();
             }
-            catch (Exception ex) when (ex is SecurityException || ex is IOException || ex is UnauthorizedAccessException || ex is SettingNotFoundException)
+            catch (Exception ex) when (ex is SecurityException || ex is IOException || ex is UnauthorizedAccessException || ex is StorageException)
             {
                 ResetAll();
             }
@@ -252,7 +252,7 @@ namespace App.Contracts
                 // the other settings.
                 folderPaths.Load();
             }
-            catch (Exception ex) when (ex is SecurityException || ex is IOException || ex is UnauthorizedAccessException || ex is SettingNotFoundException)
+            catch (Exception ex) when (ex is SecurityException || ex is IOException || ex is UnauthorizedAccessException || ex is StorageException)
             {
             }
             // This is checked after loading, so data from another version is discarded even when

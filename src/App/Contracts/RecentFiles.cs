@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Bindings;
 
 namespace App.Contracts
 {
@@ -46,7 +47,7 @@ namespace App.Contracts
         {
             if (files == null)
             {
-                throw new ArgumentNullException(KeyNames.Κ());
+                throw new ArgumentNullException(Messages2.Κ());
             }
             // Null and empty entries are dropped before the cap applies, so blanks in stored data
             // do not use up slots. For example, capacity 10 with 3 blanks among 12 entries keeps
@@ -61,7 +62,7 @@ namespace App.Contracts
         {
             if (file == null)
             {
-                throw new ArgumentNullException(KeyNames.Ҹ());
+                throw new ArgumentNullException(Messages2.Ҹ());
             }
             // Removing any earlier copy keeps each path once. The comparison is case-sensitive, so
             // paths that differ only in case stay separate.

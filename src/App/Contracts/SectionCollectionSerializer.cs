@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using App.Core;
 using Bindings;
 
 namespace App.Contracts
@@ -42,16 +43,16 @@ namespace App.Contracts
 			SectionCollection sections = new SectionCollection();
 			// Groups on the first path segment, which is the section name. Deeper segments play no
 			// part in grouping.
-			foreach (IGrouping<string, TaggedPair<string, object>> group in value?.GroupBy((KeyValuePair<RegistryItemKey, object> g) => g.Key.Segments[0], (KeyValuePair<RegistryItemKey, object> g) => new TaggedPair<string, object>(g.Key.Name, g.Value)))
+			foreach (IGrouping<string, OrderedPair<string, object>> group in value?.GroupBy((KeyValuePair<RegistryItemKey, object> g) => g.Key.Segments[0], (KeyValuePair<RegistryItemKey, object> g) => new OrderedPair<string, object>(g.Key.Name, g.Value)))
 			{
 				string key = group.Key;
 				IntMap intMap = new IntMap();
-				foreach (TaggedPair<string, object> entry in group)
+				foreach (OrderedPair<string, object> entry in group)
 				{
 					// Value names must parse as invariant integers and values must be ints, or the
 					// load throws.
-					int key2 = int.Parse(entry.Tag(), CultureInfo.InvariantCulture);
-					int value2 = (int)entry.Label();
+					int key2 = int.Parse(entry.First(), CultureInfo.InvariantCulture);
+					int value2 = (int)entry.Second();
 					intMap.Add(key2, value2);
 				}
 				sections.Add(key, intMap);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using App.Core;
 using App.Reports.Translation;
 using Bindings;
 
@@ -16,15 +17,15 @@ namespace App.Contracts
 		public SettingsBag Serialize(RecentFiles value)
 		{
 			SettingsBag regSection = new SettingsBag();
-			foreach (LabeledPair<int, string> item in value?.Select((string v, int i) => new LabeledPair<int, string>(i, v)))
+			foreach (OrderedPair<int, string> item in value?.Select((string v, int i) => new OrderedPair<int, string>(i, v)))
 			{
 				// Each item's value name is the format filled with its zero-based position, for
 				// example 0, 1, 2 for three items.
 				string key = string.Format(CultureInfo.InvariantCulture, itemKeyFormat, new object[]
 				{
-					item.Left().ToString(CultureInfo.InvariantCulture)
+					item.First().ToString(CultureInfo.InvariantCulture)
 				});
-				regSection.Set(null, key, item.Right());
+				regSection.Set(null, key, item.Second());
 			}
 			return regSection;
 		}
@@ -32,9 +33,9 @@ namespace App.Contracts
 		public RecentFiles Deserialize(SettingsBag value)
 		{
 			RecentFiles value2 = new RecentFiles(10);
-			// Every value under the key is taken in the bag's enumeration order, not sorted by the
-			// number in its name. A non-string value makes the Cast throw.
-			IEnumerable<string> values = value?.Select((KeyValuePair<RegistryItemKey, object> g) => g.Value).Cast<string>();
+			// Values are taken in the order of their names, which is the order they were written
+			// in (Mono's registry enumerates them unordered). A non-string value makes the Cast throw.
+			IEnumerable<string> values = value?.OrderBy((KeyValuePair<RegistryItemKey, object> g) => g.Key.Name, System.StringComparer.Ordinal).Select((KeyValuePair<RegistryItemKey, object> g) => g.Value).Cast<string>();
 			value2.LoadItems(values);
 			return value2;
 		}

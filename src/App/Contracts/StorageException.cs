@@ -1,0 +1,11 @@
+using System;
+
+namespace App.Contracts
+{
+	/// <summary>
+	/// A registry key or value that a setting needs is missing.
+	/// </summary>
+	public class StorageException : Exception
+	{
+	}
+}
