@@ -1,0 +1,10 @@
+namespace Constants2
+{
+    public enum Group
+    {
+        Off,
+        First,
+        Second,
+        Third,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Constants2
+{
+    public enum IndexMode
+    {
+        Plain,
+    }
+}

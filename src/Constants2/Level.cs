@@ -1,0 +1,10 @@
+namespace Constants2
+{
+    public enum Level
+    {
+        Off,
+        Low,
+        Medium,
+        High,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Constants2
+{
+    public enum Notation
+    {
+        CANCELLED,
+        DIGIT,
+        ALPHABET,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Constants2
+{
+    public enum OptionValueA
+    {
+        First,
+        Second,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Constants2
+{
+    public enum OptionValueC
+    {
+        Off,
+        Partial,
+        On,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Constants2
+{
+    public enum Stage
+    {
+        First,
+        Second,
+        Third,
+        Fourth,
+    }
+}

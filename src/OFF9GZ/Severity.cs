@@ -1,0 +1,14 @@
+namespace OFF9GZ
+{
+    /// <summary>
+    /// The job a session was started for; MapCommandToState turns it into the session's first state.
+    /// </summary>
+    internal enum Severity
+    {
+        Query,
+        Notice,
+        Warning,
+        Fatal,
+        Request
+    }
+}
