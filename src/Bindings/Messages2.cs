@@ -137,7 +137,8 @@ namespace Bindings
         public static string ConnectionFormKey() => nameof(ConnectionFormKey);
         public static string ContentPanelName() => nameof(ContentPanelName);
         public static string ConvertersArgument() => nameof(ConvertersArgument);
-        public static string CoordinateFormat() => nameof(CoordinateFormat);
+        // LatitudeValue/LongitudeValue.TryParse read degrees, minutes and letter with one character between.
+        public static string CoordinateFormat() => "{0} {1} {2}";
         public static string CoordinatePattern() => nameof(CoordinatePattern);
         public static string CopyrightWatchWord() => nameof(CopyrightWatchWord);
         public static string CountersTitle() => nameof(CountersTitle);
@@ -179,7 +180,8 @@ namespace Bindings
         public static string DischargeOnShutdownModeHint() => nameof(DischargeOnShutdownModeHint);
         public static string DisplayModeChangedTopic() => nameof(DisplayModeChangedTopic);
         public static string DocumentTitle() => nameof(DocumentTitle);
-        public static string DurationFormat() => nameof(DurationFormat);
+        // DurationConverter.Transform splits its output (sign, hours, minutes) at TimeSeparator().
+        public static string DurationFormat() => "{0}{1}:{2:00}";
         public static string EmptyCaption() => nameof(EmptyCaption);
         public static string EnabledChangedTopic() => nameof(EnabledChangedTopic);
         public static string EndEditKey() => nameof(EndEditKey);
@@ -194,7 +196,8 @@ namespace Bindings
         public static string FirstMarkHeader() => nameof(FirstMarkHeader);
         public static string FirstRangeNote() => nameof(FirstRangeNote);
         public static string FirstTablePath() => nameof(FirstTablePath);
-        public static string fiu() => nameof(fiu);
+        // ScaledIntConverter2.Transform splits the text it made on '.'.
+        public static string fiu() => ".";
         public static string fiw() => nameof(fiw);
         public static string fjc() => nameof(fjc);
         public static string fjg() => nameof(fjg);
@@ -303,7 +306,8 @@ namespace Bindings
         public static string gbd() => nameof(gbd);
         public static string gbs() => nameof(gbs);
         public static string gbx() => nameof(gbx);
-        public static string gbz() => nameof(gbz);
+        // PortPickerDialog reads it as the WMI property whose value holds the COMn name; the same text heads three report columns.
+        public static string gbz() => "Name";
         public static string gca() => nameof(gca);
         public static string gcc() => nameof(gcc);
         public static string gcd() => nameof(gcd);
@@ -666,19 +670,21 @@ namespace Bindings
         public static string gte() => nameof(gte);
         public static string gtf() => nameof(gtf);
         public static string gtg() => nameof(gtg);
-        public static string gth() => nameof(gth);
-        public static string gti() => nameof(gti);
-        public static string gtj() => nameof(gtj);
-        public static string gtk() => nameof(gtk);
-        public static string gtl() => nameof(gtl);
-        public static string gtm() => nameof(gtm);
-        public static string gtn() => nameof(gtn);
+        // gth-gtn: KeyedTextLookup.GetText joins each to Application.StartupPath with no separator (DocumentController.LoadSlot reads the preset file).
+        public static string gth() => System.IO.Path.DirectorySeparatorChar + nameof(gth);
+        public static string gti() => System.IO.Path.DirectorySeparatorChar + nameof(gti);
+        public static string gtj() => System.IO.Path.DirectorySeparatorChar + nameof(gtj);
+        public static string gtk() => System.IO.Path.DirectorySeparatorChar + nameof(gtk);
+        public static string gtl() => System.IO.Path.DirectorySeparatorChar + nameof(gtl);
+        public static string gtm() => System.IO.Path.DirectorySeparatorChar + nameof(gtm);
+        public static string gtn() => System.IO.Path.DirectorySeparatorChar + nameof(gtn);
         public static string gto() => nameof(gto);
         public static string gtp() => nameof(gtp);
         public static string gtq() => nameof(gtq);
         public static string gtr() => nameof(gtr);
         public static string gts() => nameof(gts);
-        public static string gtt() => nameof(gtt);
+        // DocumentController.OpenDocument/SaveAs set it as a file-dialog Filter, which needs a "text|pattern" pair.
+        public static string gtt() => nameof(gtt) + "|*.*";
         public static string gtu() => nameof(gtu);
         public static string gtv() => nameof(gtv);
         public static string gtw() => nameof(gtw);
@@ -739,7 +745,14 @@ namespace Bindings
         public static string gvz() => nameof(gvz);
         public static string gwa() => nameof(gwa);
         public static string gwb() => nameof(gwb);
+        public static string gwc() => nameof(gwc);
         public static string gwd() => nameof(gwd);
+        public static string gwe() => nameof(gwe);
+        public static string gwf() => nameof(gwf);
+        public static string gwg() => nameof(gwg);
+        public static string gwh() => nameof(gwh);
+        public static string gwi() => nameof(gwi);
+        public static string gwj() => nameof(gwj);
         public static string gwk() => nameof(gwk);
         public static string gwl() => nameof(gwl);
         public static string gwm() => nameof(gwm);
@@ -765,8 +778,10 @@ namespace Bindings
         public static string gxg() => nameof(gxg);
         public static string gxh() => nameof(gxh);
         public static string gxi() => nameof(gxi);
-        public static string gxj() => nameof(gxj);
-        public static string gxk() => nameof(gxk);
+        // PortPickerDialog opens it as the WMI class whose instances are the serial ports.
+        public static string gxj() => "Win32_SerialPort";
+        // PortPickerDialog strips the first three characters of each match and parses the rest as the port number.
+        public static string gxk() => "COM[0-9]+";
         public static string gxl() => nameof(gxl);
         public static string gxm() => nameof(gxm);
         public static string gxn() => nameof(gxn);
@@ -778,10 +793,12 @@ namespace Bindings
         public static string gzw() => nameof(gzw);
         public static string gzx() => nameof(gzx);
         public static string gzy() => nameof(gzy);
-        public static string ham() => nameof(ham);
+        // ShortCommandSession formats each payload byte with it for Frame.ParseHex to read back as two hex digits.
+        public static string ham() => "X2";
         public static string han() => nameof(han);
         public static string HaNvmeModel() => nameof(HaNvmeModel);
-        public static string hau() => nameof(hau);
+        // PortPickerDialog reads the port number back as the text before the first colon.
+        public static string hau() => "{0}:{1}";
         public static string hax() => nameof(hax);
         public static string hay() => nameof(hay);
         public static string hbi() => nameof(hbi);
@@ -799,11 +816,13 @@ namespace Bindings
         public static string HeaderThirdFormat() => nameof(HeaderThirdFormat);
         public static string HeaderValueFormat() => nameof(HeaderValueFormat);
         public static string HelpFileName() => nameof(HelpFileName);
-        public static string HelpPathFormat() => nameof(HelpPathFormat);
+        // MainForm.InitUi formats Application.StartupPath and HelpFileName() with it into the help file's path.
+        public static string HelpPathFormat() => "{0}" + System.IO.Path.DirectorySeparatorChar + "{1}";
         public static string HighText() => nameof(HighText);
         public static string IndexFormat() => nameof(IndexFormat);
         public static string IndexHeader() => nameof(IndexHeader);
-        public static string IntFormat() => nameof(IntFormat);
+        // IntToStringConverter shows the stored integer.
+        public static string IntFormat() => "0";
         public static string InvalidMenuItemType() => nameof(InvalidMenuItemType);
         public static string InvalidTableOperation() => nameof(InvalidTableOperation);
         public static string ItemTypeParameter() => nameof(ItemTypeParameter);
@@ -827,7 +846,8 @@ namespace Bindings
         public static string LabelText03() => nameof(LabelText03);
         public static string LabelText04() => nameof(LabelText04);
         public static string LastRangeNote() => nameof(LastRangeNote);
-        public static string LatitudeDegreesFormat() => nameof(LatitudeDegreesFormat);
+        // LatitudeValue.TryParse reads two degree digits at 0-1.
+        public static string LatitudeDegreesFormat() => "{0:00}";
         public static string LatitudeReplacement() => nameof(LatitudeReplacement);
         public static string LayoutChangedTopic() => nameof(LayoutChangedTopic);
         public static string LegendText() => nameof(LegendText);
@@ -907,7 +927,8 @@ namespace Bindings
         public static string LocalizedText51() => nameof(LocalizedText51);
         public static string LocalizedText52() => nameof(LocalizedText52);
         public static string LocalizedText53() => nameof(LocalizedText53);
-        public static string LongitudeDegreesFormat() => nameof(LongitudeDegreesFormat);
+        // LongitudeValue.TryParse reads three degree digits at 0-2.
+        public static string LongitudeDegreesFormat() => "{0:000}";
         public static string LongitudeReplacement() => nameof(LongitudeReplacement);
         public static string LowText() => nameof(LowText);
         public static string MagneticSensor() => nameof(MagneticSensor);
@@ -954,7 +975,8 @@ namespace Bindings
         public static string MenuPanelName() => nameof(MenuPanelName);
         public static string MenuVisibilityChanged() => nameof(MenuVisibilityChanged);
         public static string MinusSign() => nameof(MinusSign);
-        public static string MinutesFormat() => nameof(MinutesFormat);
+        // LatitudeValue/LongitudeValue.TryParse read seven minute characters.
+        public static string MinutesFormat() => "{0:00.0000}";
         public static string MinutesOutOfRange() => nameof(MinutesOutOfRange);
         public static string ModeA() => nameof(ModeA);
         public static string ModeB() => nameof(ModeB);
@@ -971,12 +993,14 @@ namespace Bindings
         public static string ModeText24() => nameof(ModeText24);
         public static string ModeText25() => nameof(ModeText25);
         public static string ModeText26() => nameof(ModeText26);
-        public static string ModeTextFormat() => nameof(ModeTextFormat);
+        // ModeTextConverter shows the cycle number and its suffix.
+        public static string ModeTextFormat() => "{0}{1}";
         public static string NameHeader() => nameof(NameHeader);
         public static string Normal() => nameof(Normal);
         public static string NoteFormat() => nameof(NoteFormat);
         public static string NoteHeader() => nameof(NoteHeader);
-        public static string NumberFormat() => nameof(NumberFormat);
+        // PercentageConverter and the temperature converters show the rounded number (255 gives 3.00).
+        public static string NumberFormat() => "0.00";
         public static string NumberHeader() => nameof(NumberHeader);
         public static string NumLetText() => nameof(NumLetText);
         public static string ObjectFormKey() => nameof(ObjectFormKey);
@@ -1027,7 +1051,8 @@ namespace Bindings
         public static string PositionText9() => nameof(PositionText9);
         public static string PrintingStatus() => nameof(PrintingStatus);
         public static string ProgressFormKey() => nameof(ProgressFormKey);
-        public static string QuotientRemainderFormat() => nameof(QuotientRemainderFormat);
+        // QuotientRemainderConverter.Transform splits its output on '.'.
+        public static string QuotientRemainderFormat() => "{0}.{1}";
         public static string RangeTextA() => nameof(RangeTextA);
         public static string RangeTextB() => nameof(RangeTextB);
         public static string RangeTextC() => nameof(RangeTextC);
@@ -1083,12 +1108,15 @@ namespace Bindings
         public static string SecondMarkHeader() => nameof(SecondMarkHeader);
         public static string SecondTablePath() => nameof(SecondTablePath);
         public static string SelectedValueChangedTopic() => nameof(SelectedValueChangedTopic);
-        public static string SeparatedIntFormat() => nameof(SeparatedIntFormat);
-        public static string SeparatedLongFormat() => nameof(SeparatedLongFormat);
+        // SeparatedIntConverter.Transform takes back exactly nine digits.
+        public static string SeparatedIntFormat() => "{0:000000000}";
+        // SeparatedNumberConverter.Transform takes back exactly ten digits.
+        public static string SeparatedLongFormat() => "{0:0000000000}";
         public static string SharedLabel() => nameof(SharedLabel);
         public static string ShowHelpKey() => nameof(ShowHelpKey);
         public static string ShowTopicKey() => nameof(ShowTopicKey);
-        public static string SingleValueFormat() => nameof(SingleValueFormat);
+        // ScaledIntConverter.Transform parses its output back as a plain integer.
+        public static string SingleValueFormat() => "{0}";
         public static string SleepAndChargeMode() => nameof(SleepAndChargeMode);
         public static string SleepAndChargeModeHint() => nameof(SleepAndChargeModeHint);
         public static string Spacer() => nameof(Spacer);
@@ -1160,8 +1188,11 @@ namespace Bindings
         public static string TableNameHeader() => nameof(TableNameHeader);
         public static string TableNumberFormat() => nameof(TableNumberFormat);
         public static string TableSecondHeader() => nameof(TableSecondHeader);
+        // ParameterRegistry.MapTextElements keeps only characters of this alphabet in a register's text: printable ASCII.
+        public static string TextAlphabet() => " !\"#$%&'()*+,-./0123456789:;<=>?@ABCDEFGHIJKLMNOPQRSTUVWXYZ[\\]^_`abcdefghijklmnopqrstuvwxyz{|}~";
         public static string ThirdTablePath() => nameof(ThirdTablePath);
-        public static string TimeSeparator() => nameof(TimeSeparator);
+        // DurationConverter.Transform splits DurationFormat()'s output here.
+        public static string TimeSeparator() => ":";
         public static string TitleNote1() => nameof(TitleNote1);
         public static string TitleNote2() => nameof(TitleNote2);
         public static string TitleQuote() => nameof(TitleQuote);
@@ -1183,6 +1214,8 @@ namespace Bindings
         public static string ToolbarName() => nameof(ToolbarName);
         public static string ToolbarPanelName() => nameof(ToolbarPanelName);
         public static string ToolStripName() => nameof(ToolStripName);
+        // MessageTables.CodeMessages names each guide page by the field number; the lookup window opens the file.
+        public static string TopicFileFormat() => "{0}.html";
         public static string TotalsCaption() => nameof(TotalsCaption);
         public static string TotalsFormat() => nameof(TotalsFormat);
         public static string TotalsTitle() => nameof(TotalsTitle);
@@ -1201,32 +1234,47 @@ namespace Bindings
         public static string WarningText1() => nameof(WarningText1);
         public static string WarningText2() => nameof(WarningText2);
         public static string WebVisualExpressFixVersion() => nameof(WebVisualExpressFixVersion);
-        public static string ª() => nameof(ª);
+        // ReportLayouts numbers the table rows from it (the first row reads 1).
+        public static string ª() => "{0}";
         public static string µ() => nameof(µ);
         public static string ά() => nameof(ά);
         public static string έ() => nameof(έ);
         public static string ή() => nameof(ή);
         public static string ί() => nameof(ί);
-        public static string Β() => nameof(Β);
-        public static string Γ() => nameof(Γ);
-        public static string Δ() => nameof(Δ);
-        public static string Ε() => nameof(Ε);
-        public static string Ζ() => nameof(Ζ);
-        public static string Η() => nameof(Η);
-        public static string Θ() => nameof(Θ);
+        // HexImageFile.ReadDataRecords skips the title line by the fiw() prefix.
+        public static string Β() => fiw() + nameof(Β);
+        // HexImageFile.ReadDataRecords skips the ROM-size line by the fiw() prefix.
+        public static string Γ() => fiw() + nameof(Γ);
+        // HexImageFile.SplitBytes and Frame.ParseHex read each match as one byte of two hex digits.
+        public static string Δ() => "[0-9A-Fa-f]{2}";
+        // HexImageFile passes it to Encoding.GetEncoding.
+        public static string Ε() => "utf-8";
+        // HexImageFile.ReadRecord reads a record as four hex digits of address and two of count.
+        public static string Ζ() => "{0:X4}{1:X2}";
+        // HexImageFile.ReadRecord reads two hex digits per data byte.
+        public static string Η() => "{0:X2}";
+        // HexImageFile.ReadHeader reads the header back as eight hex digits: process ID and record length.
+        public static string Θ() => "{0:X4}{1:X4}";
         public static string Κ() => nameof(Κ);
         public static string Λ() => nameof(Λ);
-        public static string Μ() => nameof(Μ);
-        public static string Ξ() => nameof(Ξ);
-        public static string Ο() => nameof(Ο);
-        public static string Π() => nameof(Π);
+        // SerialLink puts it before the port number: .NET opens only COM names, and Mono opens ./COMn.
+        public static string Μ() => "COM";
+        // BlockWriter.SendEnd takes the first character as the hex digit of one nibble.
+        public static string Ξ() => "{0:X}";
+        // BlockWriter.SendEnd: Frame.ParseHex reads it back as the two character codes.
+        public static string Ο() => "{0:X2}{1:X2}";
+        // The sessions' E0/E2/E3 payload: Frame.ParseHex reads two bytes of type and two of version; ProtocolSession checks the type's two bytes.
+        public static string Π() => "{0:X4}{1:X4}";
         public static string Ρ() => nameof(Ρ);
         public static string Σ() => nameof(Σ);
         public static string Τ() => nameof(Τ);
-        public static string Υ() => nameof(Υ);
+        // FirmwareUploader.CheckEnd compares it with the end frame: fixed first nine bytes, then the block count.
+        public static string Υ() => "{0:X11}";
         public static string Φ() => nameof(Φ);
-        public static string Χ() => nameof(Χ);
-        public static string Ψ() => nameof(Ψ);
+        // ProtocolSession.PayloadToHex: Frame.ParseHex reads the two character codes back as bytes.
+        public static string Χ() => "{0:X2}{1:X2}";
+        // ProtocolSession.BuildHeader: Frame.ParseHex reads type and version (two bytes each) and the command; the reply check reads the type's two bytes.
+        public static string Ψ() => "{0:X4}{1:X4}{2:X2}";
         public static string Ҳ() => nameof(Ҳ);
         public static string ҳ() => nameof(ҳ);
         public static string Ҹ() => nameof(Ҹ);

@@ -65,7 +65,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private bool IsStateC()
 	{
-		return SettingAccessors.GetStateB() == Constants2.ColumnSet.ActiveState;
+		return SettingAccessors.GetStateC() == Constants2.ColumnSet.ActiveState;
 	}
 
 	/// <summary>
@@ -140,7 +140,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private string GetMinText()
 	{
-		return BuildBar(SettingAccessors.GetMinValue(), LowThreshold, MaxSigned);
+		return BuildBar(PrimaryController.GetMinIndex(), LowThreshold, MaxSigned);
 	}
 
 	private int ClampToMinIndexB(int e)
@@ -150,7 +150,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private string GetMinTextB()
 	{
-		return BuildBar(SettingAccessors.GetMinValueB(), LowThreshold, MaxSigned);
+		return BuildBar(PrimaryController.GetMinIndexB(), LowThreshold, MaxSigned);
 	}
 
 	private int ClampToMinIndexC(int e)
@@ -160,7 +160,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private string GetMinTextC()
 	{
-		return BuildBar(SettingAccessors.GetMinValueC(), LowThreshold, MaxSigned);
+		return BuildBar(PrimaryController.GetMinIndexC(), LowThreshold, MaxSigned);
 	}
 
 	private int ClampToMinIndexD(int e)
@@ -170,7 +170,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private string GetMinTextD()
 	{
-		return BuildBar(SettingAccessors.GetMinValueD(), LowThreshold, MaxSigned);
+		return BuildBar(PrimaryController.GetMinIndexD(), LowThreshold, MaxSigned);
 	}
 
 	private int ClampToMinIndexE(int e)
@@ -180,7 +180,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private string GetMinTextE()
 	{
-		return BuildBar(SettingAccessors.GetMinValueE(), LowThreshold, MaxSigned);
+		return BuildBar(PrimaryController.GetMinIndexE(), LowThreshold, MaxSigned);
 	}
 
 	private int ClampToMinIndexF(int e)
@@ -190,7 +190,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private string GetMinTextF()
 	{
-		return BuildBar(SettingAccessors.GetMinValueF(), LowThreshold, MaxSigned);
+		return BuildBar(PrimaryController.GetMinIndexF(), LowThreshold, MaxSigned);
 	}
 
 	private int ClampToMinIndexG(int e)
@@ -200,7 +200,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private string GetMinTextG()
 	{
-		return BuildBar(SettingAccessors.GetMinValueG(), LowThreshold, MaxSigned);
+		return BuildBar(PrimaryController.GetMinIndexG(), LowThreshold, MaxSigned);
 	}
 
 	private int ClampToMinIndexH(int e)
@@ -210,7 +210,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private string GetMinTextH()
 	{
-		return BuildBar(SettingAccessors.GetMinValueH(), LowThreshold, MaxSigned);
+		return BuildBar(PrimaryController.GetMinIndexH(), LowThreshold, MaxSigned);
 	}
 
 	private int ClampToMinIndexI(int e)
@@ -220,7 +220,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private string GetMinTextI()
 	{
-		return BuildBar(SettingAccessors.GetMinValueI(), LowThreshold, MaxSigned);
+		return BuildBar(PrimaryController.GetMinIndexI(), LowThreshold, MaxSigned);
 	}
 
 	/// <summary>
@@ -234,7 +234,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private string GetSecondaryMinText()
 	{
-		return BuildBar(SettingAccessors.GetSecondaryMinValue(), HighThreshold, MaxUnsigned);
+		return BuildBar(PrimaryController.GetSecondaryMin(), HighThreshold, MaxUnsigned);
 	}
 
 	private int ClampToSecondaryMinB(int e)
@@ -244,7 +244,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private string GetSecondaryMinTextB()
 	{
-		return BuildBar(SettingAccessors.GetSecondaryMinValueB(), HighThreshold, MaxUnsigned);
+		return BuildBar(PrimaryController.GetSecondaryMinB(), HighThreshold, MaxUnsigned);
 	}
 
 	/// <summary>
@@ -388,7 +388,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private bool IsSpecialItem()
 	{
-		return IsSpecialItemKind(SettingAccessors.GetMode());
+		return IsSpecialItemKind(PrimaryController.GetMode());
 	}
 
 	/// <summary>
@@ -588,7 +588,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private bool IsMatchingSlot(int? e, uint @as)
 	{
-		return ContainsNullableValue(e, @as, new Func<uint, int?>(SettingAccessors.GetSlotValue));
+		return ContainsNullableValue(e, @as, new Func<uint, int?>(SettingAccessors.GetColumnValue));
 	}
 
 	/// <summary>
@@ -601,7 +601,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 		{
 			return false;
 		}
-		if (!ContainsNullableValue(e, @as, new Func<uint, int?>(SettingAccessors.GetLinkedSlotValue)))
+		if (!ContainsNullableValue(e, @as, new Func<uint, int?>(SettingAccessors.GetLinkedValue)))
 		{
 			return IsNineDigitNumber(e);
 		}
@@ -614,7 +614,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 	/// </summary>
 	private bool IsEmptySlotName(string e, uint @as)
 	{
-		if (SettingAccessors.GetLinkedSlotValue(@as).HasValue)
+		if (SettingAccessors.GetLinkedValue(@as).HasValue)
 		{
 			return string.IsNullOrEmpty(SettingAccessors.GetSlotName(@as));
 		}
@@ -1224,7 +1224,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 		{
 			return false;
 		}
-		if (!ContainsNullableValue(e, @as, new Func<uint, int?>(SettingAccessors.GetLinkedSlotValueB)))
+		if (!ContainsNullableValue(e, @as, new Func<uint, int?>(SettingAccessors.GetLinkedSlotB)))
 		{
 			return IsEightDigitNumber(e);
 		}
@@ -1233,7 +1233,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 
 	private bool IsEmptySlotNameB(string e, uint @as)
 	{
-		if (SettingAccessors.GetLinkedSlotValueB(@as).HasValue)
+		if (SettingAccessors.GetLinkedSlotB(@as).HasValue)
 		{
 			return string.IsNullOrEmpty(SettingAccessors.GetSlotNameB(@as));
 		}
@@ -1409,17 +1409,17 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
 	/// </summary>
 	private bool IsHostNotReadyA()
 	{
-		return !Source.StartupFlag().IsSet();
+		return !Source.StartupFlag().IsEnabled();
 	}
 
 	private bool IsHostNotReadyB()
 	{
-		return !Source.StartupFlag().IsSet();
+		return !Source.StartupFlag().IsEnabled();
 	}
 
 	private bool IsHostNotReadyC(uint e)
 	{
-		return !Source.StartupFlag().IsSet();
+		return !Source.StartupFlag().IsEnabled();
 	}
 
 	/// <summary>

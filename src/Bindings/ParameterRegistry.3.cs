@@ -27,30 +27,30 @@ namespace Bindings
 			context.LimitProvider = limitProvider;
 			// The shared setter is created on first use and then reused, so every group registered
 			// after that gets the same setter instance.
-			this.Register<bool>(flagField, flagGetter, DelegateCache.FlagSetter ?? (DelegateCache.FlagSetter = new Action<bool>(DelegateCache.DelegateTargets.OnFlagSet)), null, null, null, null, null, null, null, null, null, null);
-			this.RegisterIndexed<bool>(candidateField, LimitSum, new Func<uint, bool>(context.EvaluateCandidate), DelegateCache.IndexedFlagSetter ?? (DelegateCache.IndexedFlagSetter = new Action<uint, bool>(DelegateCache.DelegateTargets.OnIndexedFlagSet)), null, null, null, null, null, null, null, null, null, null);
-			this.Register<string>(labelField, new Func<string>(context.SelectLabel), DelegateCache.TextSetter ?? (DelegateCache.TextSetter = new Action<string>(DelegateCache.DelegateTargets.OnTextSet)), null, null, null, null, null, null, null, null, null, null);
-			this.RegisterIndexed<string>(codeLabelField, LimitSum, new Func<uint, string>(context.GetLabelForCode), DelegateCache.IndexedTextSetter ?? (DelegateCache.IndexedTextSetter = new Action<uint, string>(DelegateCache.DelegateTargets.OnIndexedTextSet)), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<bool>(flagField, flagGetter, DelegateCache.FlagSetter ?? (DelegateCache.FlagSetter = new Action<bool>(DelegateCache.DelegateTargets.OnFlagSet)), null, null, null, null, null, null, null, null, null, null);
+			this.AddIndexedEntries<bool>(candidateField, LimitSum, new Func<uint, bool>(context.EvaluateCandidate), DelegateCache.IndexedFlagSetter ?? (DelegateCache.IndexedFlagSetter = new Action<uint, bool>(DelegateCache.DelegateTargets.OnIndexedFlagSet)), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<string>(labelField, new Func<string>(context.SelectLabel), DelegateCache.TextSetter ?? (DelegateCache.TextSetter = new Action<string>(DelegateCache.DelegateTargets.OnTextSet)), null, null, null, null, null, null, null, null, null, null);
+			this.AddIndexedEntries<string>(codeLabelField, LimitSum, new Func<uint, string>(context.GetLabelForCode), DelegateCache.IndexedTextSetter ?? (DelegateCache.IndexedTextSetter = new Action<uint, string>(DelegateCache.DelegateTargets.OnIndexedTextSet)), null, null, null, null, null, null, null, null, null, null);
 			// The match field is the only one here that gets a value-and-index check (fourth
 			// trailing position). It also gets a per-slot check in the sixth position.
-			this.RegisterIndexed<int>(matchField, LimitSum, new Func<uint, int>(context.ClassifyMatch), DelegateCache.IndexedNumberSetter ?? (DelegateCache.IndexedNumberSetter = new Action<uint, int>(DelegateCache.DelegateTargets.OnIndexedNumberSet)), null, null, null, new Func<int, uint, bool>(context.ShouldAccept), null, new Func<uint, bool>(context.IsRangeAccepted), null, null, null, null);
+			this.AddIndexedEntries<int>(matchField, LimitSum, new Func<uint, int>(context.ClassifyMatch), DelegateCache.IndexedNumberSetter ?? (DelegateCache.IndexedNumberSetter = new Action<uint, int>(DelegateCache.DelegateTargets.OnIndexedNumberSet)), null, null, null, new Func<int, uint, bool>(context.ShouldAccept), null, new Func<uint, bool>(context.IsRangeAccepted), null, null, null, null);
 			// This passes the same delegate stored on the context, so reads of this field and the
 			// context's own checks rely on one function.
-			this.RegisterIndexed<bool>(validityField, LimitSum, context.ValidityCheck, validitySetter, null, null, null, null, null, null, null, null, null, null);
+			this.AddIndexedEntries<bool>(validityField, LimitSum, context.ValidityCheck, validitySetter, null, null, null, null, null, null, null, null, null, null);
 			// These getters are the same instances held by the context, so the context sees the
 			// same codes that these fields read.
-			this.Register<int>(primaryCodeField, context.PrimaryCodeProvider, primaryCodeSetter, null, null, null, null, null, null, null, null, null, null);
-			this.Register<int>(secondaryCodeField, context.SecondaryCodeProvider, secondaryCodeSetter, null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<int>(primaryCodeField, context.PrimaryCodeProvider, primaryCodeSetter, null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<int>(secondaryCodeField, context.SecondaryCodeProvider, secondaryCodeSetter, null, null, null, null, null, null, null, null, null, null);
 			// Each range field pairs its own per-slot condition (fifth position) with its own
 			// per-slot check (sixth position). Only the fourth range field below also supplies
 			// status text, in the last position.
-			this.RegisterIndexed<bool>(firstRangeField, LimitSum, firstRangeGetter, firstRangeSetter, null, null, null, null, new Func<uint, bool>(context.IsValidityMet), new Func<uint, bool>(context.IsRangeAcceptedCheck), null, null, null, null);
-			this.RegisterIndexed<bool>(secondRangeField, LimitSum, secondRangeGetter, secondRangeSetter, null, null, null, null, new Func<uint, bool>(context.IsValidityMetA), new Func<uint, bool>(context.IsRangeAcceptedStrict), null, null, null, null);
-			this.RegisterIndexed<bool>(thirdRangeField, LimitSum, thirdRangeGetter, thirdRangeSetter, null, null, null, null, new Func<uint, bool>(context.IsValidityMetB), new Func<uint, bool>(context.IsRangeAcceptedLoose), null, null, null, null);
-			this.RegisterIndexed<bool>(fourthRangeField, LimitSum, fourthRangeGetter, fourthRangeSetter, null, null, null, null, new Func<uint, bool>(context.IsValidOrMissing), new Func<uint, bool>(context.IsRangeAcceptedFinal), null, null, null, new Func<uint, string>(context.DescribeStatus));
+			this.AddIndexedEntries<bool>(firstRangeField, LimitSum, firstRangeGetter, firstRangeSetter, null, null, null, null, new Func<uint, bool>(context.IsValidityMet), new Func<uint, bool>(context.IsRangeAcceptedCheck), null, null, null, null);
+			this.AddIndexedEntries<bool>(secondRangeField, LimitSum, secondRangeGetter, secondRangeSetter, null, null, null, null, new Func<uint, bool>(context.IsValidityMetA), new Func<uint, bool>(context.IsRangeAcceptedStrict), null, null, null, null);
+			this.AddIndexedEntries<bool>(thirdRangeField, LimitSum, thirdRangeGetter, thirdRangeSetter, null, null, null, null, new Func<uint, bool>(context.IsValidityMetB), new Func<uint, bool>(context.IsRangeAcceptedLoose), null, null, null, null);
+			this.AddIndexedEntries<bool>(fourthRangeField, LimitSum, fourthRangeGetter, fourthRangeSetter, null, null, null, null, new Func<uint, bool>(context.IsValidOrMissing), new Func<uint, bool>(context.IsRangeAcceptedFinal), null, null, null, new Func<uint, string>(context.DescribeStatus));
 			// The formatter goes in the third trailing position, the slot used for text formatting
 			// in every string field.
-			this.RegisterIndexed<string>(textField, LimitSum, textGetter, textSetter, null, null, DelegateCache.FormatterA ?? (DelegateCache.FormatterA = new Func<string, string>(DelegateCache.DelegateTargets.FormatTextA)), null, new Func<uint, bool>(context.IsValidityMetC), new Func<uint, bool>(context.IsRangeAcceptedLast), null, null, null, null);
+			this.AddIndexedEntries<string>(textField, LimitSum, textGetter, textSetter, null, null, DelegateCache.FormatterA ?? (DelegateCache.FormatterA = new Func<string, string>(DelegateCache.DelegateTargets.FormatTextA)), null, new Func<uint, bool>(context.IsValidityMetC), new Func<uint, bool>(context.IsRangeAcceptedLast), null, null, null, null);
 		}
 
 		/// <summary>
@@ -59,36 +59,36 @@ namespace Bindings
 		/// </summary>
 		private void RegisterStatusProperties()
 		{
-			this.Register<Constants2.Sequence>(FieldId.Sequence, new Func<Constants2.Sequence>(SettingAccessors.GetSequence), new Action<Constants2.Sequence>(SettingAccessors.SetSequence), null, null, null, null, null, null, null, null, null, null);
-			this.Register<bool>(FieldId.ToggleA, new Func<bool>(SettingAccessors.GetToggleA), new Action<bool>(SettingAccessors.SetToggleA), null, null, null, null, null, null, null, null, null, null);
-			this.Register<Constants2.SettingKind>(FieldId.SettingKind, new Func<Constants2.SettingKind>(SettingAccessors.GetSettingKind), new Action<Constants2.SettingKind>(SettingAccessors.SetSettingKind), null, null, null, null, null, null, null, null, null, null);
-			this.Register<bool>(FieldId.ToggleB, new Func<bool>(SettingAccessors.GetToggleB), new Action<bool>(SettingAccessors.SetToggleB), null, null, null, null, null, null, null, null, null, null);
-			this.Register<int>(FieldId.GroupOneValue, new Func<int>(SettingAccessors.GetGroupOneValue), new Action<int>(SettingAccessors.SetGroupOneValue), null, null, null, null, null, new Func<bool>(IsGroupOneInvalid), null, null, null, null);
-			this.Register<int>(FieldId.GroupTwoValue, new Func<int>(SettingAccessors.GetGroupTwoValue), new Action<int>(SettingAccessors.SetGroupTwoValue), null, null, null, null, null, new Func<bool>(IsGroupTwoInvalid), null, null, null, null);
-			this.Register<int>(FieldId.GroupThreeValue, new Func<int>(SettingAccessors.GetGroupThreeValue), new Action<int>(SettingAccessors.SetGroupThreeValue), null, null, null, null, null, new Func<bool>(IsGroupThreeInvalid), null, null, null, null);
-			this.Register<int>(FieldId.GroupFourValue, new Func<int>(SettingAccessors.GetGroupFourValue), new Action<int>(SettingAccessors.SetGroupFourValue), null, null, null, null, null, new Func<bool>(IsGroupFourInvalid), null, null, null, null);
-			this.Register<bool>(FieldId.ToggleC, new Func<bool>(SettingAccessors.GetToggleC), new Action<bool>(SettingAccessors.SetToggleC), null, null, null, null, null, null, null, null, null, null);
-			this.Register<bool>(FieldId.ToggleD, new Func<bool>(SettingAccessors.GetToggleD), new Action<bool>(SettingAccessors.SetToggleD), null, null, null, null, null, null, null, null, null, null);
-			this.Register<bool>(FieldId.ToggleE, new Func<bool>(SettingAccessors.GetToggleE), new Action<bool>(SettingAccessors.SetToggleE), null, null, null, null, null, null, null, null, null, null);
-			this.Register<bool>(FieldId.ToggleF, new Func<bool>(SettingAccessors.GetToggleF), new Action<bool>(SettingAccessors.SetToggleF), null, null, null, null, null, null, null, null, null, null);
-			this.Register<bool>(FieldId.ToggleG, new Func<bool>(SettingAccessors.GetToggleG), new Action<bool>(SettingAccessors.SetToggleG), null, null, null, null, null, null, null, null, null, null);
-			this.Register<bool>(FieldId.ToggleH, new Func<bool>(SettingAccessors.GetToggleH), new Action<bool>(SettingAccessors.SetToggleH), null, null, null, null, null, null, null, null, null, null);
-			this.Register<bool>(FieldId.ToggleI, new Func<bool>(SettingAccessors.GetToggleI), new Action<bool>(SettingAccessors.SetToggleI), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<Constants2.Sequence>(FieldId.Sequence, new Func<Constants2.Sequence>(SettingAccessors.GetSequence), new Action<Constants2.Sequence>(SettingAccessors.SetSequence), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<bool>(FieldId.ToggleA, new Func<bool>(SettingAccessors.GetToggleA), new Action<bool>(SettingAccessors.SetToggleA), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<Constants2.SettingKind>(FieldId.SettingKind, new Func<Constants2.SettingKind>(SettingAccessors.GetSettingKind), new Action<Constants2.SettingKind>(SettingAccessors.SetSettingKind), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<bool>(FieldId.ToggleB, new Func<bool>(SettingAccessors.GetToggleB), new Action<bool>(SettingAccessors.SetToggleB), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<int>(FieldId.GroupOneValue, new Func<int>(SettingAccessors.GetGroupOneValue), new Action<int>(SettingAccessors.SetGroupOneValue), null, null, null, null, null, new Func<bool>(IsGroupOneInvalid), null, null, null, null);
+			this.AddEntry<int>(FieldId.GroupTwoValue, new Func<int>(SettingAccessors.GetGroupTwoValue), new Action<int>(SettingAccessors.SetGroupTwoValue), null, null, null, null, null, new Func<bool>(IsGroupTwoInvalid), null, null, null, null);
+			this.AddEntry<int>(FieldId.GroupThreeValue, new Func<int>(SettingAccessors.GetGroupThreeValue), new Action<int>(SettingAccessors.SetGroupThreeValue), null, null, null, null, null, new Func<bool>(IsGroupThreeInvalid), null, null, null, null);
+			this.AddEntry<int>(FieldId.GroupFourValue, new Func<int>(SettingAccessors.GetGroupFourValue), new Action<int>(SettingAccessors.SetGroupFourValue), null, null, null, null, null, new Func<bool>(IsGroupFourInvalid), null, null, null, null);
+			this.AddEntry<bool>(FieldId.ToggleC, new Func<bool>(SettingAccessors.GetToggleC), new Action<bool>(SettingAccessors.SetToggleC), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<bool>(FieldId.ToggleD, new Func<bool>(SettingAccessors.GetToggleD), new Action<bool>(SettingAccessors.SetToggleD), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<bool>(FieldId.ToggleE, new Func<bool>(SettingAccessors.GetToggleE), new Action<bool>(SettingAccessors.SetToggleE), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<bool>(FieldId.ToggleF, new Func<bool>(SettingAccessors.GetToggleF), new Action<bool>(SettingAccessors.SetToggleF), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<bool>(FieldId.ToggleG, new Func<bool>(SettingAccessors.GetToggleG), new Action<bool>(SettingAccessors.SetToggleG), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<bool>(FieldId.ToggleH, new Func<bool>(SettingAccessors.GetToggleH), new Action<bool>(SettingAccessors.SetToggleH), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<bool>(FieldId.ToggleI, new Func<bool>(SettingAccessors.GetToggleI), new Action<bool>(SettingAccessors.SetToggleI), null, null, null, null, null, null, null, null, null, null);
 		}
 
 		/// <summary>
-		/// Registers per-slot settings. The four flags take their slot count from AXR9HAXR9H.
+		/// Registers per-slot settings. The four flags take their slot count from MaskLow.
 		/// SlotText takes its count from MaskHigh, so its index range may differ from the flags.
 		/// </summary>
 		private void RegisterIndexedProperties()
 		{
 			// SlotFlagB is the only flag with a second per-slot check. The others supply only the
 			// fifth-position check.
-			this.RegisterIndexed<bool>(FieldId.SlotFlagA, this.AXR9HAXR9H, new Func<uint, bool>(SettingAccessors.GetSlotFlagA), new Action<uint, bool>(SettingAccessors.SetSlotFlagA), null, null, null, null, new Func<uint, bool>(IsSlotSixteenB), null, null, null, null, null);
-			this.RegisterIndexed<bool>(FieldId.SlotFlagB, this.AXR9HAXR9H, new Func<uint, bool>(SettingAccessors.GetSlotFlagB), new Action<uint, bool>(SettingAccessors.SetSlotFlagB), null, null, null, null, new Func<uint, bool>(IsSlotSixteenC), new Func<uint, bool>(IsSlotAllowedB), null, null, null, null);
-			this.RegisterIndexed<bool>(FieldId.SlotFlagC, this.AXR9HAXR9H, new Func<uint, bool>(SettingAccessors.GetSlotFlagC), new Action<uint, bool>(SettingAccessors.SetSlotFlagC), null, null, null, null, new Func<uint, bool>(IsSlotReservedB), null, null, null, null, null);
-			this.RegisterIndexed<bool>(FieldId.SlotFlagD, this.AXR9HAXR9H, new Func<uint, bool>(SettingAccessors.GetSlotFlagD), new Action<uint, bool>(SettingAccessors.SetSlotFlagD), null, null, null, null, new Func<uint, bool>(IsSlotOutOfRangeB), null, null, null, null, null);
-			this.RegisterIndexed<string>(FieldId.SlotText, this.MaskHigh, new Func<uint, string>(SettingAccessors.GetSlotText), new Action<uint, string>(SettingAccessors.SetSlotText), null, null, DelegateCache.FormatterB ?? (DelegateCache.FormatterB = new Func<string, string>(DelegateCache.DelegateTargets.FormatTextB)), null, new Func<uint, bool>(IsSlotReservedOffsetB), null, null, null, null, null);
+			this.AddIndexedEntries<bool>(FieldId.SlotFlagA, this.MaskLow, new Func<uint, bool>(SettingAccessors.GetSlotFlagA), new Action<uint, bool>(SettingAccessors.SetSlotFlagA), null, null, null, null, new Func<uint, bool>(IsSlotSixteenB), null, null, null, null, null);
+			this.AddIndexedEntries<bool>(FieldId.SlotFlagB, this.MaskLow, new Func<uint, bool>(SettingAccessors.GetSlotFlagB), new Action<uint, bool>(SettingAccessors.SetSlotFlagB), null, null, null, null, new Func<uint, bool>(IsSlotSixteenC), new Func<uint, bool>(IsSlotAllowedB), null, null, null, null);
+			this.AddIndexedEntries<bool>(FieldId.SlotFlagC, this.MaskLow, new Func<uint, bool>(SettingAccessors.GetSlotFlagC), new Action<uint, bool>(SettingAccessors.SetSlotFlagC), null, null, null, null, new Func<uint, bool>(IsSlotReservedB), null, null, null, null, null);
+			this.AddIndexedEntries<bool>(FieldId.SlotFlagD, this.MaskLow, new Func<uint, bool>(SettingAccessors.GetSlotFlagD), new Action<uint, bool>(SettingAccessors.SetSlotFlagD), null, null, null, null, new Func<uint, bool>(IsSlotOutOfRangeB), null, null, null, null, null);
+			this.AddIndexedEntries<string>(FieldId.SlotText, this.MaskHigh, new Func<uint, string>(SettingAccessors.GetSlotText), new Action<uint, string>(SettingAccessors.SetSlotText), null, null, DelegateCache.FormatterB ?? (DelegateCache.FormatterB = new Func<string, string>(DelegateCache.DelegateTargets.FormatTextB)), null, new Func<uint, bool>(IsSlotReservedOffsetB), null, null, null, null, null);
 		}
 
 		/// <summary>
@@ -97,17 +97,17 @@ namespace Bindings
 		/// </summary>
 		private void RegisterNullableProperties()
 		{
-			this.RegisterIndexed<int?>(FieldId.ColumnValue, Constants2.ColumnSet.ColumnCount, new Func<uint, int?>(SettingAccessors.GetColumnValue), new Action<uint, int?>(SettingAccessors.SetColumnValue), null, null, null, new Func<int?, uint, bool>(IsMatchingSlot), null, null, null, null, null, null);
+			this.AddIndexedEntries<int?>(FieldId.ColumnValue, Constants2.ColumnSet.ColumnCount, new Func<uint, int?>(SettingAccessors.GetColumnValue), new Action<uint, int?>(SettingAccessors.SetColumnValue), null, null, null, new Func<int?, uint, bool>(IsMatchingSlot), null, null, null, null, null, null);
 		}
 
 		private void RegisterNullableAndTextProperties()
 		{
 			// LinkedValue and SlotName share LinkedColumnCount, so both cover the same index
 			// range. Changing that count changes both fields.
-			this.RegisterIndexed<int?>(FieldId.LinkedValue, Constants2.ColumnSet.LinkedColumnCount, new Func<uint, int?>(SettingAccessors.GetLinkedValue), new Action<uint, int?>(SettingAccessors.SetLinkedValue), null, null, null, new Func<int?, uint, bool>(IsMatchingSlotOrLinked), null, null, null, null, null, null);
+			this.AddIndexedEntries<int?>(FieldId.LinkedValue, Constants2.ColumnSet.LinkedColumnCount, new Func<uint, int?>(SettingAccessors.GetLinkedValue), new Action<uint, int?>(SettingAccessors.SetLinkedValue), null, null, null, new Func<int?, uint, bool>(IsMatchingSlotOrLinked), null, null, null, null, null, null);
 			// The slot name gets both a formatter and a value-and-index check. IsEmptySlotName
 			// sees the text together with its slot index.
-			this.RegisterIndexed<string>(FieldId.SlotName, Constants2.ColumnSet.LinkedColumnCount, new Func<uint, string>(SettingAccessors.GetSlotName), new Action<uint, string>(SettingAccessors.SetSlotName), null, null, DelegateCache.FormatterC ?? (DelegateCache.FormatterC = new Func<string, string>(DelegateCache.DelegateTargets.FormatTextC)), new Func<string, uint, bool>(IsEmptySlotName), null, null, null, null, null, null);
+			this.AddIndexedEntries<string>(FieldId.SlotName, Constants2.ColumnSet.LinkedColumnCount, new Func<uint, string>(SettingAccessors.GetSlotName), new Action<uint, string>(SettingAccessors.SetSlotName), null, null, DelegateCache.FormatterC ?? (DelegateCache.FormatterC = new Func<string, string>(DelegateCache.DelegateTargets.FormatTextC)), new Func<string, uint, bool>(IsEmptySlotName), null, null, null, null, null, null);
 		}
 	}
 }

@@ -54,6 +54,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
         MaxUnsigned = 255;
         Entries = new Dictionary<FieldId, IReadOnlyList<ISessionState>>();
         PrimaryController = new RegisterSource();
+        SettingAccessors = new SettingAccessors(PrimaryController);
         SecondaryController = new DeviceInfo();
         Source = source;
         InitializeState();
@@ -107,12 +108,12 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
         PrimaryController.Reset();
     }
 
-    public void SetLevel(ParameterRegistry other, ICommandChannel channel, bool enabled, int kind)
+    public void SetLevel(ParameterRegistry other, IxnsD channel, bool enabled, int kind)
     {
         PrimaryController.ApplyLevel(other.PrimaryController, channel, enabled, (ColumnKind)kind);
     }
 
-    public void SendCommand(ICommandChannel channel, bool force)
+    public void SendCommand(IxnsD channel, bool force)
     {
         PrimaryController.SendCommand(channel, force);
     }

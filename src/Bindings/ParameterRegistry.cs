@@ -57,6 +57,9 @@ namespace Bindings
         private readonly int MaxUnsigned;
         private readonly Dictionary<FieldId, IReadOnlyList<ISessionState>> Entries;
         private readonly StartupPrompt Source;
+        private readonly Constants2.RegisterSource PrimaryController;
+        private readonly DeviceInfo SecondaryController;
+        private readonly SettingAccessors SettingAccessors;
         private bool IsLoaded;
 
         /// <summary>
@@ -146,51 +149,51 @@ namespace Bindings
         /// </summary>
         private void RegisterEntries()
         {
-            RegisterEntry<int>(FieldId.CurrentLevel, GetCurrentLevel, SetCurrentLevel, null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.CurrentLevel, GetCurrentLevel, SetCurrentLevel, null, null, null, null, null, null, null, null, null, null);
             // CurrentValue uses the eighth and ninth slots for its forward and backward search.
             // The MinIndex entries use those same slots for stepping.
-            RegisterEntry<int>(FieldId.CurrentValue, ReadCurrentValue, StoreCurrentValue, null, null, null, null, null, null, null, FindNextCandidate, FindPreviousCandidate, null);
+            AddEntry<int>(FieldId.CurrentValue, ReadCurrentValue, StoreCurrentValue, null, null, null, null, null, null, null, FindNextCandidate, FindPreviousCandidate, null);
             // The ?? assignment creates the handler delegate once and stores it in DelegateCache.
             // Later registrations reuse that instance instead of allocating a new one.
-            RegisterEntry<string>(FieldId.ErrorMessage, BuildErrorMessage, DelegateCache.OnNameChanged ?? (DelegateCache.OnNameChanged = DelegateCache.DelegateTargets.OnNameChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<bool>(FieldId.NotReadyA, IsNotReadyA, DelegateCache.OnNotReadyAChanged ?? (DelegateCache.OnNotReadyAChanged = DelegateCache.DelegateTargets.OnNotReadyAChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<bool>(FieldId.NotReadyB, IsNotReadyB, DelegateCache.OnNotReadyBChanged ?? (DelegateCache.OnNotReadyBChanged = DelegateCache.DelegateTargets.OnNotReadyBChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<bool>(FieldId.NotReadyC, IsNotReadyC, DelegateCache.OnNotReadyCChanged ?? (DelegateCache.OnNotReadyCChanged = DelegateCache.DelegateTargets.OnNotReadyCChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<bool>(FieldId.StateA, IsStateA, DelegateCache.OnStateAChanged ?? (DelegateCache.OnStateAChanged = DelegateCache.DelegateTargets.OnStateAChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<bool>(FieldId.StateB, IsStateB, DelegateCache.OnStateBChanged ?? (DelegateCache.OnStateBChanged = DelegateCache.DelegateTargets.OnStateBChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<bool>(FieldId.StateC, IsStateC, DelegateCache.OnStateCChanged ?? (DelegateCache.OnStateCChanged = DelegateCache.DelegateTargets.OnStateCChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<int>(FieldId.CounterA, GetCounterA, SetCounterA, null, null, null, null, null, IsCounterBReached, null, null, null, null);
-            RegisterEntry<int>(FieldId.CounterB, GetCounterB, SetCounterB, null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<int>(FieldId.CounterC, GetCounterC, SetCounterC, null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<int>(FieldId.CounterD, GetCounterD, SetCounterD, null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<bool>(FieldId.FlagA, GetFlagA, SetFlagA, null, null, null, null, null, null, null, null, null, null);
+            AddEntry<string>(FieldId.ErrorMessage, BuildErrorMessage, DelegateCache.OnNameChanged ?? (DelegateCache.OnNameChanged = DelegateCache.DelegateTargets.OnNameChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<bool>(FieldId.NotReadyA, IsNotReadyA, DelegateCache.OnNotReadyAChanged ?? (DelegateCache.OnNotReadyAChanged = DelegateCache.DelegateTargets.OnNotReadyAChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<bool>(FieldId.NotReadyB, IsNotReadyB, DelegateCache.OnNotReadyBChanged ?? (DelegateCache.OnNotReadyBChanged = DelegateCache.DelegateTargets.OnNotReadyBChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<bool>(FieldId.NotReadyC, IsNotReadyC, DelegateCache.OnNotReadyCChanged ?? (DelegateCache.OnNotReadyCChanged = DelegateCache.DelegateTargets.OnNotReadyCChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<bool>(FieldId.StateA, IsStateA, DelegateCache.OnStateAChanged ?? (DelegateCache.OnStateAChanged = DelegateCache.DelegateTargets.OnStateAChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<bool>(FieldId.StateB, IsStateB, DelegateCache.OnStateBChanged ?? (DelegateCache.OnStateBChanged = DelegateCache.DelegateTargets.OnStateBChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<bool>(FieldId.StateC, IsStateC, DelegateCache.OnStateCChanged ?? (DelegateCache.OnStateCChanged = DelegateCache.DelegateTargets.OnStateCChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.CounterA, GetCounterA, SetCounterA, null, null, null, null, null, IsCounterBReached, null, null, null, null);
+            AddEntry<int>(FieldId.CounterB, GetCounterB, SetCounterB, null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.CounterC, GetCounterC, SetCounterC, null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.CounterD, GetCounterD, SetCounterD, null, null, null, null, null, null, null, null, null, null);
+            AddEntry<bool>(FieldId.FlagA, GetFlagA, SetFlagA, null, null, null, null, null, null, null, null, null, null);
             // Each MinIndex entry reads and writes through PrimaryController and puts its clamp in
             // the third optional slot. It is followed by a matching MinText string entry. Adding
             // another index means adding both entries.
-            RegisterEntry<int>(FieldId.MinIndex, PrimaryController.GetMinIndex, PrimaryController.SetMinIndex, null, null, ClampToMinIndex, null, null, null, null, IncrementBounded, DecrementBounded, null);
-            RegisterEntry<string>(FieldId.MinText, GetMinText, DelegateCache.OnMinTextChanged ?? (DelegateCache.OnMinTextChanged = DelegateCache.DelegateTargets.OnMinTextChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<int>(FieldId.MinIndexB, PrimaryController.GetMinIndexB, PrimaryController.SetMinIndexB, null, null, ClampToMinIndexB, null, null, null, null, IncrementBounded, DecrementBounded, null);
-            RegisterEntry<string>(FieldId.MinTextB, GetMinTextB, DelegateCache.OnMinTextBChanged ?? (DelegateCache.OnMinTextBChanged = DelegateCache.DelegateTargets.OnMinTextBChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<int>(FieldId.MinIndexC, PrimaryController.GetMinIndexC, PrimaryController.SetMinIndexC, null, null, ClampToMinIndexC, null, null, null, null, IncrementBounded, DecrementBounded, null);
-            RegisterEntry<string>(FieldId.MinTextC, GetMinTextC, DelegateCache.OnMinTextCChanged ?? (DelegateCache.OnMinTextCChanged = DelegateCache.DelegateTargets.OnMinTextCChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<int>(FieldId.MinIndexD, PrimaryController.GetMinIndexD, PrimaryController.SetMinIndexD, null, null, ClampToMinIndexD, null, null, null, null, IncrementBounded, DecrementBounded, null);
-            RegisterEntry<string>(FieldId.MinTextD, GetMinTextD, DelegateCache.OnMinTextDChanged ?? (DelegateCache.OnMinTextDChanged = DelegateCache.DelegateTargets.OnMinTextDChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<int>(FieldId.MinIndexE, PrimaryController.GetMinIndexE, PrimaryController.SetMinIndexE, null, null, ClampToMinIndexE, null, null, null, null, IncrementBounded, DecrementBounded, null);
-            RegisterEntry<string>(FieldId.MinTextE, GetMinTextE, DelegateCache.OnMinTextEChanged ?? (DelegateCache.OnMinTextEChanged = DelegateCache.DelegateTargets.OnMinTextEChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<int>(FieldId.MinIndexF, PrimaryController.GetMinIndexF, PrimaryController.SetMinIndexF, null, null, ClampToMinIndexF, null, null, null, null, IncrementBounded, DecrementBounded, null);
-            RegisterEntry<string>(FieldId.MinTextF, GetMinTextF, DelegateCache.OnMinTextFChanged ?? (DelegateCache.OnMinTextFChanged = DelegateCache.DelegateTargets.OnMinTextFChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<int>(FieldId.MinIndexG, PrimaryController.GetMinIndexG, PrimaryController.SetMinIndexG, null, null, ClampToMinIndexG, null, null, null, null, IncrementBounded, DecrementBounded, null);
-            RegisterEntry<string>(FieldId.MinTextG, GetMinTextG, DelegateCache.OnMinTextGChanged ?? (DelegateCache.OnMinTextGChanged = DelegateCache.DelegateTargets.OnMinTextGChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<int>(FieldId.MinIndexH, PrimaryController.GetMinIndexH, PrimaryController.SetMinIndexH, null, null, ClampToMinIndexH, null, null, null, null, IncrementBounded, DecrementBounded, null);
-            RegisterEntry<string>(FieldId.MinTextH, GetMinTextH, DelegateCache.OnMinTextHChanged ?? (DelegateCache.OnMinTextHChanged = DelegateCache.DelegateTargets.OnMinTextHChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<int>(FieldId.MinIndexI, PrimaryController.GetMinIndexI, PrimaryController.SetMinIndexI, null, null, ClampToMinIndexI, null, null, null, null, IncrementBounded, DecrementBounded, null);
-            RegisterEntry<string>(FieldId.MinTextI, GetMinTextI, DelegateCache.OnMinTextIChanged ?? (DelegateCache.OnMinTextIChanged = DelegateCache.DelegateTargets.OnMinTextIChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.MinIndex, PrimaryController.GetMinIndex, PrimaryController.SetMinIndex, null, null, ClampToMinIndex, null, null, null, null, IncrementBounded, DecrementBounded, null);
+            AddEntry<string>(FieldId.MinText, GetMinText, DelegateCache.OnMinTextChanged ?? (DelegateCache.OnMinTextChanged = DelegateCache.DelegateTargets.OnMinTextChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.MinIndexB, PrimaryController.GetMinIndexB, PrimaryController.SetMinIndexB, null, null, ClampToMinIndexB, null, null, null, null, IncrementBounded, DecrementBounded, null);
+            AddEntry<string>(FieldId.MinTextB, GetMinTextB, DelegateCache.OnMinTextBChanged ?? (DelegateCache.OnMinTextBChanged = DelegateCache.DelegateTargets.OnMinTextBChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.MinIndexC, PrimaryController.GetMinIndexC, PrimaryController.SetMinIndexC, null, null, ClampToMinIndexC, null, null, null, null, IncrementBounded, DecrementBounded, null);
+            AddEntry<string>(FieldId.MinTextC, GetMinTextC, DelegateCache.OnMinTextCChanged ?? (DelegateCache.OnMinTextCChanged = DelegateCache.DelegateTargets.OnMinTextCChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.MinIndexD, PrimaryController.GetMinIndexD, PrimaryController.SetMinIndexD, null, null, ClampToMinIndexD, null, null, null, null, IncrementBounded, DecrementBounded, null);
+            AddEntry<string>(FieldId.MinTextD, GetMinTextD, DelegateCache.OnMinTextDChanged ?? (DelegateCache.OnMinTextDChanged = DelegateCache.DelegateTargets.OnMinTextDChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.MinIndexE, PrimaryController.GetMinIndexE, PrimaryController.SetMinIndexE, null, null, ClampToMinIndexE, null, null, null, null, IncrementBounded, DecrementBounded, null);
+            AddEntry<string>(FieldId.MinTextE, GetMinTextE, DelegateCache.OnMinTextEChanged ?? (DelegateCache.OnMinTextEChanged = DelegateCache.DelegateTargets.OnMinTextEChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.MinIndexF, PrimaryController.GetMinIndexF, PrimaryController.SetMinIndexF, null, null, ClampToMinIndexF, null, null, null, null, IncrementBounded, DecrementBounded, null);
+            AddEntry<string>(FieldId.MinTextF, GetMinTextF, DelegateCache.OnMinTextFChanged ?? (DelegateCache.OnMinTextFChanged = DelegateCache.DelegateTargets.OnMinTextFChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.MinIndexG, PrimaryController.GetMinIndexG, PrimaryController.SetMinIndexG, null, null, ClampToMinIndexG, null, null, null, null, IncrementBounded, DecrementBounded, null);
+            AddEntry<string>(FieldId.MinTextG, GetMinTextG, DelegateCache.OnMinTextGChanged ?? (DelegateCache.OnMinTextGChanged = DelegateCache.DelegateTargets.OnMinTextGChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.MinIndexH, PrimaryController.GetMinIndexH, PrimaryController.SetMinIndexH, null, null, ClampToMinIndexH, null, null, null, null, IncrementBounded, DecrementBounded, null);
+            AddEntry<string>(FieldId.MinTextH, GetMinTextH, DelegateCache.OnMinTextHChanged ?? (DelegateCache.OnMinTextHChanged = DelegateCache.DelegateTargets.OnMinTextHChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.MinIndexI, PrimaryController.GetMinIndexI, PrimaryController.SetMinIndexI, null, null, ClampToMinIndexI, null, null, null, null, IncrementBounded, DecrementBounded, null);
+            AddEntry<string>(FieldId.MinTextI, GetMinTextI, DelegateCache.OnMinTextIChanged ?? (DelegateCache.OnMinTextIChanged = DelegateCache.DelegateTargets.OnMinTextIChangedHandler), null, null, null, null, null, null, null, null, null, null);
             // The SecondaryMin entries step with IncrementUnsigned and DecrementFloor in the
             // eighth and ninth slots, not the bounded pair the MinIndex entries use.
-            RegisterEntry<int>(FieldId.SecondaryMin, PrimaryController.GetSecondaryMin, PrimaryController.SetSecondaryMin, null, null, ClampToSecondaryMin, null, null, null, null, IncrementUnsigned, DecrementFloor, null);
-            RegisterEntry<string>(FieldId.SecondaryMinText, GetSecondaryMinText, DelegateCache.OnSecondaryMinTextChanged ?? (DelegateCache.OnSecondaryMinTextChanged = DelegateCache.DelegateTargets.OnSecondaryMinTextChangedHandler), null, null, null, null, null, null, null, null, null, null);
-            RegisterEntry<int>(FieldId.SecondaryMinB, PrimaryController.GetSecondaryMinB, PrimaryController.SetSecondaryMinB, null, null, ClampToSecondaryMinB, null, null, null, null, IncrementUnsigned, DecrementFloor, null);
-            RegisterEntry<string>(FieldId.SecondaryMinTextB, GetSecondaryMinTextB, DelegateCache.OnSecondaryMinTextBChanged ?? (DelegateCache.OnSecondaryMinTextBChanged = DelegateCache.DelegateTargets.OnSecondaryMinTextBChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.SecondaryMin, PrimaryController.GetSecondaryMin, PrimaryController.SetSecondaryMin, null, null, ClampToSecondaryMin, null, null, null, null, IncrementUnsigned, DecrementFloor, null);
+            AddEntry<string>(FieldId.SecondaryMinText, GetSecondaryMinText, DelegateCache.OnSecondaryMinTextChanged ?? (DelegateCache.OnSecondaryMinTextChanged = DelegateCache.DelegateTargets.OnSecondaryMinTextChangedHandler), null, null, null, null, null, null, null, null, null, null);
+            AddEntry<int>(FieldId.SecondaryMinB, PrimaryController.GetSecondaryMinB, PrimaryController.SetSecondaryMinB, null, null, ClampToSecondaryMinB, null, null, null, null, IncrementUnsigned, DecrementFloor, null);
+            AddEntry<string>(FieldId.SecondaryMinTextB, GetSecondaryMinTextB, DelegateCache.OnSecondaryMinTextBChanged ?? (DelegateCache.OnSecondaryMinTextBChanged = DelegateCache.DelegateTargets.OnSecondaryMinTextBChangedHandler), null, null, null, null, null, null, null, null, null, null);
         }
     }
 }

@@ -28,6 +28,8 @@ namespace CUNCA
             new SizePair(Constants2.ColumnSet.__n4c8062b9ee6c68fe282c25ec, Constants2.ColumnSet.gNFv5gNFv5),
         };
 
+        private readonly KeyedTextLookup<Constants2.ColumnKind> dee;
+
         private readonly RegisterBank registers;
 
         private readonly StartupPrompt startupPrompt;
@@ -304,7 +306,7 @@ namespace CUNCA
             // If validation fails the update is skipped, but listeners are still notified.
             if (this.registers.ValidateRegister(ViewMode.Visible, false))
             {
-                this.registers.ApplyRegisterUpdate(ViewMode.Visible, Constants2.IxnsD.Load, this.startupPrompt.PromptFlag().cpf(), index);
+                this.registers.ApplyRegisterUpdate(ViewMode.Visible, Constants2.IxnsD.Load, this.startupPrompt.PromptFlag().IsEnabled(), index);
             }
 
             this.OnChanged(new EventArgs());
@@ -348,11 +350,11 @@ namespace CUNCA
             this.ResetDocument();
 
             // Runs after the reset, so it acts on the preset data just copied into Active.
-            this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.IxnsD.Load, this.startupPrompt.PromptFlag().cpf(), AppData.GetExportOptions().csy());
+            this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.IxnsD.Load, this.startupPrompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies());
 
-            if (!this.startupPrompt.CommandLineFlag().cpf())
+            if (!this.startupPrompt.CommandLineFlag().IsEnabled())
             {
-                this.startupPrompt.PromptFlag().cpg();
+                this.startupPrompt.PromptFlag().Disable();
             }
         }
 
@@ -404,7 +406,7 @@ namespace CUNCA
                 AppData.SetDocumentName(this.GetFolder());
                 this.SetFilePath(fileName);
 
-                AppData.GetRecentFiles().EufLW(fileName);
+                AppData.GetRecentFiles().AddToFront(fileName);
 
                 // Order matters here. Active takes the loaded data, SyncSlot may switch preset
                 // from it, and only then does ClearDirty pin the result as baseline.
@@ -413,9 +415,9 @@ namespace CUNCA
 
                 this.ClearDirty();
 
-                if (!this.startupPrompt.CommandLineFlag().cpf())
+                if (!this.startupPrompt.CommandLineFlag().IsEnabled())
                 {
-                    this.startupPrompt.PromptFlag().cpg();
+                    this.startupPrompt.PromptFlag().Disable();
                 }
 
                 this.OnChanged(new EventArgs());
@@ -490,12 +492,12 @@ namespace CUNCA
 
             // The save update is applied to Active before its bytes are read, so the file contains
             // it.
-            this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.IxnsD.Save, this.startupPrompt.PromptFlag().cpf(), AppData.GetExportOptions().csy());
+            this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.IxnsD.Save, this.startupPrompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies());
 
             var exp = new HexImageFile(Constants2.ColumnSet.oWaKyZoWaKyZ, Constants2.ColumnSet.__nb72b18e66c2691b69372e3ed, Constants2.ColumnSet.SGqfQZSGqfQZ);
             var device = this.registers.GetPrimaryRegister();
             // The title comes from the first entry of that field on the primary register.
-            exp.SetTitle((string)device.dhy(FieldId.YByQcZYByQcZ)[0].__n3900d5d3299b63b490499874());
+            exp.SetTitle((string)device.EntriesFor(FieldId.YByQcZYByQcZ)[0].GetInnerValue());
 
             var data = this.registers.ReadRegisterBytes(ViewMode.Active);
             var dureyi = exp.Save(fileName, data, Blocks);
@@ -510,7 +512,7 @@ namespace CUNCA
                 AppData.SetDocumentName(this.GetFolder());
                 this.SetFilePath(fileName);
 
-                AppData.GetRecentFiles().EufLW(fileName);
+                AppData.GetRecentFiles().AddToFront(fileName);
 
                 this.ClearDirty();
                 result = true;
@@ -529,15 +531,15 @@ namespace CUNCA
         public void SwitchSlot(int newDevice, bool trans)
         {
             // Selecting the current slot does nothing, so the preset is not reloaded.
-            if (newDevice == AppData.GetExportOptions().csy())
+            if (newDevice == AppData.GetExportOptions().GetCopies())
             {
                 return;
             }
 
             // The new slot is stored before LoadSlot reads it back. A preset that fails to load
             // ends the process.
-            AppData.GetExportOptions().IUO50Z(newDevice);
-            this.LoadSlot(AppData.GetExportOptions().csy());
+            AppData.GetExportOptions().SetCopies(newDevice);
+            this.LoadSlot(AppData.GetExportOptions().GetCopies());
 
             if (trans)
             {
@@ -545,9 +547,9 @@ namespace CUNCA
                 // asked here.
                 this.ResetDocument();
 
-                if (!this.startupPrompt.CommandLineFlag().cpf())
+                if (!this.startupPrompt.CommandLineFlag().IsEnabled())
                 {
-                    this.startupPrompt.PromptFlag().cpg();
+                    this.startupPrompt.PromptFlag().Disable();
                 }
             }
         }
@@ -565,7 +567,7 @@ namespace CUNCA
             // trans is false, so Active keeps its data.
             this.SwitchSlot(newDevice, false);
 
-            this.registers.ApplyRegisterUpdate(device, crckey, this.startupPrompt.PromptFlag().cpf(), newDevice);
+            this.registers.ApplyRegisterUpdate(device, crckey, this.startupPrompt.PromptFlag().IsEnabled(), newDevice);
         }
     }
 }

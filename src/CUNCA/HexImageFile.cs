@@ -312,8 +312,8 @@ namespace CUNCA
         {
             switch (checkEntry.Verify())
             {
-                // Verify results other than Partial and Extra count as success.
-                case CommandKind.Partial: return Priority.OutOfRange;
+                // Verify results other than Alternate and Extra count as success.
+                case CommandKind.Alternate: return Priority.OutOfRange;
                 case CommandKind.Extra: return Priority.Blocked;
                 default: return Priority.None;
             }

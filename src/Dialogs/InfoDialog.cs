@@ -9,14 +9,14 @@ using App.Reports;
 using App.Reports.Grouping;
 using Bindings;
 using Grid;
-using Hosting;
+using Pipelines;
 using OFF9GZ;
 using Properties;
 
 namespace Dialogs
 {
     /// <summary>
-    /// Modal summary dialog. It creates its own ProcessingHost and disposes it when the form is
+    /// Modal summary dialog. It creates its own PipelineHost and disposes it when the form is
     /// disposed.
     /// </summary>
     internal class InfoDialog : Form
@@ -40,14 +40,14 @@ namespace Dialogs
 
         private void Initialize(ParameterRegistry parameters, ConverterRegistry converters, RuleDictionary rules, DataStore dataStore)
         {
-            // The context is set first because the presenter is built from the host's Processor().
-            this.SetContext(new ProcessingHost(parameters, rules, converters, dataStore));
+            // The context is set first because the presenter is built from the host's Worker().
+            this.SetContext(new PipelineHost(parameters, converters, rules, dataStore));
             // The host is released from the Disposed event, not from Dispose(bool).
             this.Disposed += new EventHandler(this.OnDisposed);
-            this.sheetPresenter = new SheetPresenter(this.previewControl, this.GetContext().Processor(), converters);
+            this.sheetPresenter = new SheetPresenter(this.previewControl, this.GetContext().Worker(), converters);
             this.sheetPresenter.Load(SettingNames.SettingValue34);
             this.previewControl.UpdateGridSize();
-            MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
         protected override void Dispose(bool disposing)
@@ -87,12 +87,12 @@ namespace Dialogs
             this.previewControl.Name = Messages2.gxm();
             this.previewControl.Size = new Size(764, 433);
             this.previewControl.TabIndex = 15;
-            this.previewControl.Expanded(true);
-            this.previewControl.CaptionBackColor(SystemColors.Control);
-            this.previewControl.CaptionFont(new Font(Messages2.gxn(), 9f, FontStyle.Regular, GraphicsUnit.Point, 128));
-            this.previewControl.CaptionForeColor(SystemColors.ControlText);
-            this.previewControl.RowHeight(20f);
-            this.previewControl.CaptionText("");
+            this.previewControl.Expanded = true;
+            this.previewControl.CaptionBackColor = SystemColors.Control;
+            this.previewControl.CaptionFont = new Font(Messages2.gxn(), 9f, FontStyle.Regular, GraphicsUnit.Point, 128);
+            this.previewControl.CaptionForeColor = SystemColors.ControlText;
+            this.previewControl.RowHeight = 20f;
+            this.previewControl.CaptionText = "";
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.AutoSize = true;
@@ -113,19 +113,19 @@ namespace Dialogs
             this.GetContext().Dispose();
         }
 
-        public ProcessingHost GetContext()
+        public PipelineHost GetContext()
         {
             return this.context;
         }
 
-        public void SetContext(ProcessingHost e)
+        public void SetContext(PipelineHost e)
         {
             this.context = e;
         }
 
         private SheetPresenter sheetPresenter;
 
-        private ProcessingHost context;
+        private PipelineHost context;
 
         private IContainer components;
 

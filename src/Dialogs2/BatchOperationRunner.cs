@@ -1,11 +1,12 @@
 using System.Collections.Generic;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 using App.Converters;
 using App.Printing2;
 using App.Reports;
 using Bindings;
 using CUNCA;
-using Data;
+using App.Core;
 using Layout;
 
 namespace Dialogs2 {
@@ -44,7 +45,7 @@ namespace Dialogs2 {
     /// </summary>
     public void RunBatch(IEnumerable<string> items) {
       // Posted before printing begins, so the status is up while the previews run.
-      MessageBusHolder.Bus.Post(Messages2.PrintingStatus(), null);
+      MessageBusHolder.Bus().Publish(Messages2.RegisterUpdateKey(), null);
       var painter = new CellPainter(items, _view_model, _localize);
       // Attached for this batch alone, so every print request first shows the preview.
       _printer.AddPrepareHandler(on_prepare);
@@ -69,10 +70,14 @@ namespace Dialogs2 {
     /// </summary>
     private void on_prepare(object sender, PrintRequestEventArgs e) {
       // プレビューで印刷が選択されなければ中止
+      PrintController controller = e.GetDocument().PrintController;
       if (_preview_presenter.ShowForm(e.GetDocument()) != DialogResult.OK) {
         e.SetCancel(true);
         return;
       }
+      // Mono's preview control leaves its preview controller on the document; .NET puts the
+      // earlier one back, as this does.
+      e.GetDocument().PrintController = controller;
     }
   } // internal sealed class BatchOperationRunner { ... }
 } // namespace Dialogs2

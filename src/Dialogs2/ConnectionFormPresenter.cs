@@ -4,7 +4,7 @@ using App.Contracts;
 using App.Reports;
 using App.Reports.Translation;
 using Bindings;
-using Data;
+using App.Core;
 using Dialogs;
 
 namespace Dialogs2 {
@@ -34,9 +34,9 @@ namespace Dialogs2 {
       AboutForm form = null;
       try {
         form = new AboutForm();
-        form.SetVersion(AppData.GetFolderPaths().GetVersion());
-        form.SetDate(AppData.GetFolderPaths().GetDate());
-        form.SetCopyright(AppData.GetFolderPaths().GetCopyright());
+        form.SetVersion(AppData.GetFolderPaths().Name);
+        form.SetDate(AppData.GetFolderPaths().Path);
+        form.SetCopyright(AppData.GetFolderPaths().Label);
         form.AddKeyMatched(show_copyright_handler);
         form.AddKeyMatched(Change_DialogResult_Close_handler);
 
@@ -64,7 +64,7 @@ namespace Dialogs2 {
     private void Change_DialogResult_Close_handler(object sender, KeyMatchEventArgs e) {
       // This handler raises the flag after closing. While the flag stays raised, the close word
       // does nothing.
-      if (_view_manager.StartupFlag.IsRaised()) {
+      if (_view_manager.StartupFlag().IsEnabled()) {
         return;
       }
 
@@ -74,7 +74,7 @@ namespace Dialogs2 {
 
       AboutForm dialog = sender as AboutForm;
       dialog.Close();
-      _view_manager.StartupFlag.Raise();
+      _view_manager.StartupFlag().ApplyPredicate();
     }
 
     private void show_copyright_handler(object sender, KeyMatchEventArgs e) {
@@ -83,7 +83,7 @@ namespace Dialogs2 {
 
       _messagebox_helper.Show(
         new MessageBoxRequest(
-          AssemblyInfo.Copyright,
+          AssemblyInfo.Copyright(),
           ResourceStrings.ResourceText005, 
           MessageBoxButtons.OK, 
           MessageBoxIcon.None, 

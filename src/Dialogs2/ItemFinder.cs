@@ -42,8 +42,8 @@ namespace Dialogs2
       return
         this
           .AllItems()
-          .Where(cell => cell.Reference() is CellReference reference && reference.Key() == owner)
-          .FirstOrDefault(cell => cell.Reference() is CellReference reference && reference.ColumnIndex() == id);
+          .Where(cell => cell.Reference() is CellReference reference && reference.Key == owner)
+          .FirstOrDefault(cell => cell.Reference() is CellReference reference && reference.ColumnIndex == id);
     }
 
     /// <summary>
@@ -55,10 +55,10 @@ namespace Dialogs2
     public IGridCell[] FindAllByOwnerAndId(FieldId owner, uint id) =>
       this
         .hosts
-        .SelectMany(host => host.Children())
-        .Where(group => group.Columns().Any(cell => cell.Reference() is CellReference reference && reference.Key() == owner))
+        .SelectMany(host => host.Children)
+        .Where(group => group.Columns().Any(cell => cell.Reference() is CellReference reference && reference.Key == owner))
         .SelectMany(group => group.Columns())
-        .Where(cell => cell.Reference() is CellReference reference && reference.ColumnIndex() == id)
+        .Where(cell => cell.Reference() is CellReference reference && reference.ColumnIndex == id)
         // 配列として返す
         .ToArray();
 
@@ -96,7 +96,7 @@ namespace Dialogs2
 
     private IEnumerable<IGridCell> AllItems() =>
       this.hosts
-        .SelectMany(host => host.Children())
+        .SelectMany(host => host.Children)
         .SelectMany(group => group.Columns());
 
     private IEnumerable<IGridCell> SelectableItems() =>

@@ -26,7 +26,7 @@ namespace Dialogs2 {
     /// Passes through IsLastPage. The preview reads it to decide whether to stay open.
     /// </summary>
     public bool IsPreviewMode {
-      get { return _printer.IsLastPage; }
+      get { return _printer.IsLastPage(); }
     }
 
     public int GetLength() {

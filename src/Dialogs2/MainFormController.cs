@@ -8,7 +8,7 @@ using App.Reports;
 using App.Reports.Grouping;
 using App.Storage;
 using Bindings;
-using Data;
+using App.Core;
 using Dialogs;
 using Grid;
 using OFF9GZ;
@@ -55,7 +55,7 @@ namespace Dialogs2 {
 
       // Acts as a toggle. With no window registered it opens one, otherwise it closes the
       // registered window.
-      if (_view_manager.Owner == null) {
+      if (_view_manager.Owner() == null) {
         // 未起動なら
 
         start_form();
@@ -79,7 +79,7 @@ namespace Dialogs2 {
 
           // The host lives as long as the form and is disposed by the Disposed handler below.
           var screenView = new PipelineHost(_model, _localize, _productinfos_provider, _printer_engine);
-          var sheetPresenter = new SheetPresenter(form.ContentView, screenView.Worker, _localize);
+          var sheetPresenter = new SheetPresenter(form.ContentView, screenView.Worker(), _localize);
           sheetPresenter.Load(SettingNames.SettingValue35);
           // Clearing the owner slot on close lets the next ShowOrClose open a fresh window.
           form.FormClosed += delegate (object sender, FormClosedEventArgs e) {
@@ -87,14 +87,14 @@ namespace Dialogs2 {
             _view_manager.SetOwner(null);
 
             // 前画面に遷移時のステータスメッセージのクリア
-            MessageBusHolder.Bus.Post(Messages2.ReadyStatus(), null);
+            MessageBusHolder.Bus().Publish(Messages2.StatusClearedTopic(), null);
           };
           // Saves bounds and state on close, and the next window starts from them.
           form.FormClosed += midwindow_param_save;
 
           // ボタン処理紐づけ
           form.OkButton.Click += delegate (object sender, EventArgs e) {
-            screenView.Scheduler.Run(StatusCode.Reload, null);
+            screenView.Scheduler().Execute(StatusCode.Reload, null);
           };
           form.CancelButton.Click += delegate (object sender, EventArgs e) {
             opened.Close();
@@ -104,7 +104,7 @@ namespace Dialogs2 {
             if (e.KeyCode == Keys.F5) {
               // 画面再読込
 
-              screenView.Scheduler.Run(StatusCode.Reload, null);
+              screenView.Scheduler().Execute(StatusCode.Reload, null);
             }
           };
 
@@ -112,10 +112,10 @@ namespace Dialogs2 {
           form.Shown += delegate (object sender, EventArgs e) {
             // Loads data when the window is first shown. The OK button and F5 run the same Reload
             // to refresh.
-            screenView.Scheduler.Run(StatusCode.Reload, null);
+            screenView.Scheduler().Execute(StatusCode.Reload, null);
           };
 
-          form.Icon = Resources2.FormIcon;
+          form.Icon = Resources2.FormIcon();
           form.Text = ResourceStrings.ResourceText004;
           form.Disposed += delegate (object sender, EventArgs e) {
             screenView.Dispose();
@@ -159,7 +159,7 @@ namespace Dialogs2 {
       }
 
       void close_form() {
-        var form = _view_manager.Owner;
+        var form = _view_manager.Owner();
         // Closing fires FormClosed, which clears the owner slot and saves the bounds.
         form.Close();
       } // void close_form() { ... }

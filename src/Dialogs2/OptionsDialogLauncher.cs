@@ -21,11 +21,11 @@ namespace Dialogs2 {
     /// </summary>
     public void ShowOptions() {
       // The dialog opens with the currently saved port selected.
-      using (PortPickerDialog dialog = new PortPickerDialog(AppData.GetPrintOptions().GetPort())) {
+      using (PortPickerDialog dialog = new PortPickerDialog(AppData.GetPrintOptions().Level)) {
         dialog.ShowDialog(_owner_form);
         // The port changes only on OK. Cancelling or closing the dialog keeps the stored port.
         if (dialog.DialogResult == DialogResult.OK) {
-          AppData.GetPrintOptions().SetPort(dialog.GetSelectedPort());
+          AppData.GetPrintOptions().Level = dialog.GetSelectedPort();
         }
       }
     }

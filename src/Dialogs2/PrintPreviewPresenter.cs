@@ -4,7 +4,7 @@ using App.Converters;
 using App.Printing;
 using App.Reports;
 using Bindings;
-using Data;
+using App.Core;
 
 namespace Dialogs2 {
   /// <summary>
@@ -54,14 +54,15 @@ namespace Dialogs2 {
           // プレビュー完了で再操作の場合以外は何もしない
           // 再操作の場合発生するPrintEventHandlerに対するイベントハンドラであること
 
-          if (e.PrintAction != PrintAction.PrintToPreview) {
+          // Mono leaves PrintAction at PrintToFile; the controller tells a preview pass on both.
+          if (!((PrintDocument)sender).PrintController.IsPreview) {
             return;
           }
 
           // IsPreviewMode returns the printer's IsLastPage flag. While it is set, the preview
           // stays open and only the status is reset.
           if (_history_manager.IsPreviewMode) {
-            MessageBusHolder.Bus.Post(Messages2.ReadyStatus(), null);
+            MessageBusHolder.Bus().Publish(Messages2.StatusClearedTopic(), null);
             return;
           }
           // Otherwise the preview closes as Cancel, and BatchOperationRunner treats that as not

@@ -86,11 +86,11 @@ namespace EditingControls
         protected override void RaiseValueChanged(CellValueArgs e)
         {
             base.RaiseValueChanged(e);
-            // An entry whose ajk() is true acts as an action: the edit ends without marking the
-            // cell changed. Then the sink registered under ajm().Value is invoked with the cell's
+            // An entry whose HasKey() is true acts as an action: the edit ends without marking the
+            // cell changed. Then the sink registered under GetKey().Value is invoked with the cell's
             // value source. Any other entry marks the cell changed and ends the edit, so the value
             // is committed.
-            if (e?.IK7vqZ()?.ajk() == true)
+            if (e?.GetItem()?.HasKey() == true)
             {
                 // The changed flag is cleared before EndEdit, so ending the edit does not push the
                 // action entry into the cell.
@@ -106,10 +106,10 @@ namespace EditingControls
                 }
                 else
                 {
-                    // Requires the cell to have an action provider and ajm() to have a value.
-                    sink = cell.GetActionProvider().Get(e.IK7vqZ().ajm().Value);
+                    // Requires the cell to have an action provider and GetKey() to have a value.
+                    sink = cell.GetActionProvider().Get(e.GetItem().GetKey().Value);
                 }
-                sink?.__n637065e6b304609e0a75befd(source);
+                sink?.Execute(source);
             }
             else
             {

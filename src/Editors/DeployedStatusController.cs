@@ -76,7 +76,7 @@ namespace Editors
         private void UpdateNode(Tree.TreeNode2<IEditor> node, ConditionalRule settings)
         {
             UpdateStatus(node.GetValue());
-            UpdateEnabled(node, settings.IsApplicable());
+            UpdateEnabled(node, settings.IsApplicable);
             UpdateMode(node, GetRuleMode(node.GetValue().Text()));
         }
 
@@ -138,7 +138,7 @@ namespace Editors
 
         private EditMode GetRuleMode(string storageName)
         {
-            if (rules[storageName].HasMatchingRow())
+            if (rules[storageName].HasMatchingRow)
             {
                 return EditMode.Full;
             }

@@ -11,7 +11,14 @@ namespace Editors
 	{
 		Insert,
 		Overwrite,
-		Select
+		Select,
+		// PageStateSynchronizer's modes and the tree's overlay keys: B shows ResourceIcon01, the
+		// icon of the grid's cells that show a warning, and Full is the mode of a matching rule.
+		None = Insert,
+		Partial = Overwrite,
+		A = Overwrite,
+		Full = Select,
+		B = Select
 	}
 
 	internal interface IEditor

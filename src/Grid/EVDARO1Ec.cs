@@ -108,23 +108,17 @@ namespace Grid
             }
         }
 
-        public CellReference Handle
+        public CellReference Handle()
         {
-            get
-            {
-                return (this.handle);
-            }
+            return (this.handle);
         }
 
         /// <summary>
         /// Enabled state is the grid row's visibility, not a separate flag.
         /// </summary>
-        public Boolean IsEnabled
+        public Boolean IsEnabled()
         {
-            get
-            {
-                return (this.Row.Visible);
-            }
+            return (this.Row.Visible);
         }
 
         /// <summary>
@@ -142,12 +136,9 @@ namespace Grid
             ((this.Row.DataGridView as NavigatingGrid)!).AutoSizeRow(this.Row.Index);
         }
 
-        public IReadOnlyList<IGridCell> Columns
+        public IReadOnlyList<IGridCell> Columns()
         {
-            get
-            {
-                return (this.CellList);
-            }
+            return (this.CellList);
         }
     }
 
@@ -185,12 +176,9 @@ namespace Grid
             }
         }
 
-        public Single Scale
+        public Single Scale()
         {
-            get
-            {
-                return (this.presenter.GetFontSize());
-            }
+            return (this.presenter.GetFontSize());
         }
 
         public void SetScale(Single scale)
@@ -413,7 +401,8 @@ namespace Grid
         /// </summary>
         private Int32 GetGridWidth()
         {
-            return (1 + this.grid.Columns.GetColumnsWidth(DataGridViewElementStates.Visible));
+            // Mono's GetColumnsWidth always returns 0, so the widths are summed here.
+            return (1 + this.grid.Columns.Cast<DataGridViewColumn>().Where((DataGridViewColumn column) => column.Visible).Sum((DataGridViewColumn column) => column.Width));
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace Grid
 {
     /// <summary>
     /// Forwards every member to the wrapped cell and keeps no state. The pairing is fixed here:
-    /// selected uses the icon flag, editing the lock flag, frozen the editable flag, read-only
+    /// selected uses the icon flag, editing the lock flag, frozen the editable flag, selectable
     /// edit-on-double-click, error text the lookup key, dirty the suppress-value flag.
     /// </summary>
     sealed class GridCellAdapter : IGridCell {
@@ -19,7 +19,7 @@ namespace Grid
         {
             Cell = cell;
         }
-        public CellReference GetCellStyle()
+        public CellReference Reference()
         {
             return Cell.GetValueSource();
         }
@@ -59,13 +59,13 @@ namespace Grid
         {
             Cell.SetIsEditable(_frozen);
         }
-        public bool IsReadOnly()
+        public bool IsSelectable()
         {
             return Cell.GetEditOnDoubleClick();
         }
-        public void SetReadOnly(bool _readOnly)
+        public void SetSelectable(bool _selectable)
         {
-            Cell.SetEditOnDoubleClick(_readOnly);
+            Cell.SetEditOnDoubleClick(_selectable);
         }
         public string ErrorText()
         {
@@ -87,7 +87,7 @@ namespace Grid
         {
             return Cell.GetLookupItems();
         }
-        public System.Drawing.Point GetPosition()
+        public System.Drawing.Point Position()
         {
             // X is the column and Y the row, so column 2 of row 5 gives (2, 5).
             return new System.Drawing.Point(Cell.ColumnIndex, Cell.RowIndex);

@@ -19,7 +19,7 @@ namespace Grid
 
     using Bindings;
 
-    using Data;
+    using App.Core;
 
     using Dialogs2;
 
@@ -65,12 +65,12 @@ namespace Grid
 
             // These grid events are subscribed once here. CellValueChanged is attached per table
             // in ApplyRules instead.
-            this.m_DataGridView.Grid().CellBeginEdit += this.OnCellBeginEdit;
-            this.m_DataGridView.Grid().CellEndEdit += this.OnCellEndEdit;
-            this.m_DataGridView.Grid().AddUserInteracted(this.OnUserInteracted);
-            this.m_DataGridView.Grid().MouseMove += this.OnMouseMove;
-            this.m_DataGridView.Grid().CellMouseDown += this.OnCellMouseDown;
-            this.m_DataGridView.Grid().KeyDown += this.OnKeyDown;
+            this.m_DataGridView.Grid.CellBeginEdit += this.OnCellBeginEdit;
+            this.m_DataGridView.Grid.CellEndEdit += this.OnCellEndEdit;
+            this.m_DataGridView.Grid.AddUserInteracted(this.OnUserInteracted);
+            this.m_DataGridView.Grid.MouseMove += this.OnMouseMove;
+            this.m_DataGridView.Grid.CellMouseDown += this.OnCellMouseDown;
+            this.m_DataGridView.Grid.KeyDown += this.OnKeyDown;
         }
 
         #region DataGridView event handling
@@ -85,7 +85,7 @@ namespace Grid
             if (!grid.GetCurrentGridCell().GetIsEditable() || grid.GetCurrentGridCell().GetIsReadOnly())
             {
                 e.Cancel = true;
-                MessageBusHolder.Bus().ExecuteAsync(Messages2.InvalidTableOperation(), null);
+                MessageBusHolder.Bus().Publish(Messages2.StatusHiddenTopic(), null);
                 return;
             }
 
@@ -95,7 +95,7 @@ namespace Grid
 
         private void OnUserInteracted(object sender, System.EventArgs e)
         {
-            MessageBusHolder.Bus().ExecuteAsync(Messages2.FocusOutline(), null);
+            MessageBusHolder.Bus().Publish(Messages2.StatusClearedTopic(), null);
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace Grid
 
             // Hit testing uses this panel's grid. The result is written to the sender on every
             // move.
-            if (CanResizeColumnAt(this.m_DataGridView.Grid(), e.Location))
+            if (CanResizeColumnAt(this.m_DataGridView.Grid, e.Location))
             {
                 view.AllowUserToResizeColumns = true;
             }
@@ -206,7 +206,7 @@ namespace Grid
 
         private static void NotifyOldValue(CellReference value, object oldValue)
         {
-            MessageBusHolder.Bus().ExecuteAsync(Messages2.OldTableValue(), (value, oldValue));
+            MessageBusHolder.Bus().Publish(Messages2.OldTableValue(), (value, oldValue));
         }
 
         private bool ExecuteActions(System.Drawing.Point p, ChoiceKind k, object source)
@@ -288,7 +288,7 @@ namespace Grid
 
         public DataGridViewColumnCollection GetColumns()
         {
-            return this.m_DataGridView.Grid().Columns;
+            return this.m_DataGridView.Grid.Columns;
         }
 
         public void Load(string filename)
@@ -303,7 +303,7 @@ namespace Grid
 
             this.LoadSheet(filename);
             // Tab stops are on only when at least one visible cell edits on double-click.
-            this.m_DataGridView.TabStop = HasSettledCells(this.m_DataGridView.Grid());
+            this.m_DataGridView.TabStop = HasSettledCells(this.m_DataGridView.Grid);
 
             this.m_Presenter.NavigateToEntry(filename);
             this.m_Presenter.PlaceCursor(filename);
@@ -313,18 +313,18 @@ namespace Grid
 
         public void SetFontSize(float value)
         {
-            if (this.m_DataGridView.Grid().Font.Size == value)
+            if (this.m_DataGridView.Grid.Font.Size == value)
             {
                 return;
             }
 
             // The pending edit is committed before ApplyRules clears and rebuilds every row. An
             // unchanged size skips the rebuild.
-            this.m_DataGridView.Grid().EndEdit();
-            ControlRedrawExtensions.SuspendRedraw(this.m_DataGridView.Grid());
-            var font = this.m_DataGridView.Grid().Font;
+            this.m_DataGridView.Grid.EndEdit();
+            ControlRedrawExtensions.SuspendRedraw(this.m_DataGridView.Grid);
+            var font = this.m_DataGridView.Grid.Font;
 
-            this.m_DataGridView.Grid().Font = new System.Drawing.Font(font.FontFamily, value);
+            this.m_DataGridView.Grid.Font = new System.Drawing.Font(font.FontFamily, value);
 
             // The rebuild re-sizes rows and columns for the new font. It also resets bindings and
             // posts TableLoaded again.
@@ -333,12 +333,12 @@ namespace Grid
                 this.ApplyRules(this.m_Rules);
             }
 
-            ControlRedrawExtensions.ResumeRedraw(this.m_DataGridView.Grid());
+            ControlRedrawExtensions.ResumeRedraw(this.m_DataGridView.Grid);
         }
 
         public float GetFontSize()
         {
-            return this.m_DataGridView.Grid().Font.Size;
+            return this.m_DataGridView.Grid.Font.Size;
         }
 
         private static bool HasSettledCells(NavigatingGrid e) =>
@@ -380,7 +380,7 @@ namespace Grid
             var rule =
                 ReportLayouts.GetSheet(v);
 
-            this.m_DataGridView.Expanded(rule.HasLegend());
+            this.m_DataGridView.Expanded = rule.HasLegend();
 
             this.ApplyLegend(rule.GetLegend());
 
@@ -395,17 +395,17 @@ namespace Grid
         {
             if (legend != null)
             {
-                this.m_DataGridView.CaptionBackColor(legend.GetSecondColor());
+                this.m_DataGridView.CaptionBackColor = legend.GetSecondColor();
 
-                this.m_DataGridView.CaptionFont(
+                this.m_DataGridView.CaptionFont =
                     new System.Drawing.Font(
                             this.m_DataGridView.Parent.Font.FontFamily,
                             HeaderFontSize,
-                            System.Drawing.FontStyle.Bold));
+                            System.Drawing.FontStyle.Bold);
 
                 // The row height follows the caption font. For example, a font height of 20 gives
                 // 24.
-                this.m_DataGridView.RowHeight(this.m_DataGridView.CaptionFont().Height * RowHeightRatio);
+                this.m_DataGridView.RowHeight = this.m_DataGridView.CaptionFont.Height * RowHeightRatio;
             }
 
             // Called even when legend is null. Only the caption styling is skipped in that case.
@@ -419,13 +419,13 @@ namespace Grid
             // Removing a handler that is not attached has no effect.
             this.ResetTable();
             this.BuildTable(rules);
-            this.m_DataGridView.Grid().AutoSizeAll();
+            this.m_DataGridView.Grid.AutoSizeAll();
             // Kept so SetFontSize can rebuild the same layout.
             this.m_Rules = rules;
-            MessageBusHolder.Bus().ExecuteAsync(Messages2.TableLoaded(), null);
-            this.m_DataGridView.Grid().CellValueChanged += this.OnCellValueChanged;
-            this.m_Presenter.Binding.AddSuspending(this.OnBindingSuspending);
-            this.m_Presenter.Binding.AddResuming(this.OnBindingResuming);
+            MessageBusHolder.Bus().Publish(Messages2.TableLoaded(), null);
+            this.m_DataGridView.Grid.CellValueChanged += this.OnCellValueChanged;
+            this.m_Presenter.Binding.AddRefreshingHandler(this.OnBindingSuspending);
+            this.m_Presenter.Binding.AddRefreshedHandler(this.OnBindingResuming);
         }
 
         private void ResetTable()
@@ -434,10 +434,10 @@ namespace Grid
             this.m_CommandBindings.Clear();
             this.m_EventHandlers.Clear();
 
-            this.m_DataGridView.Grid().CellValueChanged -= this.OnCellValueChanged;
-            this.m_Presenter.Binding.RemoveSuspending(this.OnBindingSuspending);
-            this.m_Presenter.Binding.RemoveResuming(this.OnBindingResuming);
-            this.m_Presenter.Binding.ClearData();
+            this.m_DataGridView.Grid.CellValueChanged -= this.OnCellValueChanged;
+            this.m_Presenter.Binding.RemoveRefreshingHandler(this.OnBindingSuspending);
+            this.m_Presenter.Binding.RemoveRefreshedHandler(this.OnBindingResuming);
+            this.m_Presenter.Binding.ClearNodes();
         }
 
         /// <summary>
@@ -446,12 +446,12 @@ namespace Grid
         /// </summary>
         private void OnBindingSuspending(object sender, System.EventArgs e)
         {
-            this.m_DataGridView.Grid().CellValueChanged -= this.OnCellValueChanged;
+            this.m_DataGridView.Grid.CellValueChanged -= this.OnCellValueChanged;
         }
 
         private void OnBindingResuming(object sender, System.EventArgs e)
         {
-            this.m_DataGridView.Grid().CellValueChanged += this.OnCellValueChanged;
+            this.m_DataGridView.Grid.CellValueChanged += this.OnCellValueChanged;
         }
 
         private void BuildTable(RuleSet rules)
@@ -459,9 +459,9 @@ namespace Grid
             var rows = new List<DataGridViewRow>();
             var groups = new List<RowGroup>();
 
-            var currentCell = new GridCurrentCellAccessor(this.m_DataGridView.Grid());
+            var currentCell = new GridCurrentCellAccessor(this.m_DataGridView.Grid);
             var finder = new ItemFinder(groups);
-            var copier = new CellClipboardCopier(this.m_DataGridView.Grid());
+            var copier = new CellClipboardCopier(this.m_DataGridView.Grid);
             var messageBox = new MessageBoxService(this.m_DataGridView.ParentForm);
 
             var columnCount = rules.GetMaxCount();
@@ -471,14 +471,14 @@ namespace Grid
             this.m_Presenter.ReplacePageView(currentCell, finder, copier, messageBox);
 
             var menuBuilder = new ContextMenuBuilder(
-                this.m_DataGridView.Grid(),
-                this.m_Presenter.PageView.Commands());
+                this.m_DataGridView.Grid,
+                this.m_Presenter.PageView.Commands);
 
             var contextMenu = menuBuilder.Build(rules.GetComparison());
 
-            this.m_DataGridView.Grid().SetSelectionLocked(rules.GetApplyToAll());
+            this.m_DataGridView.Grid.SetSelectionLocked(rules.GetApplyToAll());
 
-            this.m_DataGridView.Grid().MultiSelect = rules.GetIsRelative();
+            this.m_DataGridView.Grid.MultiSelect = rules.GetIsRelative();
 
             // This counts sequences across all groups, in the same order their rows are added. For
             // example, with two sequences in the first group, the first sequence of the second
@@ -491,21 +491,21 @@ namespace Grid
                 RowGroup group;
                 foreach (var sequence in section)
                 {
-                    var cells = this.m_CellBuilder.BuildCells(sequence.Cells(), columnCount, this.m_DataGridView.Grid().DefaultCellStyle, contextMenu, this.m_Presenter.EventBus);
+                    var cells = this.m_CellBuilder.BuildCells(sequence.Cells, columnCount, this.m_DataGridView.Grid.DefaultCellStyle, contextMenu, this.m_Presenter.EventBus);
                     var row = this.m_RowFactory.CreateRow(cells);
                     rows.Add(row);
-                    var node = new RowNode(row, sequence.Context());
+                    var node = new RowNode(row, sequence.Context);
                     var adapters = from h in cells select new GridCellAdapter(h);
                     node.AddCells(adapters);
                     nodes.Add(node);
 
-                    LegacyCommandBindingDictionary(rowIndex, sequence.Cells()).ToList().ForEach(p => this.m_CommandBindings[p.Key] = p.Value);
-                    LookAndFeelCommandDictionary(rowIndex, sequence.Cells()).ToList().ForEach(p => this.m_EventHandlers[p.Key] = p.Value);
+                    LegacyCommandBindingDictionary(rowIndex, sequence.Cells).ToList().ForEach(p => this.m_CommandBindings[p.Key] = p.Value);
+                    LookAndFeelCommandDictionary(rowIndex, sequence.Cells).ToList().ForEach(p => this.m_EventHandlers[p.Key] = p.Value);
 
                     rowIndex++;
                 }
 
-                group = new RowGroup(section.Context());
+                group = new RowGroup(section.Context);
                 group.AddChildren(nodes);
                 groups.Add(group);
             }
@@ -518,19 +518,19 @@ namespace Grid
             {
                 // In DataGridView, freezing a column also freezes the columns to its left.
                 // Freezing a row also freezes the rows above it.
-                this.m_DataGridView.Grid().Columns[(int)rules.GetLowerBound()].Frozen = true;
+                this.m_DataGridView.Grid.Columns[(int)rules.GetLowerBound()].Frozen = true;
             }
 
             if (rules.GetUpperBound() != null)
             {
-                this.m_DataGridView.Grid().Rows[(int)rules.GetUpperBound()].Frozen = true;
+                this.m_DataGridView.Grid.Rows[(int)rules.GetUpperBound()].Frozen = true;
             }
 
             if (rules.GetStopIfTrue())
             {
                 foreach (
                     System.Windows.Forms.DataGridViewColumn c
-                    in this.m_DataGridView.Grid().Columns.OfType<System.Windows.Forms.DataGridViewColumn>().Where(
+                    in this.m_DataGridView.Grid.Columns.OfType<System.Windows.Forms.DataGridViewColumn>().Where(
                         x => !x.Frozen))
                 {
                     // NotSet clears the ResizableSet state, so these columns become resizable
@@ -541,7 +541,7 @@ namespace Grid
 
             ApplyCellStyles(rules, rows);
 
-            this.m_Presenter.Binding.StoreTableValue(groups);
+            this.m_Presenter.Binding.AddNodes(groups);
             // The selection source is attached after the groups are stored, so it sees the new
             // table.
             this.m_Presenter.AttachSelectionSource(currentCell, finder);
@@ -562,7 +562,7 @@ namespace Grid
         }
 
         /// <summary>
-        /// ToCommands is deferred, so DeserializeCommand runs each time ExecuteActions enumerates a
+        /// ToCommands is deferred, so Get runs each time ExecuteActions enumerates a
         /// stored sequence, including in Any() and ToArray().
         /// </summary>
         private IDictionary<ChoiceKind, IEnumerable<IPayloadSink>> LegacyDictionary(TextStyle cell)
@@ -577,7 +577,7 @@ namespace Grid
 
         private IPayloadSink ToCommand(StatusCode v)
         {
-            return this.m_Presenter.EventBus.DeserializeCommand(v);
+            return this.m_Presenter.EventBus.Get(v);
         }
 
         private IEnumerable<KeyValuePair<Point, IDictionary<ChoiceKind, IEnumerable<EventHandler>>>> LookAndFeelCommandDictionary(int c, IEnumerable<TextStyle> a)
@@ -605,11 +605,11 @@ namespace Grid
             // empty row array adds no columns, which leaves the grid empty.
             var maxCells = rows.Max(n => n.Cells.Count);
             var columns = this.m_ColumnFactory.CreateColumns(maxCells);
-            var collection = this.m_DataGridView.Grid().Columns;
+            var collection = this.m_DataGridView.Grid.Columns;
             var columnArray = columns.ToArray();
 
             collection.AddRange(columnArray);
-            this.m_DataGridView.Grid().Rows.AddRange(rows);
+            this.m_DataGridView.Grid.Rows.AddRange(rows);
         }
 
         /// <summary>
@@ -625,7 +625,7 @@ namespace Grid
                 foreach (var sequence in section)
                 {
                     var cellIndex = 0;
-                    foreach (var cell in sequence.Cells())
+                    foreach (var cell in sequence.Cells)
                     {
                         ApplyCellStyle(rows.ElementAt(rowIndex).Cells[cellIndex] as DecoratedTextCell, cell);
                         cellIndex++;
@@ -658,14 +658,14 @@ namespace Grid
 
         private void ClearTable()
         {
-            this.m_DataGridView.Grid().Rows.Clear();
-            this.m_DataGridView.Grid().Columns.Clear();
+            this.m_DataGridView.Grid.Rows.Clear();
+            this.m_DataGridView.Grid.Columns.Clear();
         }
 
         private void OnUpdated(object sender, System.EventArgs e)
         {
-            this.m_DataGridView.CaptionText(this.m_Presenter.LabelText);
-            this.m_DataGridView.CaptionForeColor(this.m_Presenter.LabelColor);
+            this.m_DataGridView.CaptionText = this.m_Presenter.LabelText;
+            this.m_DataGridView.CaptionForeColor = this.m_Presenter.LabelColor;
         }
     }
 }

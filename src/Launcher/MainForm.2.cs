@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Bindings;
-using Data;
+using App.Core;
 using GridExtensions;
 using Properties;
 using WindowLayout;

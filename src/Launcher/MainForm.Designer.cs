@@ -89,12 +89,12 @@ namespace Launcher
             summaryPanel.Name = Messages2.SummaryPanelName();
             summaryPanel.Size = new Size(580, 489);
             summaryPanel.TabIndex = 0;
-            summaryPanel.Expanded(true);
-            summaryPanel.CaptionBackColor(SystemColors.Control);
-            summaryPanel.CaptionFont(new Font(Messages2.CaptionFontName(), 9f, FontStyle.Regular, GraphicsUnit.Point, 128));
-            summaryPanel.CaptionForeColor(SystemColors.ControlText);
-            summaryPanel.RowHeight(20f);
-            summaryPanel.CaptionText("");
+            summaryPanel.Expanded = true;
+            summaryPanel.CaptionBackColor = SystemColors.Control;
+            summaryPanel.CaptionFont = new Font(Messages2.CaptionFontName(), 9f, FontStyle.Regular, GraphicsUnit.Point, 128);
+            summaryPanel.CaptionForeColor = SystemColors.ControlText;
+            summaryPanel.RowHeight = 20f;
+            summaryPanel.CaptionText = "";
             // 
             // menuPanel
             // 

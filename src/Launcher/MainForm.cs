@@ -8,9 +8,9 @@ using App.Collections;
 using App.Configuration;
 using App.Contracts;
 using App.Converters;
-using App.Documents;
+using CUNCA;
 using App.Options;
-using App.Persistence;
+using OFF9GZ;
 using App.Printing2;
 using App.Reports;
 using App.Reports.Grouping;
@@ -18,7 +18,7 @@ using App.Shell;
 using App.Storage;
 using Bindings;
 using Constants2;
-using Data;
+using App.Core;
 using Dialogs2;
 using Grid;
 using GridExtensions;
@@ -82,8 +82,8 @@ namespace Launcher
             // inside the handler.
             var subscriptions = new IDisposable[]
             {
-                MessageBusHolder.Bus().Subscribe(Messages2.BeginEditKey(), () => summaryPanel.Grid().BeginEdit(true)),
-                MessageBusHolder.Bus().Subscribe(Messages2.EndEditKey(), () => summaryPanel.Grid().EndEdit()),
+                MessageBusHolder.Bus().Subscribe(Messages2.BeginEditKey(), () => summaryPanel.Grid.BeginEdit(true)),
+                MessageBusHolder.Bus().Subscribe(Messages2.EndEditKey(), () => summaryPanel.Grid.EndEdit()),
                 MessageBusHolder.Bus().Subscribe(Messages2.ShowHelpKey(), () => helpLauncher.ShowHelp()),
                 MessageBusHolder.Bus().Subscribe(Messages2.ShowTopicKey(), (object arg) => topicLauncher.ShowTopic((FieldId?)arg)),
                 MessageBusHolder.Bus().Subscribe(Messages2.ObjectFormKey(), () => objectForm.ShowForm(null)),
@@ -100,7 +100,7 @@ namespace Launcher
                 MessageBusHolder.Bus().Subscribe(Messages2.MainFormKey(), () => mainFormController.ShowOrClose()),
                 MessageBusHolder.Bus().Subscribe(Messages2.SuspendRedrawKey(), () => ControlRedrawExtensions.SuspendRedraw(summaryPanel)),
                 MessageBusHolder.Bus().Subscribe(Messages2.ResumeRedrawKey(), () => ControlRedrawExtensions.ResumeRedraw(summaryPanel)),
-                MessageBusHolder.Bus().Subscribe(Messages2.RegisterUpdateKey(), () => registerBank.ApplyRegisterUpdate(ViewMode.Default, UpdateKind.Kind1, prompt.PromptFlag().IsSet(), AppData.GetExportOptions().SlotIndex()))
+                MessageBusHolder.Bus().Subscribe(Messages2.RegisterUpdateKey(), () => registerBank.ApplyRegisterUpdate(ViewMode.Default, IxnsD.Kind1, prompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies()))
             };
             // This handler is attached before the one in the constructor, so the bus subscriptions
             // are released before the model is disposed.
@@ -109,9 +109,9 @@ namespace Launcher
             // The model is created after all subscriptions exist, so any messages it publishes
             // already have handlers.
             model = new MainPresenter(parameterRegistry, documentController, dataStore, converters, rules, prompt, batchRunner, jobState);
-            // ReadyKey is published here when the form is first shown, and also at the end of this
-            // method.
-            Shown += (_, __) => MessageBusHolder.Bus().Publish(Messages2.ReadyKey(), null);
+            // StatusClearedTopic is published here when the form is first shown, and also at the end
+            // of this method.
+            Shown += (_, __) => MessageBusHolder.Bus().Publish(Messages2.StatusClearedTopic(), null);
             model.BindTrayIcon(new WindowLayoutAdapter(this, splitContainer));
             // The views only get their presenters once the model exists. The designer leaves them
             // null until this point.
@@ -121,9 +121,9 @@ namespace Launcher
             toolbar.Presenter = model.GetShortcuts();
             statusBar.Presenter = model.GetRecentList();
             model.GetCommands().Execute(StatusCode.Code28, SettingNames.SettingValue01);
-            model.GetShortcuts().ShowCategory(LabelResources.TitleText);
-            model.GetRecentList().ShowCategory(PrintKeys.PageNumberText);
-            MessageBusHolder.Bus().Publish(Messages2.ReadyKey(), null);
+            model.GetShortcuts().Submit(LabelResources.TitleText);
+            model.GetRecentList().ApplyFilter(PrintKeys.PageNumberText);
+            MessageBusHolder.Bus().Publish(Messages2.StatusClearedTopic(), null);
         }
 
         private StartupPrompt CreateStartupPrompt(MessageBoxService messageBox)
@@ -144,9 +144,9 @@ namespace Launcher
             {
                 // Cells with no source are dropped. Distinct runs on the nullable ids before Value
                 // is read, so each field appears only once.
-                FieldId[] fieldIds = sheet.Value.GetRules().AsRows()
-                    .SelectMany(row => row.Rows())
-                    .SelectMany(cells => cells.Cells())
+                FieldId[] fieldIds = sheet.Value.GetRules().GetGroups()
+                    .SelectMany(row => row.Rows)
+                    .SelectMany(cells => cells.Cells)
                     .Select(style => style.GetSource())
                     .Where(id => id.HasValue)
                     .Distinct()
@@ -178,7 +178,7 @@ namespace Launcher
         {
             var converters = new List<(CodeKind, IProcessor)>();
             var scaleBy100 = new NullableScaleConverter(1, 100);
-            var rounding = new RoundingConverter(5);
+            var rounding = new TenthsConverter(5);
             var scaleBy10 = new NullableScaleConverter(2, 10);
             // Codes 69 through 72 all scale by 10. Code69 has its own instance, while codes 70, 71
             // and 72 share this one.
@@ -216,7 +216,7 @@ namespace Launcher
             converters.Add((CodeKind.Code70, sharedScaleBy10));
             converters.Add((CodeKind.Code71, sharedScaleBy10));
             converters.Add((CodeKind.Code72, sharedScaleBy10));
-            converters.Add((CodeKind.Rounded, rounding));
+            converters.Add((CodeKind.Code65, rounding));
             converters.Add((CodeKind.Code11, new QuotientRemainderConverter(1000u, 100u, 5, 1)));
             converters.Add((CodeKind.Code12, new QuotientRemainderConverter(1000u, 1u, 5, 3)));
             converters.Add((CodeKind.Code78, modeText));
@@ -247,8 +247,8 @@ namespace Launcher
                 // tuple are removed, so the same value can still appear with a different caption
                 // or range.
                 IEnumerable<(object, string, CellReference, CellReference)> choices = descriptor.Value
-                    .Where(entry => !entry.Choice().IsBlank())
-                    .Select<ChoiceEntry, (object, string, CellReference, CellReference)>(entry => (entry.Choice().Value(), entry.Caption(), entry.Start(), entry.End()))
+                    .Where(entry => !entry.GetTag().HasKey())
+                    .Select<ChoiceEntry, (object, string, CellReference, CellReference)>(entry => (entry.GetTag().GetValue(), entry.FirstText(), entry.GetNormalStyle(), entry.GetSelectedStyle()))
                     .Distinct();
                 // The choices sequence is a deferred query and is evaluated whenever
                 // LookupConverter enumerates it.
@@ -271,7 +271,7 @@ namespace Launcher
             }), registerBank, prompt, messageBox);
             // The document uses the same slot index from the export options that the
             // RegisterUpdate handler reads on every message.
-            controller.LoadSlot(AppData.GetExportOptions().SlotIndex());
+            controller.LoadSlot(AppData.GetExportOptions().GetCopies());
             controller.ResetDocument();
             return controller;
         }

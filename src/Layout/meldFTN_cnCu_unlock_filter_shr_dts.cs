@@ -76,7 +76,7 @@ namespace Layout
             }));
         }
 
-        public bool RenderPage(Graphics graphics, Rectangle bounds)
+        public bool Render(Graphics graphics, Rectangle bounds)
         {
             // Arrange runs once for all layouts, on the Graphics of the first page printed, before
             // any sheet is painted.
@@ -124,7 +124,7 @@ namespace Layout
                 TextHeader header = new TextHeader();
                 // A title reference, when present, takes priority over the legend name;
                 // EvaluateText can yield null or its fallback resource text.
-                header.SetTitle(legend.GetTitleReference() == null ? legend.GetName() : CellReference.EvaluateText(legend.GetTitleReference(), registry, converters));
+                header.SetTitle(legend.GetLeftMarker() == null ? legend.GetName() : CellReference.EvaluateText(legend.GetLeftMarker(), registry, converters));
                 header.SetSubtitle(AssemblyInfo.FormatVersion(ResourceStrings.ResourceText085));
                 return header;
             }
@@ -208,15 +208,15 @@ namespace Layout
                         // The indexed Select pairs the n-th style with the n-th column; a row with
                         // more styles than columns makes ElementAt throw.
                         IEnumerable<GridCell> built = Enumerable.Select<TextStyle, GridCell>((IEnumerable<TextStyle>)cells, context.BuildCell);
-                        context.Row.Cells.AddRange(built);
+                        context.Row.Cells().AddRange(built);
                         // Short rows are padded with filler cells so every row has exactly one
                         // cell per column. With 5 columns and 3 styles, two fillers are added.
                         int columnCount = Enumerable.Count<GridColumn>(context.Columns);
-                        int index = context.Row.Cells.Count;
+                        int index = context.Row.Cells().Count;
                         while (index < columnCount)
                         {
-                            context.Row.Cells.Add(CellStyler.StyleCell(context.Registry, context.Converters, TextStyle.CreateWideCount(), context.Font, context.Section, context.Row, Enumerable.ElementAt<GridColumn>(context.Columns, index)));
-                            index = context.Row.Cells.Count;
+                            context.Row.Cells().Add(CellStyler.StyleCell(context.Registry, context.Converters, TextStyle.CreateWideCount(), context.Font, context.Section, context.Row, Enumerable.ElementAt<GridColumn>(context.Columns, index)));
+                            index = context.Row.Cells().Count;
                         }
                         return context.Row;
                     }
@@ -231,20 +231,20 @@ namespace Layout
                         {
                             CellStyle resolved = ResolveStyle(registry, style);
                             GridCell cell = new GridCell(section, row, column);
-                            cell.Text = BuildText(registry, converters, style, resolved);
+                            cell.Text(BuildText(registry, converters, style, resolved));
                             Color? color = resolved?.GetBackColor();
-                            cell.ForeColor = color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlText;
+                            cell.ForeColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlText);
                             color = style.GetForeColor();
-                            cell.BackColor = color.HasValue ? color.GetValueOrDefault() : SystemColors.Window;
+                            cell.BackColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.Window);
                             color = style.GetBorderColor();
-                            cell.LeftBorderColor = color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlDarkDark;
+                            cell.LeftBorderColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlDarkDark);
                             color = style.GetBorderColor();
-                            cell.RightBorderColor = color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlDarkDark;
+                            cell.RightBorderColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlDarkDark);
                             color = style.GetAltBackColor();
-                            cell.TopBorderColor = color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlDarkDark;
+                            cell.TopBorderColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlDarkDark);
                             color = style.GetAltBackColor();
-                            cell.BottomBorderColor = color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlDarkDark;
-                            cell.Alignment = ToContentAlignment(resolved?.GetAlignment() ?? DataGridViewContentAlignment.NotSet);
+                            cell.BottomBorderColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlDarkDark);
+                            cell.Alignment(ToContentAlignment(resolved?.GetAlignment() ?? DataGridViewContentAlignment.NotSet));
                             // The icon follows the primary flag of the source state at Order; a
                             // cell without a source never shows one.
                             FieldId? source = style.GetSource();
@@ -256,13 +256,13 @@ namespace Layout
                             else
                             {
                                 source = style.GetSource();
-                                showIcon = registry.GetStates(source.Value)[(int)style.GetOrder().GetValueOrDefault()].CheckPrimaryFlag();
+                                showIcon = registry.EntriesFor(source.Value)[(int)style.GetOrder().GetValueOrDefault()].CheckPrimaryFlag();
                             }
-                            cell.ShowIcon = showIcon;
-                            cell.IsSpanning = style.GetHighlighted();
-                            cell.BorderStyle = MapBorderStyle(style.GetPlacement());
-                            cell.Font = FontExtensions.ToRegular(TextStyle.ResolveFont(font, style));
-                            cell.BorderOverride = style.IsSubtotal();
+                            cell.ShowIcon(showIcon);
+                            cell.IsSpanning(style.GetHighlighted());
+                            cell.BorderStyle(MapBorderStyle(style.GetPlacement()));
+                            cell.Font(FontExtensions.ToRegular(TextStyle.ResolveFont(font, style)));
+                            cell.BorderOverride(style.IsSubtotal());
                             return cell;
                         }
 
@@ -286,11 +286,11 @@ namespace Layout
                             // An empty label, a label with no mapping, or a mode with no known
                             // style falls through to the tertiary-flag branch instead of stopping
                             // here.
-                            if (!string.IsNullOrEmpty(registry.GetStates(source)[order].GetLabel()) && style.GetNamedModes().TryGetValue(registry.GetStates(source)[order].GetLabel(), out mode) && CellStyleResolver.TryGetStyle(mode, out named))
+                            if (!string.IsNullOrEmpty(registry.EntriesFor(source)[order].GetLabel()) && style.GetNamedModes().TryGetValue(registry.EntriesFor(source)[order].GetLabel(), out mode) && CellStyleResolver.TryGetStyle(mode, out named))
                             {
                                 resolved = CellStyleResolver.MergeStyles(resolved, named);
                             }
-                            else if (registry.GetStates(source)[order].CheckTertiaryFlag())
+                            else if (registry.EntriesFor(source)[order].CheckTertiaryFlag())
                             {
                                 CellStyle scoped;
                                 if (!style.GetScope().Equals(Alignment.None) && CellStyleResolver.TryGetStyle(style.GetScope(), out scoped))
@@ -310,7 +310,7 @@ namespace Layout
                         private static string BuildText(ParameterRegistry registry, ConverterRegistry converters, TextStyle style, CellStyle resolved)
                         {
                             FieldId? source = style.GetSource();
-                            if (source != null && registry.GetStates(source.Value)[(int)style.GetOrder().GetValueOrDefault()].CheckStatus())
+                            if (source != null && registry.EntriesFor(source.Value)[(int)style.GetOrder().GetValueOrDefault()].CheckStatus())
                             {
                                 return string.Empty;
                             }

@@ -29,7 +29,7 @@ namespace MenuBars
         {
             MenuItemList main = MenuCatalog.MenuItemsByName[ToolbarLabels.ToolbarLabel];
             this.BuildMenu(main);
-            MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace MenuBars
         /// </summary>
         private void BuildMenu(MenuItemList tempMain)
         {
-            MenuItemFactory bigDrive = new MenuItemFactory(this.GetMenuModel().Commands());
+            MenuItemFactory bigDrive = new MenuItemFactory(this.GetMenuModel().Commands);
             List<ToolStripItem> menuItems = new List<ToolStripItem>();
             List<MenuItemInfo> tempSubMenus = new List<MenuItemInfo>();
             foreach (MenuItemInfo subM in tempMain)

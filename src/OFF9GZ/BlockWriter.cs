@@ -8,6 +8,7 @@ using System.Threading;
 
 using System.Linq;
 using Bindings;
+using App.Core;
 
 namespace OFF9GZ
 {
@@ -102,7 +103,7 @@ namespace OFF9GZ
             string text = string.Format(CultureInfo.InvariantCulture, Messages2.Π(), deviceType, deviceVersion);
             Frame request = Frame.Create(227, text, 239, 238);
             try { port.SendFrame(request); }
-            catch (Exception ex) when (ex is System.IO.IOException || ex is System.TimeoutException || ex is System.InvalidOperationException || ex is hp)
+            catch (Exception ex) when (ex is System.IO.IOException || ex is System.TimeoutException || ex is System.InvalidOperationException || ex is LinkException)
             {
                 GetResult().SetFormat(Tier.Tier4);
                 return Channel.Delta;
@@ -144,7 +145,7 @@ namespace OFF9GZ
             if (payload.Any())
             {
                 try { port.SendFrame(frame); }
-                catch (Exception ex) when (ex is System.IO.IOException || ex is System.TimeoutException || ex is System.InvalidOperationException || ex is hp)
+                catch (Exception ex) when (ex is System.IO.IOException || ex is System.TimeoutException || ex is System.InvalidOperationException || ex is LinkException)
                 {
                     GetResult().SetFormat(Tier.Tier4);
                     return Channel.Delta;
@@ -193,7 +194,7 @@ namespace OFF9GZ
             string text = string.Format(CultureInfo.InvariantCulture, Messages2.Ο(), high[0], low[0]);
             Frame frame = Frame.Create(229, text, 239, 238);
             try { port.SendFrame(frame); }
-            catch (Exception ex) when (ex is System.IO.IOException || ex is System.TimeoutException || ex is System.InvalidOperationException || ex is hp)
+            catch (Exception ex) when (ex is System.IO.IOException || ex is System.TimeoutException || ex is System.InvalidOperationException || ex is LinkException)
             {
                 GetResult().SetFormat(Tier.Tier4);
                 return Channel.Delta;

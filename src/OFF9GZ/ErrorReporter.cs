@@ -53,7 +53,7 @@ namespace OFF9GZ
                 case Tier.Tier2:
                     // Replaces the looked-up text. ResourceText055 is used as a format string
                     // filled with a value from the print options.
-                    message = string.Format(System.Globalization.CultureInfo.InvariantCulture, ResourceStrings.ResourceText055, AppData.GetPrintOptions().crq());
+                    message = string.Format(System.Globalization.CultureInfo.InvariantCulture, ResourceStrings.ResourceText055, AppData.GetPrintOptions().Level);
                     message += Messages2.Ρ();
                     message += ResourceStrings.ResourceText072 + Messages2.Σ() + ResourceStrings.ResourceText073 + Messages2.Σ() + ResourceStrings.ResourceText074 + Messages2.Σ() + ResourceStrings.ResourceText075;
                     break;

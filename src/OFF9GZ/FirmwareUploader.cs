@@ -90,7 +90,7 @@ namespace OFF9GZ
             // this request.
             Frame request = Frame.Create(226, text, 239, 238);
             try { port.SendFrame(request); }
-            catch (Exception ex) when (ex is System.IO.IOException || ex is System.TimeoutException || ex is System.InvalidOperationException || ex is hp)
+            catch (Exception ex) when (ex is System.IO.IOException || ex is System.TimeoutException || ex is System.InvalidOperationException || ex is LinkException)
             {
                 GetResult().SetFormat(Tier.Tier4);
                 return Channel.Delta;
@@ -188,7 +188,7 @@ namespace OFF9GZ
             if (mask == null) { throw new System.ArgumentNullException(Messages2.Τ()); }
             switch (mask.Verify())
             {
-                case CommandKind.Missing: return Tier.Tier9;
+                case CommandKind.Alternate: return Tier.Tier9;
                 case CommandKind.Extra: return Tier.Tier8;
             }
             return Tier.None;

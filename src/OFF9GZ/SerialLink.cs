@@ -99,8 +99,9 @@ namespace OFF9GZ
             if (!bytes.Any()) { return; }
             serialPort.Write(bytes.ToArray(), 0, bytes.Count());
             if (!verifyEcho) { return; }
-            // A mismatch or echo timeout throws hp, which the senders catch and report as Tier4.
-            if (!CheckEcho(bytes.ToArray())) { throw new hp(); }
+            // A mismatch or echo timeout throws LinkException, which the senders catch and report as
+            // Tier4.
+            if (!CheckEcho(bytes.ToArray())) { throw new LinkException(); }
             return;
         }
         public int Read(byte[] buffer)
@@ -110,6 +111,7 @@ namespace OFF9GZ
             // Never waits: reads only what is already buffered, and returns 0 when nothing is
             // pending or the port is closed.
             int count = Math.Min(buffer.Length, serialPort.BytesToRead);
+            if (count == 0) { return 0; }
             return serialPort.Read(buffer, 0, count);
         }
         public void Dispose()

@@ -6,7 +6,8 @@ using App.Converters;
 using App.Reports.Grouping;
 using App.Storage;
 using Bindings;
-using Data;
+using App.Core;
+using OFF9GZ;
 
 namespace Pipelines
 {
@@ -64,7 +65,7 @@ namespace Pipelines
 
         private void RegisterCommands()
         {
-            Scheduler().Register(StatusCode.SaveRequested, new ParameterlessHandler(OnSaveRequested));
+            Scheduler().Register(StatusCode.Reload, new ParameterlessHandler(OnSaveRequested));
         }
 
         /// <summary>
@@ -74,7 +75,7 @@ namespace Pipelines
         private async void OnSaveRequested()
         {
             await dataStore.ddb();
-            MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
         /// <summary>

@@ -33,14 +33,14 @@ namespace PrintPreview
         {
             // The model is stored first, because every later step reads it through GetModel.
             this.SetModel(printer);
-            this.toolStripContainer1.Presenter = this.GetModel().Toolbar();
-            this.winAspectControl1.Presenter = this.GetModel().LabelUpdater();
+            this.toolStripContainer1.Presenter = this.GetModel().Toolbar;
+            this.winAspectControl1.Presenter = this.GetModel().LabelUpdater;
             // The model receives the preview as an IPrintJob, through which it drives the
             // document, start page, zoom and closing.
             this.GetModel().BindDocument(new PrintPreviewPresenter(this, this.printPreviewControl1));
-            this.GetModel().Toolbar().ShowCategory(LabelResources.HeaderText);
-            this.GetModel().LabelUpdater().ShowCategory(PrintKeys.PageCountText);
-            MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+            this.GetModel().Toolbar.Submit(LabelResources.HeaderText);
+            this.GetModel().LabelUpdater.ApplyFilter(PrintKeys.PageCountText);
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
         protected override void Dispose(bool disposing)

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using App.Grid2;
 using App.Printing;
+using PrintRange = App.Printing.PrintRange;
 
 namespace PrintPreview
 {
@@ -69,7 +70,7 @@ namespace PrintPreview
                 // Without auto-zoom, this reports the mode whose factor is nearest the current
                 // zoom. With factors 0.5 and 1.0 and a zoom of 0.8, it picks the 1.0 mode. Ties go
                 // to the earlier entry, and First throws if Factors is empty.
-                result = Cheii.Factors.OrderBy(this.GetZoomDistance).First<KeyValuePair<PrintRange, double>>().Key;
+                result = PrintRangeFactors.Factors.OrderBy(this.GetZoomDistance).First<KeyValuePair<PrintRange, double>>().Key;
             }
 
             return result;
@@ -87,7 +88,7 @@ namespace PrintPreview
             else
             {
                 // A mode missing from Factors throws KeyNotFoundException.
-                this.previewControl.Zoom = Cheii.Factors[e];
+                this.previewControl.Zoom = PrintRangeFactors.Factors[e];
             }
         }
 

@@ -104,12 +104,12 @@ namespace Printing
         private void UpdateEnabled(IScreen label)
         {
             // Labels without a condition keep whatever enabled state they already have.
-            if (label.EnabledCondition() == null)
+            if (label.Extent() == null)
             {
                 return;
             }
 
-            label.SetEnabled(CellReference.Evaluate<bool>(label.EnabledCondition(), parameters, converters));
+            label.SetEnabled(CellReference.Evaluate<bool>(label.Extent(), parameters, converters));
         }
 
         private void UpdatePageNumber(IScreen label)

@@ -27,7 +27,7 @@ namespace Resources
 			// Refresh runs on each bus message until Dispose releases this subscription.
 			this.subscriptions = new IDisposable[]
 			{
-				MessageBusHolder.Bus().rOZTZ(Messages2.flw(), new Action(this.Refresh))
+				MessageBusHolder.Bus().Subscribe(Messages2.RefreshMessage(), new Action(this.Refresh))
 			};
 		}
 
@@ -48,36 +48,36 @@ namespace Resources
 
 		private void Refresh()
 		{
-			string text = MessageResources.axi;
+			string text = MessageResources.MessageText17;
 			// The start page is zero-based, so 1 is added for display: start page 0 shows "1".
 			// With no print job the sum is null and its ToString() gives "", leaving the status
 			// blank.
 			int? pageNumber = this.printJob?.GetStartPage() + 1;
 			this.SetItemStatus(text, pageNumber.ToString() ?? "");
-			this.SetItemStatus(MessageResources.VprYVVprYV, Messages2.fqi() + this.jobState.GetPosition().ToString(CultureInfo.InvariantCulture));
-			this.SetItemVisible(MessageResources.BftetBftet, AppData.GetStartPage() == ZoomTable.Presets()[Stage.wkLgBwkLgB]);
-			this.SetItemVisible(MessageResources.BfteyBftey, AppData.GetStartPage() == ZoomTable.Presets()[Stage.sKE51sKE51]);
-			this.SetItemVisible(MessageResources.axu, AppData.GetStartPage() == ZoomTable.Presets()[Stage.IvvJdIvvJd]);
-			this.SetItemVisible(MessageResources.PGahAZPGahAZ, AppData.GetStartPage() == ZoomTable.Presets()[Stage.cBTyxcBTyx]);
-			this.SetItemVisible(MessageResources.axv, AppData.GetStartPage() == ZoomTable.Presets()[Stage.pWcrepWcre]);
+			this.SetItemStatus(MessageResources.MessageText18, Messages2.fqi() + this.jobState.GetPosition().ToString(CultureInfo.InvariantCulture));
+			this.SetItemVisible(MessageResources.MessageText33, AppData.GetStartPage() == ZoomTable.Presets[Stage.wkLgBwkLgB]);
+			this.SetItemVisible(MessageResources.MessageText34, AppData.GetStartPage() == ZoomTable.Presets[Stage.sKE51sKE51]);
+			this.SetItemVisible(MessageResources.MessageText35, AppData.GetStartPage() == ZoomTable.Presets[Stage.IvvJdIvvJd]);
+			this.SetItemVisible(MessageResources.MessageText36, AppData.GetStartPage() == ZoomTable.Presets[Stage.cBTyxcBTyx]);
+			this.SetItemVisible(MessageResources.MessageText37, AppData.GetStartPage() == ZoomTable.Presets[Stage.pWcrepWcre]);
 			// With no print job, null == value is false, so every range item is hidden.
-			this.SetItemVisible(MessageResources.axn, this.printJob?.GetZoomMode() == PrintRange.dPYDodPYDo);
-			this.SetItemVisible(MessageResources.axo, this.printJob?.GetZoomMode() == PrintRange.JSObJJSObJ);
-			this.SetItemVisible(MessageResources.axp, this.printJob?.GetZoomMode() == PrintRange.GpZiKGpZiK);
-			this.SetItemVisible(MessageResources.axq, this.printJob?.GetZoomMode() == PrintRange.fMjAefMjAe);
-			this.SetItemVisible(MessageResources.axr, this.printJob?.GetZoomMode() == PrintRange.yB0adyB0ad);
-			this.SetItemVisible(MessageResources.axs, this.printJob?.GetZoomMode() == PrintRange.nZfqrnZfqr);
-			this.SetItemVisible(MessageResources.kr37ykr37y, this.printJob?.GetZoomMode() == PrintRange.Custom);
-			this.SetItemVisible(MessageResources.axt, this.printJob?.GetZoomMode() == PrintRange.LLWL8LLWL8);
-			this.SetItemVisible(MessageResources.kr37wkr37w, this.printJob?.GetZoomMode() == PrintRange.Reverse);
+			this.SetItemVisible(MessageResources.MessageText24, this.printJob?.GetZoomMode() == PrintRange.dPYDodPYDo);
+			this.SetItemVisible(MessageResources.MessageText25, this.printJob?.GetZoomMode() == PrintRange.JSObJJSObJ);
+			this.SetItemVisible(MessageResources.MessageText26, this.printJob?.GetZoomMode() == PrintRange.GpZiKGpZiK);
+			this.SetItemVisible(MessageResources.MessageText27, this.printJob?.GetZoomMode() == PrintRange.fMjAefMjAe);
+			this.SetItemVisible(MessageResources.MessageText28, this.printJob?.GetZoomMode() == PrintRange.yB0adyB0ad);
+			this.SetItemVisible(MessageResources.MessageText29, this.printJob?.GetZoomMode() == PrintRange.nZfqrnZfqr);
+			this.SetItemVisible(MessageResources.MessageText30, this.printJob?.GetZoomMode() == PrintRange.Custom);
+			this.SetItemVisible(MessageResources.MessageText31, this.printJob?.GetZoomMode() == PrintRange.LLWL8LLWL8);
+			this.SetItemVisible(MessageResources.MessageText32, this.printJob?.GetZoomMode() == PrintRange.Reverse);
 			// The flag is true unless the start page is 0. With no print job, null != 0 is also
 			// true, so these items become read-only.
-			this.SetItemReadOnly(MessageResources.axg, this.printJob?.GetStartPage() != 0);
-			this.SetItemReadOnly(MessageResources.axh, this.printJob?.GetStartPage() != 0);
+			this.SetItemReadOnly(MessageResources.MessageText15, this.printJob?.GetStartPage() != 0);
+			this.SetItemReadOnly(MessageResources.MessageText16, this.printJob?.GetStartPage() != 0);
 			// The last page index is the position minus 1: position 5 means page 4. With no print
 			// job, the items are read-only.
-			this.SetItemReadOnly(MessageResources.axj, this.printJob?.GetStartPage() != this.jobState.GetPosition() - 1);
-			this.SetItemReadOnly(MessageResources.axk, this.printJob?.GetStartPage() != this.jobState.GetPosition() - 1);
+			this.SetItemReadOnly(MessageResources.MessageText19, this.printJob?.GetStartPage() != this.jobState.GetPosition() - 1);
+			this.SetItemReadOnly(MessageResources.MessageText20, this.printJob?.GetStartPage() != this.jobState.GetPosition() - 1);
 		}
 
 		public void Submit(string message)
@@ -87,7 +87,7 @@ namespace Resources
 			// fails on null.
 			this.ClearItems();
 			this.resultSink.Post(message);
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void ClearItems()

@@ -22,7 +22,7 @@ class ToolStripItemAdapter : IViewState
     /// </summary>
     public bool IsEnabled() => GetItem().Visible;
     public void SetEnabled(bool value) => GetItem().Visible = value;
-    public bool IsChecked() => GetItem() is ToolStripMenuItem menuItem && menuItem.Checked;
+    public bool IsVisible() => GetItem() is ToolStripMenuItem menuItem && menuItem.Checked;
 
     /// <summary>
     /// Only menu items have a check mark; other items ignore this call.

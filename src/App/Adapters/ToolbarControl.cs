@@ -295,11 +295,11 @@ namespace App.Adapters
         /// </summary>
         private static string GetDropDownCategory(string name)
         {
-            if ((name == MessageResources.FirstMenuName))
+            if ((name == MessageResources.MessageText13))
             {
                 return LabelResources.EmptyText;
             }
-            if ((name == MessageResources.SecondMenuName))
+            if ((name == MessageResources.MessageText22))
             {
                 return LabelResources.FooterText;
             }

@@ -298,7 +298,7 @@ namespace App.Collections
 				dgvic.SetLeftBorderColor(dgvic.Style.BackColor);
 				dgvic.SetTopBorderColor(dgvic.Style.BackColor);
 				dgvic.SetRightBorderColor(dgvic.Style.BackColor);
-				dgvic.SetPaintOrder(ReadMode.Normal);
+				dgvic.SetPaintOrder(ReadMode.Read1);
 				dgvic.SetEditOnDoubleClick(true);
 				// Padding cells past the row's own entries stay empty.
 				if (i < items.Length)
@@ -353,8 +353,9 @@ namespace App.Collections
 			// The scroll bar width is added only when visible rows exceed the limit. For example,
 			// 10 rows with the default 8 add it.
 			bool hasScrollBar = grid.Rows.GetRowCount(DataGridViewElementStates.Visible) > GetVisibleRowCount();
+			// Mono's GetColumnsWidth always returns 0, so the widths are summed here.
 			return 1
-			 + grid.Columns.GetColumnsWidth(DataGridViewElementStates.Visible)
+			 + grid.Columns.Cast<DataGridViewColumn>().Where(x => x.Visible).Sum(x => x.Width)
 			 + ((hasScrollBar) ? grid.GetVerticalScrollBarWidth() : 0);
 		}
 

@@ -10,7 +10,7 @@ namespace App.Collections
 		private readonly string text;
 		private readonly Color? color;
 
-		public LabelWithColor(string text, Color? back)
+		public LabelWithColor(string text, Color? back = null)
 		{
 			this.text = text;
 			color = back;

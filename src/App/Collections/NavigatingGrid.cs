@@ -53,6 +53,10 @@ namespace App.Collections
             // Unlike SetSelectedCellCore, a (-1, -1) result is not filtered out here and reaches
             // the base unchanged.
             var point = GetAvailableCell(columnIndex, rowIndex);
+            // Mono's MoveCurrentCell reads the row at the new address without checking for -1, so
+            // on Mono a cell target with no usable cell is refused instead of clearing the address.
+            if (point == Fallback_Point && columnIndex >= 0 && rowIndex >= 0 && Type.GetType("Mono.Runtime") != null)
+                return false;
             columnIndex = point.X;
             rowIndex = point.Y;
             return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
@@ -114,8 +118,11 @@ namespace App.Collections
             }
 
             var cellColumn = GetCurrentGridCell().ColumnIndex;
-            var firstColumn = Columns.GetFirstColumn(DataGridViewElementStates.Displayed, DataGridViewElementStates.Frozen)?.Index;
-            var lastColumn = Columns.GetLastColumn(DataGridViewElementStates.Displayed, DataGridViewElementStates.Frozen)?.Index;
+            // Mono's GetFirstColumn and GetLastColumn always return null, so the displayed columns
+            // that scroll are read here.
+            var scrollingColumns = Columns.Cast<DataGridViewColumn>().Where(e => e.Displayed && !e.Frozen).OrderBy(e => e.DisplayIndex);
+            var firstColumn = scrollingColumns.FirstOrDefault()?.Index;
+            var lastColumn = scrollingColumns.LastOrDefault()?.Index;
             if (firstColumn == null || lastColumn == null)
             {
                 return;
@@ -294,11 +301,11 @@ namespace App.Collections
             {
                 // Cells with the same FieldId share the first size measured for it, which stays
                 // cached until AutoSizeAll. Cells without a value source are always measured.
-                if (item.GetValueSource() == null || sizeCash.TryGetValue(item.GetValueSource().GetFieldId(), out tmpSize) == false)
+                if (item.GetValueSource() == null || sizeCash.TryGetValue(item.GetValueSource().Key, out tmpSize) == false)
                 {
                     tmpSize = item.PreferredSize;
                     if (item.GetValueSource() != null)
-                        sizeCash.Add(item.GetValueSource().GetFieldId(), tmpSize);
+                        sizeCash.Add(item.GetValueSource().Key, tmpSize);
                 }
                 number = tmpSize.Width > number ? tmpSize.Width : number;
             }
@@ -313,11 +320,11 @@ namespace App.Collections
             Size tmpSize;
             foreach (var cell in row.Cells.Cast<DecoratedTextCell>().Where(e => e.Visible == true))
             {
-                if (cell.GetValueSource() == null || sizeCash.TryGetValue(cell.GetValueSource().GetFieldId(), out tmpSize) == false)
+                if (cell.GetValueSource() == null || sizeCash.TryGetValue(cell.GetValueSource().Key, out tmpSize) == false)
                 {
                     tmpSize = cell.PreferredSize;
                     if (cell.GetValueSource() != null)
-                        sizeCash.Add(cell.GetValueSource().GetFieldId(), tmpSize);
+                        sizeCash.Add(cell.GetValueSource().Key, tmpSize);
                 }
                 number = tmpSize.Height > number ? tmpSize.Height : number;
             }

@@ -16,7 +16,7 @@ namespace App.Collections
         {
             this.value = value;
         }
-        public PopupContent GetPopupContent()
+        public RowList GetPopupContent()
         {
             return popupContent;
         }

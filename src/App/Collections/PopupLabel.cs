@@ -14,14 +14,14 @@ namespace App.Collections
         }
         public void ShowPopup()
         {
-            // A new PopupForm is created on every call. The field must be assigned before
+            // A new SelectionForm is created on every call. The field must be assigned before
             // CalculateHelpFormPoint runs, because that method reads popup.Size.
-            popup = new PopupForm();
+            popup = new SelectionForm();
             popup.Font = Font;
             popup.TopMost = false;
-            popup.AddValueChangedHandler(new EventHandler<CellValueArgs>(Popup_ValueChanged));
-            popup.SetPopupContent(GetPopupContent());
-            popup.SetValue(GetValue());
+            popup.AddSelected(new EventHandler<CellValueArgs>(Popup_ValueChanged));
+            popup.SetRows(GetPopupContent());
+            popup.SelectByTag(GetValue());
             popup.Location = CalculateHelpFormPoint();
             FormScreenExtensions.KeepOnScreen(popup, Cursor.Position);
             popup.Show(FindForm());
@@ -32,11 +32,11 @@ namespace App.Collections
         }
         void Popup_ValueChanged(object sender, CellValueArgs e)
         {
-            // The stored value changes only on a non-double-click event that has a selection.
-            // Listeners are notified for every event.
-            if (e.IsMenuItemDoubleClickEvent() == false && e.GetState().GetSelectedNone() == false)
+            // The stored value changes only on a pick that is not a cancel and whose item holds a
+            // value rather than a key. Listeners are notified for every event.
+            if (e.IsCancel() == false && e.GetItem().HasKey() == false)
             {
-                SetValue(e.GetState().GetSelectedTag());
+                SetValue(e.GetItem().GetValue());
             }
             RaiseValueChanged(e);
         }
@@ -88,9 +88,9 @@ namespace App.Collections
         }
         const byte LEFT_ADJUSTMENT = 10;
         const byte TOP_ADJUSTMENT = 1;
-        protected PopupForm popup;
+        protected SelectionForm popup;
         object value;
         System.EventHandler<CellValueArgs> valueChanged;
-        private readonly PopupContent popupContent = new PopupContent();
+        private readonly RowList popupContent = new RowList();
     }
 }

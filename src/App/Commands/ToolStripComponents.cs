@@ -136,7 +136,7 @@ namespace App.StatusBars
             return origin;
         }
         private readonly CellReference target;
-        public CellReference Target()
+        public CellReference Extent()
         {
             return target;
         }
@@ -486,6 +486,10 @@ namespace App.ItemAdapters
                 item.Visible = value;
             }
         }
+        public void SetText(string value)
+        {
+            Text = value;
+        }
         public MenuItemAdapter(ToolStripItem item)
         {
             this.item = item;
@@ -615,7 +619,7 @@ namespace App.Menus
                 return shortcutKeys;
             }
         }
-        public MenuItemInfo(string name, uint index, bool isSeparator, string text, StatusCode? commandId, Keys shortcutKeys)
+        public MenuItemInfo(string name, uint index, bool isSeparator, string text, StatusCode? commandId = null, Keys shortcutKeys = Keys.None)
         {
             this.name = name;
             this.index = index;

@@ -70,15 +70,15 @@ namespace App.Config
             SetChecked(LocalizedStrings.LocalizedText46, prompt.Owner() != null);
             // At most one export item is checked, since each compares the same format against a
             // different value.
-            SetChecked(LocalizedStrings.LocalizedText38, AppData.GetExportOptions().GetFormat() == 7);
-            SetChecked(LocalizedStrings.LocalizedText39, AppData.GetExportOptions().GetFormat() == 8);
-            SetChecked(LocalizedStrings.LocalizedText40, AppData.GetExportOptions().GetFormat() == 9);
-            SetChecked(LocalizedStrings.LocalizedText41, AppData.GetExportOptions().GetFormat() == 10);
-            SetChecked(LocalizedStrings.LocalizedText42, AppData.GetExportOptions().GetFormat() == 11);
-            SetChecked(LocalizedStrings.LocalizedText43, AppData.GetExportOptions().GetFormat() == 12);
-            SetChecked(LocalizedStrings.LocalizedText36, AppData.GetExportOptions().GetFormat() == 13);
+            SetChecked(LocalizedStrings.LocalizedText38, AppData.GetExportOptions().GetCopies() == 7);
+            SetChecked(LocalizedStrings.LocalizedText39, AppData.GetExportOptions().GetCopies() == 8);
+            SetChecked(LocalizedStrings.LocalizedText40, AppData.GetExportOptions().GetCopies() == 9);
+            SetChecked(LocalizedStrings.LocalizedText41, AppData.GetExportOptions().GetCopies() == 10);
+            SetChecked(LocalizedStrings.LocalizedText42, AppData.GetExportOptions().GetCopies() == 11);
+            SetChecked(LocalizedStrings.LocalizedText43, AppData.GetExportOptions().GetCopies() == 12);
+            SetChecked(LocalizedStrings.LocalizedText36, AppData.GetExportOptions().GetCopies() == 13);
             // Having no default rule counts as disabled.
-            SetEnabled(LocalizedStrings.LocalizedText08, rules.GetDefaultRule()?.IsActive() ?? false);
+            SetEnabled(LocalizedStrings.LocalizedText08, rules.GetDefaultRule()?.IsActive ?? false);
             // This item is never enabled. It is shown only when none of the recent-file slots are.
             SetEnabled(LocalizedStrings.LocalizedText11, false);
             bool anyVisible = false;
@@ -166,7 +166,7 @@ namespace App.Config
         private string GetRecentFileText(int index)
         {
             string selectedText = "";
-            string pageText = AppData.GetRecentFiles().GetEntry(index, documents.GetFolder());
+            string pageText = AppData.GetRecentFiles().GetDisplayName(index, documents.GetFolder());
             if (!string.IsNullOrEmpty(pageText))
             {
                 selectedText = string.Format(CultureInfo.InvariantCulture, Messages2.RecentFileFormat(), index + 1, pageText);

@@ -26,7 +26,7 @@ namespace App.Configuration {
             this.parameters = parameters;
             this.converters = converters;
             // The subscription is released only in Dispose, and refreshes run until then.
-            subscriptions = new System.IDisposable[]{Data.MessageBusHolder.Bus.Subscribe(Bindings.Messages2.RefreshTopic(), new System.Action(Refresh))};
+            subscriptions = new System.IDisposable[]{App.Core.MessageBusHolder.Bus().Subscribe(Bindings.Messages2.RefreshMessage(), new System.Action(Refresh))};
         }
         /// <summary>
         /// Refreshes all hosts at once, not only the added ones.
@@ -61,34 +61,34 @@ namespace App.Configuration {
         private void UpdateColumnSource(IColumnSource source, ISelectionHost host) {
             // The enabled state is evaluated only for visible hosts, and hidden ones keep their
             // earlier state. The cells are still updated either way.
-            if (source.Handle != null && host.Visible) {
-                source.SetEnabled(!App.Reports.Grouping.CellReference.Evaluate<bool>(source.Handle, parameters, converters));
+            if (source.Handle() != null && host.Visible) {
+                source.SetEnabled(!App.Reports.Grouping.CellReference.Evaluate<bool>(source.Handle(), parameters, converters));
             }
-            foreach (IGridCell cell in source.Columns) {
+            foreach (IGridCell cell in source.Columns()) {
                 UpdateCell(cell);
             }
         }
         private void UpdateCell(IGridCell cell) {
-            if (cell.Reference == null) {
+            if (cell.Reference() == null) {
                 return;
             }
-            FieldId key = cell.Reference.Key;
-            uint index = cell.Reference.ColumnIndex;
+            FieldId key = cell.Reference().Key;
+            uint index = cell.Reference().ColumnIndex;
             // ColumnIndex must be below the definition count for the key, since every lookup below
             // indexes with it.
-            cell.SetTitle(parameters.GetDefinitions(key)[(int)index].Title);
-            cell.SetHint(parameters.GetDefinitions(key)[(int)index].GetHint());
-            cell.SetFlagged(App.Reports.Grouping.CellReference.EvaluateFlag(cell.Reference, parameters));
-            cell.Unit = parameters.GetDefinitions(key)[(int)index].Unit;
-            cell.SetLimits(parameters.GetDefinitions(key)[(int)index].GetLimits());
-            cell.SetPrecision(parameters.GetDefinitions(key)[(int)index].Precision);
-            // Where is deferred, so the filter runs again each time Options is enumerated.
-            System.Collections.Generic.IEnumerable<object> options = System.Linq.Enumerable.Where<object>(cell.GetAllOptions(), option => parameters.GetDefinitions(key)[(int)index].Accepts(option));
-            cell.Options = options;
+            cell.SetSelected(parameters.EntriesFor(key)[(int)index].CheckPrimaryFlag());
+            cell.SetEditing(parameters.EntriesFor(key)[(int)index].CheckTertiaryFlag());
+            cell.SetFrozen(App.Reports.Grouping.CellReference.EvaluateFlag(cell.Reference(), parameters));
+            cell.SetErrorText(parameters.EntriesFor(key)[(int)index].GetLabel());
+            cell.SetDirty(parameters.EntriesFor(key)[(int)index].CheckStatus());
+            cell.SetValue(parameters.EntriesFor(key)[(int)index].GetInnerValue());
+            // Where is deferred, so the filter runs again each time the items are enumerated.
+            System.Collections.Generic.IEnumerable<object> options = System.Linq.Enumerable.Where<object>(cell.GetValues(), option => parameters.EntriesFor(key)[(int)index].TestInner(option));
+            cell.SetItems(options);
             // Each key is evaluated as a reference with no column and no code kind. Like the
             // options, it is re-evaluated on every enumeration.
-            System.Collections.Generic.IEnumerable<FieldId> linkedKeys = System.Linq.Enumerable.Where<FieldId>(cell.AvailableKeys, linkedKey => App.Reports.Grouping.CellReference.Evaluate<bool>(new App.Reports.Grouping.CellReference(linkedKey, default(System.Nullable<uint>), default(System.Nullable<App.Converters.CodeKind>)), parameters, converters));
-            cell.LinkedKeys = linkedKeys;
+            System.Collections.Generic.IEnumerable<FieldId> linkedKeys = System.Linq.Enumerable.Where<FieldId>(cell.GetCellSegments(), linkedKey => App.Reports.Grouping.CellReference.Evaluate<bool>(new App.Reports.Grouping.CellReference(linkedKey, default(System.Nullable<uint>), default(System.Nullable<App.Converters.CodeKind>)), parameters, converters));
+            cell.SetSegments(linkedKeys);
         }
         public void Dispose() {
             Utilities.SequenceExtensions.DisposeAll<System.IDisposable>(subscriptions);

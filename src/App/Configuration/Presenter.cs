@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using Utilities;
 using OFF9GZ;
-using Data;
+using App.Core;
 using App.Reports.Grouping;
 using Editing;
 using App.Contracts;
@@ -42,7 +42,7 @@ namespace App.Configuration
 
         public Color LabelColor { get; private set; }
 
-        public PresenterBinding Binding { get; }
+        public NodeStateUpdater Binding { get; }
 
         public GridEditController PageView { get; private set; }
 
@@ -57,11 +57,11 @@ namespace App.Configuration
             _converters = converters ?? throw new ArgumentNullException(Messages2.ConvertersArgument());
             _getScalePercent = getScalePercent ?? throw new ArgumentNullException(Messages2.ScaleArgument());
             _dataStore = dataStore;
-            Binding = new PresenterBinding(registry, converters);
+            Binding = new NodeStateUpdater(registry, converters);
             RegisterCommands();
             // Refresh calls _view.SetScale, so AttachView must run before the first DataChanged
             // message arrives or AttachStyle is called.
-            _subscriptions = new IDisposable[] { MessageBusHolder.Bus().Subscribe(Messages2.DataChangedTopic(), new Action(Refresh)) };
+            _subscriptions = new IDisposable[] { MessageBusHolder.Bus().Subscribe(Messages2.RefreshMessage(), new Action(Refresh)) };
         }
 
         private void RegisterCommands()
@@ -102,17 +102,17 @@ namespace App.Configuration
         private static void ToggleDisplayMode(CellReference cell)
         {
             // Flips the shared export option, then announces the change on three topics in a fixed
-            // order: display mode, data, layout.
-            bool alternate = AppData.GetExportOptions().IsAlternateMode();
-            AppData.GetExportOptions().SetAlternateMode(!alternate);
-            MessageBusHolder.Bus().Publish(Messages2.DisplayModeChangedTopic(), null);
-            MessageBusHolder.Bus().Publish(Messages2.DataChangedTopic(), null);
-            MessageBusHolder.Bus().Publish(Messages2.LayoutChangedTopic(), null);
+            // order: suspend redraw, refresh, resume redraw.
+            bool alternate = AppData.GetExportOptions().GetCollate();
+            AppData.GetExportOptions().SetCollate(!alternate);
+            MessageBusHolder.Bus().Publish(Messages2.SuspendRedrawKey(), null);
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
+            MessageBusHolder.Bus().Publish(Messages2.ResumeRedrawKey(), null);
         }
 
         private static void OnRefresh(CellReference cell)
         {
-            MessageBusHolder.Bus().Publish(Messages2.DataChangedTopic(), null);
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
         /// <summary>
@@ -126,22 +126,22 @@ namespace App.Configuration
                 return;
             }
 
-            // A false flag is treated as read-only: the value is left alone and ReadOnlyCellTopic
+            // A false flag is treated as read-only: the value is left alone and StatusHiddenTopic
             // is published instead.
             if (!CellReference.EvaluateFlag(cell, _registry))
             {
-                MessageBusHolder.Bus().Publish(Messages2.ReadOnlyCellTopic(), null);
+                MessageBusHolder.Bus().Publish(Messages2.StatusHiddenTopic(), null);
                 return;
             }
 
             // A cell without a format, or whose format has no descriptor, has no choice list and
             // is left as it is.
-            if (!cell.Format().HasValue)
+            if (!cell.Format.HasValue)
             {
                 return;
             }
 
-            HandleCollection choices = DescriptorTable.FindDescriptor(cell.Format().Value);
+            HandleCollection choices = DescriptorTable.FindDescriptor(cell.Format.Value);
             if (choices == null)
             {
                 return;
@@ -150,10 +150,10 @@ namespace App.Configuration
             // These are the slots named by the choice collection whose flag reads true, and
             // choices conditioned on them are skipped while stepping. Where is deferred, so the
             // flags are read while GetAdjacentChoice enumerates.
-            IEnumerable<DeviceSlot> excludedSlots = choices.ToHandles().Where(IsSlotSet);
-            object next = GetAdjacentChoice(_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue(), choices, excludedSlots, forward);
-            _registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].SetValue(next);
-            MessageBusHolder.Bus().Publish(Messages2.DataChangedTopic(), null);
+            IEnumerable<FieldId> excludedSlots = choices.ToHandles().Where(IsSlotSet);
+            object next = GetAdjacentChoice(_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue(), choices, excludedSlots, forward);
+            _registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].ExecuteWithArgument(next);
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
         /// <summary>
@@ -161,15 +161,15 @@ namespace App.Configuration
         /// entries whose condition slot is set. With four available entries and current at index 3,
         /// forward gives index 0 and backward gives index 2.
         /// </summary>
-        private static object GetAdjacentChoice(object current, HandleCollection choices, IEnumerable<DeviceSlot> excludedSlots, bool forward)
+        private static object GetAdjacentChoice(object current, HandleCollection choices, IEnumerable<FieldId> excludedSlots, bool forward)
         {
             // Entries without a condition are always offered. An entry whose condition key is
             // among the excluded slots is hidden.
-            IEnumerable<ChoiceEntry> available = choices.Where(entry => entry.GetCondition() == null || !excludedSlots.Contains(entry.GetCondition().Key()));
+            IEnumerable<ChoiceEntry> available = choices.Where(entry => entry.GetSelectedStyle() == null || !excludedSlots.Contains(entry.GetSelectedStyle().Key));
             // This is the position of current among the available entries only. If current is not
             // among them, FirstOrDefault gives 0, so forward lands on index 1 and backward on the
             // last entry.
-            int currentIndex = available.Select((entry, index) => (Entry: entry, Index: index)).Where(pair => pair.Entry.GetOption().GetRawValue().Equals(current)).Select(pair => pair.Index).FirstOrDefault();
+            int currentIndex = available.Select((entry, index) => (Entry: entry, Index: index)).Where(pair => pair.Entry.GetTag().GetValue().Equals(current)).Select(pair => pair.Index).FirstOrDefault();
             // OrderByDescending on a bool puts true first. Forward therefore reads current, the
             // entries after it, then the ones before it. Backward reads current, the ones before
             // it in descending order, then the ones after it in descending order. With current at
@@ -179,7 +179,7 @@ namespace App.Configuration
                 : available.Select((entry, index) => (Entry: entry, Index: index)).OrderByDescending(pair => pair.Index <= currentIndex).ThenByDescending(pair => pair.Index).Select(pair => pair.Entry);
             // Skip(1) drops current itself. With one available entry, or none, nothing is left and
             // current is returned unchanged.
-            return ordered.Skip(1).FirstOrDefault()?.GetOption()?.GetRawValue() ?? current;
+            return ordered.Skip(1).FirstOrDefault()?.GetTag()?.GetValue() ?? current;
         }
 
         private void ResetCell(CellReference cell)
@@ -191,14 +191,14 @@ namespace App.Configuration
 
             if (!CellReference.EvaluateFlag(cell, _registry))
             {
-                MessageBusHolder.Bus().Publish(Messages2.ReadOnlyCellTopic(), null);
+                MessageBusHolder.Bus().Publish(Messages2.StatusHiddenTopic(), null);
                 return;
             }
 
             // Reset acts on one column of the slot after the same null and read-only checks as
             // StepChoice.
-            _registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].Reset();
-            MessageBusHolder.Bus().Publish(Messages2.DataChangedTopic(), null);
+            _registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].ExecuteCheckedAlt();
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
         private void RestoreCell(CellReference cell)
@@ -210,14 +210,14 @@ namespace App.Configuration
 
             if (!CellReference.EvaluateFlag(cell, _registry))
             {
-                MessageBusHolder.Bus().Publish(Messages2.ReadOnlyCellTopic(), null);
+                MessageBusHolder.Bus().Publish(Messages2.StatusHiddenTopic(), null);
                 return;
             }
 
             // Restore acts on one column of the slot after the same null and read-only checks as
             // StepChoice.
-            _registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].Restore();
-            MessageBusHolder.Bus().Publish(Messages2.DataChangedTopic(), null);
+            _registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].ExecuteChecked();
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
         public void AttachView(IDataSet view)
@@ -266,7 +266,7 @@ namespace App.Configuration
 
             // A name reference, when set, overrides the fixed name, and a right marker likewise
             // overrides the first colour. Both are evaluated against the current registry values.
-            LabelText = (_legend.GetNameReference() == null) ? _legend.GetName() : CellReference.EvaluateText(_legend.GetNameReference(), _registry, _converters);
+            LabelText = (_legend.GetLeftMarker() == null) ? _legend.GetName() : CellReference.EvaluateText(_legend.GetLeftMarker(), _registry, _converters);
             LabelColor = (_legend.GetRightMarker() == null) ? _legend.GetFirstColor() : CellReference.Evaluate<Color>(_legend.GetRightMarker(), _registry, _converters);
         }
 
@@ -290,7 +290,7 @@ namespace App.Configuration
                 return;
             }
 
-            pageStates[page].SaveCursor(cursor);
+            pageStates[page].SetLocation(cursor);
         }
 
         private void UpdateScale()
@@ -312,7 +312,7 @@ namespace App.Configuration
         public void NavigateToEntry(string page)
         {
             // Without stored selections for the page, the view keeps its current pairs.
-            if (AppData.GetSessionState().TryGetSelections(page, out IntMap selections))
+            if (AppData.GetSessionState().TryGetSection(page, out IntMap selections))
             {
                 _view.SetPairs(selections);
             }
@@ -320,9 +320,9 @@ namespace App.Configuration
 
         public void PlaceCursor(string page)
         {
-            Point? cursor = _pageStates[page].SavedCursor();
+            Point? cursor = _pageStates[page].Location;
             // If no item is found near the saved cursor, the current cell address is set to null.
-            _cellAccessor.SetCurrentCellAddress(_itemFinder.FindNearest(cursor)?.ToCellAddress());
+            _cellAccessor.SetCurrentCellAddress(_itemFinder.FindNearest(cursor)?.Position());
         }
 
         public void SaveSelections()
@@ -337,7 +337,7 @@ namespace App.Configuration
                     selections.Add(pair.Key, pair.Value);
                 }
 
-                AppData.GetSessionState().SetSelections(_currentPage, selections);
+                AppData.GetSessionState()[_currentPage] = selections;
             }
         }
 
@@ -365,89 +365,89 @@ namespace App.Configuration
         {
             // This is ignored while alternate mode is on. Slot keys other than SecondGroup and
             // ThirdGroup fall back to the first group's flags.
-            if (AppData.GetExportOptions().IsAlternateMode())
+            if (AppData.GetExportOptions().GetCollate())
             {
                 return;
             }
 
-            DeviceSlot flagSlot;
-            switch (cell.Key())
+            FieldId flagSlot;
+            switch (cell.Key)
             {
-                case DeviceSlot.SecondGroup:
-                    flagSlot = DeviceSlot.SecondGroupFlags;
+                case FieldId.SecondGroup:
+                    flagSlot = FieldId.SecondGroupFlags;
                     break;
-                case DeviceSlot.ThirdGroup:
-                    flagSlot = DeviceSlot.ThirdGroupFlags;
+                case FieldId.ThirdGroup:
+                    flagSlot = FieldId.ThirdGroupFlags;
                     break;
                 default:
-                    flagSlot = DeviceSlot.FirstGroupFlags;
+                    flagSlot = FieldId.FirstGroupFlags;
                     break;
             }
 
             // The flag value must be a boxed bool, or the cast throws.
-            bool flag = (bool)_registry.GetColumn(flagSlot)[(int)cell.ColumnIndex()].GetValue();
-            _registry.GetColumn(flagSlot)[(int)cell.ColumnIndex()].SetValue(!flag);
-            MessageBusHolder.Bus().Publish(Messages2.DataChangedTopic(), null);
+            bool flag = (bool)_registry.EntriesFor(flagSlot)[(int)cell.ColumnIndex].GetInnerValue();
+            _registry.EntriesFor(flagSlot)[(int)cell.ColumnIndex].ExecuteWithArgument(!flag);
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
         private void SelectPrimarySlot(CellReference cell)
         {
-            DeviceSlot targetSlot;
-            DeviceSlot flagSlot;
-            switch (cell.Key())
+            FieldId targetSlot;
+            FieldId flagSlot;
+            switch (cell.Key)
             {
-                case DeviceSlot.SecondGroup:
-                    targetSlot = DeviceSlot.SecondGroupPrimary;
-                    flagSlot = DeviceSlot.SecondGroupFlags;
+                case FieldId.SecondGroup:
+                    targetSlot = FieldId.SecondGroupPrimary;
+                    flagSlot = FieldId.SecondGroupFlags;
                     break;
-                case DeviceSlot.ThirdGroup:
-                    targetSlot = DeviceSlot.ThirdGroupPrimary;
-                    flagSlot = DeviceSlot.ThirdGroupFlags;
+                case FieldId.ThirdGroup:
+                    targetSlot = FieldId.ThirdGroupPrimary;
+                    flagSlot = FieldId.ThirdGroupFlags;
                     break;
                 default:
-                    targetSlot = DeviceSlot.FirstGroupPrimary;
-                    flagSlot = DeviceSlot.FirstGroupFlags;
+                    targetSlot = FieldId.FirstGroupPrimary;
+                    flagSlot = FieldId.FirstGroupFlags;
                     break;
             }
 
             // The chosen column index is stored in element 0 of the group's primary slot, and that
             // column's flag is cleared. Unlike ToggleSlotFlag, this runs in alternate mode too.
-            _registry.GetColumn(targetSlot)[0].SetValue((int)cell.ColumnIndex());
-            _registry.GetColumn(flagSlot)[(int)cell.ColumnIndex()].SetValue(false);
-            MessageBusHolder.Bus().Publish(Messages2.DataChangedTopic(), null);
+            _registry.EntriesFor(targetSlot)[0].ExecuteWithArgument((int)cell.ColumnIndex);
+            _registry.EntriesFor(flagSlot)[(int)cell.ColumnIndex].ExecuteWithArgument(false);
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
         private void SelectSecondarySlot(CellReference cell)
         {
-            DeviceSlot targetSlot;
-            DeviceSlot flagSlot;
-            switch (cell.Key())
+            FieldId targetSlot;
+            FieldId flagSlot;
+            switch (cell.Key)
             {
-                case DeviceSlot.SecondGroup:
-                    targetSlot = DeviceSlot.SecondGroupSecondary;
-                    flagSlot = DeviceSlot.SecondGroupFlags;
+                case FieldId.SecondGroup:
+                    targetSlot = FieldId.SecondGroupSecondary;
+                    flagSlot = FieldId.SecondGroupFlags;
                     break;
-                case DeviceSlot.ThirdGroup:
-                    targetSlot = DeviceSlot.ThirdGroupSecondary;
-                    flagSlot = DeviceSlot.ThirdGroupFlags;
+                case FieldId.ThirdGroup:
+                    targetSlot = FieldId.ThirdGroupSecondary;
+                    flagSlot = FieldId.ThirdGroupFlags;
                     break;
                 default:
-                    targetSlot = DeviceSlot.FirstGroupSecondary;
-                    flagSlot = DeviceSlot.FirstGroupFlags;
+                    targetSlot = FieldId.FirstGroupSecondary;
+                    flagSlot = FieldId.FirstGroupFlags;
                     break;
             }
 
             // This works like SelectPrimarySlot, but writes to the group's secondary slot.
-            _registry.GetColumn(targetSlot)[0].SetValue((int)cell.ColumnIndex());
-            _registry.GetColumn(flagSlot)[(int)cell.ColumnIndex()].SetValue(false);
-            MessageBusHolder.Bus().Publish(Messages2.DataChangedTopic(), null);
+            _registry.EntriesFor(targetSlot)[0].ExecuteWithArgument((int)cell.ColumnIndex);
+            _registry.EntriesFor(flagSlot)[(int)cell.ColumnIndex].ExecuteWithArgument(false);
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
         private async void SendCycleMode(CellReference cell)
         {
             // A stored 3 goes out as 4, and every other mode is sent as it is. Convert.ToByte
             // throws OverflowException for values outside 0 to 255.
-            short mode = Convert.ToInt16(_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue());
+            short mode = Convert.ToInt16(_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue());
             if (mode == 3)
             {
                 mode++;
@@ -465,14 +465,14 @@ namespace App.Configuration
             // Values at or above SpecialBase are sent as one byte, offset from SpecialBase, under
             // command 10. Lower values go out as ASCII text formatted by IndexFormat under command
             // 9.
-            int index = (int)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue();
+            int index = (int)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue();
             if (index >= Constants2.ColumnSet.SpecialBase)
             {
                 index -= (int)Constants2.ColumnSet.SpecialBase;
                 byte[] payload = new byte[1] { (byte)index };
                 await _dataStore.SendAsync(10, payload);
             }
-            else if ((Constants2.IndexMode)_registry.GetColumn(DeviceSlot.DisplayFormat)[0].GetValue() != Constants2.IndexMode.Plain)
+            else if ((Constants2.IndexMode)_registry.EntriesFor(FieldId.DisplayFormat)[0].GetInnerValue() != Constants2.IndexMode.Plain)
             {
                 int code = index / Constants2.ColumnSet.GroupSize * Constants2.ColumnSet.GroupSize + index % Constants2.ColumnSet.GroupSize;
                 byte[] payload2 = Encoding.ASCII.GetBytes(code.ToString(Messages2.IndexFormat()));
@@ -489,14 +489,14 @@ namespace App.Configuration
         {
             // The value goes through Int16 first, then Convert.ToByte, which throws
             // OverflowException outside 0 to 255 rather than truncating.
-            byte value = Convert.ToByte(Convert.ToInt16(_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue()));
+            byte value = Convert.ToByte(Convert.ToInt16(_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue()));
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(11, payload);
         }
 
         private async void SendFlagB(CellReference cell)
         {
-            byte value = Convert.ToByte(Convert.ToInt16(_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue()));
+            byte value = Convert.ToByte(Convert.ToInt16(_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue()));
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(7, payload);
         }
@@ -505,14 +505,14 @@ namespace App.Configuration
         {
             // Convert.ToByte is applied directly to the stored object, and a value outside 0 to
             // 255 throws OverflowException.
-            byte value = Convert.ToByte(_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue());
+            byte value = Convert.ToByte(_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue());
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(17, payload);
         }
 
         private async void SendFlagD(CellReference cell)
         {
-            byte value = Convert.ToByte(_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue());
+            byte value = Convert.ToByte(_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue());
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(6, payload);
         }
@@ -520,7 +520,7 @@ namespace App.Configuration
         private async void SendToggleFlag(CellReference cell)
         {
             // True is sent as 1 and false as 0. The stored value must be a boxed bool.
-            byte value = Convert.ToByte(Convert.ToInt16((bool)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue() ? 1 : 0));
+            byte value = Convert.ToByte(Convert.ToInt16((bool)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue() ? 1 : 0));
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(5, payload);
         }
@@ -529,70 +529,70 @@ namespace App.Configuration
         {
             // Unboxing needs the stored value to be exactly an int. The byte cast then keeps only
             // the low eight bits in an unchecked context, so 300 is sent as 44.
-            byte value = (byte)(int)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue();
+            byte value = (byte)(int)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue();
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(65, payload);
         }
 
         private async void SendCodeB(CellReference cell)
         {
-            byte value = (byte)(int)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue();
+            byte value = (byte)(int)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue();
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(66, payload);
         }
 
         private async void SendCodeC(CellReference cell)
         {
-            byte value = (byte)(int)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue();
+            byte value = (byte)(int)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue();
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(67, payload);
         }
 
         private async void SendCodeD(CellReference cell)
         {
-            byte value = (byte)(int)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue();
+            byte value = (byte)(int)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue();
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(69, payload);
         }
 
         private async void SendCodeE(CellReference cell)
         {
-            byte value = (byte)(int)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue();
+            byte value = (byte)(int)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue();
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(96, payload);
         }
 
         private async void SendCodeF(CellReference cell)
         {
-            byte value = (byte)(int)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue();
+            byte value = (byte)(int)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue();
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(97, payload);
         }
 
         private async void SendCodeG(CellReference cell)
         {
-            byte value = (byte)(int)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue();
+            byte value = (byte)(int)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue();
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(98, payload);
         }
 
         private async void SendCodeH(CellReference cell)
         {
-            byte value = (byte)(int)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue();
+            byte value = (byte)(int)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue();
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(99, payload);
         }
 
         private async void SendCodeI(CellReference cell)
         {
-            byte value = (byte)(int)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue();
+            byte value = (byte)(int)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue();
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(76, payload);
         }
 
         private async void SendCodeJ(CellReference cell)
         {
-            byte value = (byte)(int)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue();
+            byte value = (byte)(int)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue();
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(71, payload);
         }
@@ -600,24 +600,24 @@ namespace App.Configuration
         private async void RequestPrimary(CellReference cell)
         {
             // DataChanged is published only after the awaited request returns.
-            await _dataStore.RequestAsync(DeviceSlot.PrimaryRequest, 87);
-            MessageBusHolder.Bus().Publish(Messages2.DataChangedTopic(), null);
+            await _dataStore.RequestAsync(FieldId.PrimaryRequest, 87);
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
         private async void SendCodeK(CellReference cell)
         {
-            byte value = (byte)(int)_registry.GetColumn(cell.Key())[(int)cell.ColumnIndex()].GetValue();
+            byte value = (byte)(int)_registry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].GetInnerValue();
             byte[] payload = new byte[1] { value };
             await _dataStore.SendAsync(72, payload);
         }
 
         private async void RequestSecondary(CellReference cell)
         {
-            await _dataStore.RequestAsync(DeviceSlot.SecondaryRequest, 88);
-            MessageBusHolder.Bus().Publish(Messages2.DataChangedTopic(), null);
+            await _dataStore.RequestAsync(FieldId.SecondaryRequest, 88);
+            MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 
-        private bool IsSlotSet(DeviceSlot slot)
+        private bool IsSlotSet(FieldId slot)
         {
             // Reads the slot as a whole, with no column index and no code kind.
             return CellReference.Evaluate<bool>(new CellReference(slot, (uint?)null, (CodeKind?)null), _registry, _converters);

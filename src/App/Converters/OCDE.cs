@@ -95,7 +95,7 @@ namespace App.Converters
             var intValue = (int)value;
             // The notation and increment settings are read on every call, so changes to them apply
             // without rebuilding the converter.
-            var notation = (Constants2.Notation)parameters.GetParameters(FieldId.NameDisplayMode)[0].GetValue();
+            var notation = (Constants2.Notation)parameters.EntriesFor(FieldId.NameDisplayMode)[0].GetInnerValue();
             if (notation == Constants2.Notation.CANCELLED)
             {
                 // In this notation the result is the 1-based number as an int, not a string.
@@ -103,14 +103,14 @@ namespace App.Converters
             }
 
             // The general auto-increment flag applies unless the notation has its own flag below.
-            var increment = (bool)parameters.GetParameters(FieldId.AutoIncrement)[0].GetValue();
+            var increment = (bool)parameters.EntriesFor(FieldId.AutoIncrement)[0].GetInnerValue();
             switch (notation)
             {
                 case Constants2.Notation.DIGIT:
-                    increment = (bool)parameters.GetParameters(FieldId.DigitAutoIncrement)[0].GetValue();
+                    increment = (bool)parameters.EntriesFor(FieldId.DigitAutoIncrement)[0].GetInnerValue();
                     break;
                 case Constants2.Notation.ALPHABET:
-                    increment = (bool)parameters.GetParameters(FieldId.AlphabetAutoIncrement)[0].GetValue();
+                    increment = (bool)parameters.EntriesFor(FieldId.AlphabetAutoIncrement)[0].GetInnerValue();
                     break;
             }
 
@@ -118,7 +118,7 @@ namespace App.Converters
             {
                 // Values from CustomNameBase upward index the custom name list, so CustomNameBase
                 // itself maps to the first custom name.
-                text = parameters.GetParameters(FieldId.CustomNames)[intValue - (int)Constants2.ColumnSet.CustomNameBase].GetValue().ToString();
+                text = parameters.EntriesFor(FieldId.CustomNames)[intValue - (int)Constants2.ColumnSet.CustomNameBase].GetInnerValue().ToString();
             }
             else if (increment)
             {

@@ -48,7 +48,7 @@ namespace App.Core
 
 		public CommandKind Verify()
 		{
-			// Unexpected wins if any index was marked without being expected. Extra means the only
+			// Alternate wins if any index was marked without being expected. Extra means the only
 			// difference is expected indexes left unmarked.
 			if (!Enumerable.SequenceEqual<byte>(expected, marked))
 			{
@@ -57,7 +57,7 @@ namespace App.Core
 				{
 					if (this.expected[num] == 0 && this.marked[num] == 255)
 					{
-						return CommandKind.Unexpected;
+						return CommandKind.Alternate;
 					}
 					num++;
 				}

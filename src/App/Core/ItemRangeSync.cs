@@ -30,7 +30,7 @@ namespace App.Core
         public bool AllIndicesAvailable(ItemRange q)
         {
             // True only when the check holds for every field at every index in the range.
-            return Enumerable.Range(q.Start(), q.Length()).All((r) => q.Items().All((s) => this.registry.dhy(s)[r].X4DWW()));
+            return Enumerable.Range(q.Start(), q.Length()).All((r) => q.Items().All((s) => this.registry.EntriesFor(s)[r].CheckSecondaryFlag()));
         }
 
         public bool IsDisjointFromGroups(IEnumerable<FieldId> q)
@@ -99,7 +99,7 @@ namespace App.Core
         {
             EntryPairs[] groups = Enumerable.Range(q.Start(), q.Length()).Select((o) =>
                 q.Items().Select((k) =>
-                    new KeyValueEntry(k, this.registry.dhy(k)[o].__nf7c8a3768e06f204f65f6357())
+                    new KeyValueEntry(k, this.registry.EntriesFor(k)[o].GetInner())
                 )
             ).Select((r) => new EntryPairs(r.ToArray())).ToArray();
             this.WriteGroups(q.Start(), q.Items(), groups);
@@ -136,7 +136,7 @@ namespace App.Core
         {
             return Enumerable.Range(q.Start(), q.Length()).Select((o) =>
                 q.Items().Select((k) =>
-                    new KeyValueEntry(k, this.registry.dhy(k)[o].__n3900d5d3299b63b490499874())
+                    new KeyValueEntry(k, this.registry.EntriesFor(k)[o].GetInnerValue())
                 )
             ).Select((r) => new EntryPairs(r.ToArray())).ToArray();
         }
@@ -159,7 +159,7 @@ namespace App.Core
                 {
                     if (q.Contains(entry.Key))
                     {
-                        this.registry.dhy(entry.Key)[p].__n2e6bd1ba83a7969bb9c5f34d(entry.Value);
+                        this.registry.EntriesFor(entry.Key)[p].ExecuteWithArgument(entry.Value);
                     }
                 }
 
@@ -172,7 +172,7 @@ namespace App.Core
         /// </summary>
         private int LastIndex(FieldId field)
         {
-            return this.registry.dhy(field).Count - 1;
+            return this.registry.EntriesFor(field).Count - 1;
         }
 
         private readonly ParameterRegistry registry;

@@ -116,7 +116,7 @@ namespace App.Grid
 				cellStyle = ownerCell.Style.Clone();
 				// Border style is recomputed for the owner's position, since the cell being
 				// painted may not be the first displayed column or row.
-				advancedBorderStyle = ownerCell.AdjustCellBorderStyle(ownerCell.GetOwnerGrid().AdvancedCellBorderStyle, new DataGridViewAdvancedBorderStyle(), singleVerticalBorderAdded: true, singleHorizontalBorderAdded: true, ownerCell.ColumnIndex == ownerCell.GetOwnerGrid().Columns.GetFirstColumn(DataGridViewElementStates.Displayed).Index, ownerCell.RowIndex == ownerCell.GetOwnerGrid().Rows.GetFirstRow(DataGridViewElementStates.Displayed));
+				advancedBorderStyle = ownerCell.AdjustCellBorderStyle(ownerCell.GetOwnerGrid().AdvancedCellBorderStyle, new DataGridViewAdvancedBorderStyle(), singleVerticalBorderAdded: true, singleHorizontalBorderAdded: true, ownerCell.ColumnIndex == ownerCell.GetFirstDisplayedColumnIndex(), ownerCell.RowIndex == ownerCell.GetOwnerGrid().Rows.GetFirstRow(DataGridViewElementStates.Displayed));
 			}
 			ownerCell.PaintCell(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
 			graphics.SetClip(previousClip);
@@ -296,7 +296,7 @@ namespace App.Grid
 			{
 				return null;
 			}
-			DecoratedTextCell lastUnmerged = (from cell in CellExtensions.CellsLeft(this, false)
+			DecoratedTextCell lastUnmerged = (from cell in CellExtensions.CellsLeft<DecoratedTextCell>(this, false)
 				where !cell.IsMergedCell()
 				select cell).LastOrDefault();
 			if (lastUnmerged == null)
@@ -308,7 +308,7 @@ namespace App.Grid
 
 		private DecoratedTextCell[] GetMergedCells()
 		{
-			DecoratedTextCell[] cellsRight = CellExtensions.CellsRight(this, true);
+			DecoratedTextCell[] cellsRight = CellExtensions.CellsRight<DecoratedTextCell>(this, true);
 			// The run is this cell plus each following cell whose left neighbour is flagged; index
 			// 0 is always kept. With columns 2 and 3 flagged, owner column 2 yields columns 2, 3
 			// and 4.
@@ -336,10 +336,10 @@ namespace App.Grid
 			// X is the summed width of visible cells to the left and Y the summed height of
 			// visible cells above; scroll offsets are subtracted only for non-frozen columns and
 			// rows, because frozen ones do not scroll.
-			int num = (from cell in CellExtensions.CellsLeft(this, false)
+			int num = (from cell in CellExtensions.CellsLeft<DecoratedTextCell>(this, false)
 				where cell.Visible
 				select cell).Sum((DecoratedTextCell cell) => cell.GetSizeWithBorders().Width);
-			int num2 = (from cell in CellExtensions.CellsAbove(this, false)
+			int num2 = (from cell in CellExtensions.CellsAbove<DecoratedTextCell>(this, false)
 				where cell.Visible
 				select cell).Sum((DecoratedTextCell cell) => cell.GetSizeWithBorders().Height);
 			if (!OwningColumn.Frozen)
@@ -367,7 +367,7 @@ namespace App.Grid
 			{
 				return bounds;
 			}
-			DecoratedTextCell[] array = (from cell in CellExtensions.RowCells(this)
+			DecoratedTextCell[] array = (from cell in CellExtensions.RowCells<DecoratedTextCell>(this)
 				where cell.OwningColumn.Frozen
 				select cell).ToArray();
 			if (array.Length == 0)
@@ -394,7 +394,7 @@ namespace App.Grid
 			{
 				return bounds;
 			}
-			DecoratedTextCell[] array = (from cell in CellExtensions.ColumnCells(this)
+			DecoratedTextCell[] array = (from cell in CellExtensions.ColumnCells<DecoratedTextCell>(this)
 				where cell.OwningRow.Frozen
 				select cell).ToArray();
 			if (array.Length == 0)
@@ -430,10 +430,18 @@ namespace App.Grid
 			{
 				return Padding.GetEmpty();
 			}
-			bool isFirstColumn = base.ColumnIndex == GetOwnerGrid().Columns.GetFirstColumn(DataGridViewElementStates.Displayed).Index;
+			bool isFirstColumn = base.ColumnIndex == GetFirstDisplayedColumnIndex();
 			bool isFirstRow = base.RowIndex == GetOwnerGrid().Rows.GetFirstRow(DataGridViewElementStates.Displayed);
 			DataGridViewAdvancedBorderStyle borderStyle = AdjustCellBorderStyle(GetOwnerGrid().AdvancedCellBorderStyle, new DataGridViewAdvancedBorderStyle(), singleVerticalBorderAdded: true, singleHorizontalBorderAdded: true, isFirstColumn, isFirstRow);
 			return ToBorderInsets(borderStyle);
+		}
+
+		/// <summary>
+		/// Mono's GetFirstColumn always returns null, so the first displayed column is found here.
+		/// </summary>
+		private int GetFirstDisplayedColumnIndex()
+		{
+			return GetOwnerGrid().Columns.Cast<DataGridViewColumn>().Where(column => column.Displayed).OrderBy(column => column.DisplayIndex).First().Index;
 		}
 
 		protected Padding GetBaseBorderInsets()
@@ -1000,6 +1008,16 @@ namespace App.Grid
 				obj = fallbackStyle.GetText();
 			}
 			return obj;
+		}
+
+		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+		{
+			// Mono's text box cell puts its own text box in place of the EditType control here, so
+			// on Mono the base runs only for cells that the stock text box edits.
+			if (EditType == typeof(DataGridViewTextBoxEditingControl) || Type.GetType("Mono.Runtime") == null)
+			{
+				base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+			}
 		}
 
 		public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)

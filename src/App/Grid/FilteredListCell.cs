@@ -99,30 +99,31 @@ namespace App.Grid
         }
 
         /// <summary>
-        /// Uses child.aqSjrZ() when it is set. Otherwise, unless parent.ajk() holds, the cell
-        /// formatter's output for parent.ajl() is used. When both fail, the result is null.
+        /// Uses child.GetText() when it is set. Otherwise, unless parent.HasKey() holds, the cell
+        /// formatter's output for parent.GetValue() is used. When both fail, the result is null.
         /// </summary>
         private string FormatChildText(ChildItem child, ParentItem parent)
         {
-            if (child.aqSjrZ() == null && !parent.ajk())
+            if (child.GetText() == null && !parent.HasKey())
             {
-                return GetFormatter().Process(parent.ajl()) as string;
+                return GetFormatter().Process(parent.GetValue()) as string;
             }
-            return child.aqSjrZ();
+            return child.GetText();
         }
 
         private void FillList(ListEditingControl editor, HandleCollection collection)
         {
             // Cleared first so entries from an earlier edit do not pile up.
             editor.GetPopupContent().Clear();
-            // An entry is left out only when ajc() is set and its Key() is in itemList. The
-            // ListItem flag is true when the parent is not ajk() and its ajl() is in objectItems.
+            // An entry is left out only when GetSelectedStyle() is set and its Key is in itemList.
+            // The ListItem flag is true when the parent has no key and its GetValue() is in
+            // objectItems.
             IEnumerable<ListItem> items = from entry in collection
-                where entry.ajc() == null || !itemList.Contains(entry.ajc().Key())
-                let parent = entry.SZ6GRZ()
-                select new ListItem(parent, !parent.ajk() && objectItems.Contains(parent.ajl()), from child in entry.aix()
-                    select new ChildEntry(FormatChildText(child, parent), child.PTVTSZ(), child.ait()));
-            editor.GetPopupContent().aij(items);
+                where entry.GetSelectedStyle() == null || !itemList.Contains(entry.GetSelectedStyle().Key)
+                let parent = entry.GetTag()
+                select new ListItem(parent, !parent.HasKey() && objectItems.Contains(parent.GetValue()), from child in entry.BuildCells()
+                    select new ChildEntry(FormatChildText(child, parent), child.GetForeColor(), child.GetBackColor()));
+            editor.GetPopupContent().AddRange(items);
         }
 
         public override bool KeyEntersEditMode(KeyEventArgs e)
@@ -151,7 +152,7 @@ namespace App.Grid
             // One extra line per item, taken from its first child. An item with no children makes
             // First() throw.
             IEnumerable<string> second = from entry in GetItems()
-                select FormatChildText(entry.aix().First(), entry.SZ6GRZ());
+                select FormatChildText(entry.BuildCells().First(), entry.GetTag());
             return first.Concat(second);
         }
     }

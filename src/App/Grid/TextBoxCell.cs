@@ -26,7 +26,7 @@ namespace App.Grid
 
             control.Text =
                 (
-                    GetFormatter()?.Format(Value) as string ??
+                    GetFormatter()?.Process(Value) as string ??
                     Value as string
                 ) ?? "";
 

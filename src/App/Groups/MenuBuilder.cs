@@ -39,12 +39,12 @@ namespace App.Groups
                 {
                     // The sink is looked up once when the item is built, but the payload is read
                     // anew on every click.
-                    var Sink = Commands.Get(Item.GetCommand().GetKey());
+                    var Sink = Commands.Get(Item.GetCommand().Code);
 
                     NavItem.Click += (sender, e) =>
                     {
-                        var Payload = Item.GetCommand().GetPayload();
-                        Sink.Accept(Payload);
+                        var Payload = Item.GetCommand().Parameter;
+                        Sink.Execute(Payload);
                     };
                 }
 
@@ -151,7 +151,7 @@ namespace App.Groups
 
                 // The same notice, with no payload, is posted on both opening and closing, so
                 // listeners cannot tell which happened.
-                Strip.VisibleChanged += (sender, e) => MessageBusHolder.Bus().Publish(Messages2.MenuVisibilityChanged(), null);
+                Strip.VisibleChanged += (sender, e) => MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 
                 // Same hand-off: the strip is disposed only when building fails.
                 Menu = Strip;

@@ -413,9 +413,9 @@ namespace App.Options
                 cell.SetBottomBorderColor(style.GetAltBackColor().Value);
             }
             cell.SetExtraText(style.GetTooltip());
-            // The last cell always paints with ReadMode.Default, whatever placement its style asks
+            // The last cell always paints with ReadMode.Read0, whatever placement its style asks
             // for.
-            cell.SetPaintOrder(isLast ? ReadMode.Default : style.GetPlacement());
+            cell.SetPaintOrder(isLast ? ReadMode.Read0 : style.GetPlacement());
             cell.SetFallbackKey(style.GetScope());
             cell.SetLookupTable(style.GetNamedModes());
             // This must run after the cell's double-click setting is final. Only cells that edit

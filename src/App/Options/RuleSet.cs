@@ -42,7 +42,7 @@ namespace App.Options
 		{
 			// Max throws InvalidOperationException on an empty sequence. The groups passed here
 			// must therefore yield at least one row.
-			var m=e.SelectMany(row => row.Rows()).Max(sequence => sequence.Cells().Count);
+			var m=e.SelectMany(row => row.Rows).Max(sequence => sequence.Cells.Count);
 			// The maximum only ever grows. With a stored 3 and new rows at most 2 wide, it stays
 			// 3.
 			if (GetMaxCount()<m) SetMaxCount(m);

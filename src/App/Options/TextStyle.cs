@@ -749,7 +749,7 @@ namespace App.Options
 
 		private string tooltip;
 
-		private ReadMode placement = ReadMode.Normal;
+		private ReadMode placement = ReadMode.Read1;
 
 		private Alignment layout;
 

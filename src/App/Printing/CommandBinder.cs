@@ -99,35 +99,35 @@ namespace App.Printing
             // value, here 60. The preview is rebuilt before the start page goes back to 0, the
             // same order Print uses.
             jobState.SetPosition(ZoomTable.GetZoomPercent(Stage.Percent60, true));
-            printJob.RefreshPreview();
+            printJob.InvalidatePreview();
             printJob.SetStartPage(0);
         }
 
         private void ZoomTo80()
         {
             jobState.SetPosition(ZoomTable.GetZoomPercent(Stage.Percent80, true));
-            printJob.RefreshPreview();
+            printJob.InvalidatePreview();
             printJob.SetStartPage(0);
         }
 
         private void ZoomTo100()
         {
             jobState.SetPosition(ZoomTable.GetZoomPercent(Stage.Percent100, true));
-            printJob.RefreshPreview();
+            printJob.InvalidatePreview();
             printJob.SetStartPage(0);
         }
 
         private void ZoomTo120()
         {
             jobState.SetPosition(ZoomTable.GetZoomPercent(Stage.Percent120, true));
-            printJob.RefreshPreview();
+            printJob.InvalidatePreview();
             printJob.SetStartPage(0);
         }
 
         private void ZoomTo150()
         {
             jobState.SetPosition(ZoomTable.GetZoomPercent(Stage.Percent150, true));
-            printJob.RefreshPreview();
+            printJob.InvalidatePreview();
             printJob.SetStartPage(0);
         }
 
@@ -251,7 +251,7 @@ namespace App.Printing
             // the first page.
             if (printDialog.RunDialog(document) != DialogResult.Cancel)
             {
-                printJob.RefreshPreview();
+                printJob.InvalidatePreview();
                 printJob.SetStartPage(0);
             }
         }

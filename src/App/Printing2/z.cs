@@ -170,7 +170,7 @@ namespace App.Printing2
             Rectangle bounds = AdjustBounds(args.MarginBounds, args.PageSettings, document.PrintController.IsPreview);
             // The renderer draws one page and returns true when nothing is left; that ends the job
             // through HasMorePages.
-            SetLastPage(renderer.__necc42b6cabd080ecef909f23(args.Graphics, bounds));
+            SetLastPage(renderer.Render(args.Graphics, bounds));
             int index = GetPageIndex();
             SetPageIndex(index + 1);
             args.HasMorePages = !IsLastPage();

@@ -84,7 +84,7 @@ namespace App.Reports {
                 .SelectMany(cells =>
                     cells.Where(cell => cell.GetValueSource() != null)
                         .Select(cell => cell.GetValueSource()))
-                .GroupBy(d => d.ColumnIndex(), d => d.Key())
+                .GroupBy(d => d.ColumnIndex, d => d.Key)
                 .OrderBy(g => g.Key);
 
             // The query is deferred, so each First and Last runs it again. If no row with a

@@ -198,7 +198,7 @@ namespace App.Reports {
 				ChoiceEntry.Create(Messages2.RangeTitleA(), new[] { Messages2.RangeTextA() }),
 				ChoiceEntry.Create(text, new[] { text2 }),
 				ChoiceEntry.Create(Messages2.RangeTitleB(), new[] { Messages2.RangeTextB() }),
-				ChoiceEntry.Create(Messages2.RangeTitleC(), new[] { Messages2.RangeTextC() }).WithReference(new CellReference(FieldId.Field12, null, null))
+				ChoiceEntry.Create(Messages2.RangeTitleC(), new[] { Messages2.RangeTextC() }).WithSelectedStyle(new CellReference(FieldId.Field12, null, null))
 			});
 			return l;
 		}
@@ -226,9 +226,9 @@ namespace App.Reports {
 		static HandleCollection BuildCode18() {
 			var l = new HandleCollection();
 			l.AddItems(new[] {
-				ChoiceEntry.Create(Constants2.Tier.First, new[] { Messages2.Code18TextA() }),
-				ChoiceEntry.Create(Constants2.Tier.Second, new[] { Messages2.Code18TextB() }),
-				ChoiceEntry.Create(Constants2.Tier.Third, new[] { Messages2.Code18TextC() }),
+				ChoiceEntry.Create(Constants2.DisplayMode.First, new[] { Messages2.Code18TextA() }),
+				ChoiceEntry.Create(Constants2.DisplayMode.Second, new[] { Messages2.Code18TextB() }),
+				ChoiceEntry.Create(Constants2.DisplayMode.Third, new[] { Messages2.Code18TextC() }),
 			});
 			return l;
 		}
@@ -435,8 +435,8 @@ namespace App.Reports {
 			l.AddItems(new[] {
 				ChoiceEntry.Create(Constants2.Category.Item3, new[] { Messages2.CategoryText3() }),
 				ChoiceEntry.Create(Constants2.Category.Item4, new[] { Messages2.CategoryText4() }),
-				ChoiceEntry.Create(Constants2.Category.Item5, new[] { Messages2.CategoryText5() }).WithReference(new CellReference(FieldId.EntryKind, null, null)),
-				ChoiceEntry.Create(Constants2.Category.Item5, new[] { Messages2.CategoryText5Alt() }).WithReference(new CellReference(FieldId.Field64, null, null)),
+				ChoiceEntry.Create(Constants2.Category.Item5, new[] { Messages2.CategoryText5() }).WithSelectedStyle(new CellReference(FieldId.EntryKind, null, null)),
+				ChoiceEntry.Create(Constants2.Category.Item5, new[] { Messages2.CategoryText5Alt() }).WithSelectedStyle(new CellReference(FieldId.Field64, null, null)),
 				ChoiceEntry.Create(Constants2.Category.Item6, new[] { Messages2.CategoryText6() }),
 				ChoiceEntry.Create(Constants2.Category.Item7, new[] { Messages2.CategoryText7() }),
 				ChoiceEntry.Create(Constants2.Category.Item8, new[] { Messages2.CategoryText8() }),
@@ -675,12 +675,12 @@ namespace App.Reports {
 		static HandleCollection BuildCode59() {
 			var l = new HandleCollection();
 			l.AddItems(new[] {
-				ChoiceEntry.FromStatus(StatusCode.Code44, new[] { new LabelWithColor(Messages2.StatusTextA(), System.Drawing.Color.Black), new LabelWithColor(Messages2.StatusNoteA(), System.Drawing.Color.DarkRed) }),
-				ChoiceEntry.FromStatus(StatusCode.Code45, new[] { new LabelWithColor(Messages2.StatusTextB(), System.Drawing.Color.Black), new LabelWithColor(Messages2.StatusNoteB(), System.Drawing.Color.DarkRed) }).WithBackColor(System.Drawing.SystemColors.ControlDark),
-				ChoiceEntry.FromStatus(StatusCode.Code43, new[] { new LabelWithColor(Messages2.StatusTextC()), new LabelWithColor(Messages2.StatusNoteC(), System.Drawing.Color.Black) }).WithBackColor(System.Drawing.SystemColors.ControlDark).WithReference(new CellReference(FieldId.Field651, null, null)),
-				ChoiceEntry.FromStatus(StatusCode.Code46, new[] { new LabelWithColor(Messages2.StatusTextC()), new LabelWithColor(Messages2.StatusNoteD(), System.Drawing.Color.Black) }).WithBackColor(System.Drawing.SystemColors.ControlDark).WithReference(new CellReference(FieldId.Field651, null, null)),
-				ChoiceEntry.FromStatus(StatusCode.Code46, new[] { new LabelWithColor(Messages2.StatusTextC()), new LabelWithColor(Messages2.StatusNoteE(), System.Drawing.Color.Black) }).WithBackColor(System.Drawing.SystemColors.ControlDark).WithReference(new CellReference(FieldId.EntryStatus, null, null)),
-				ChoiceEntry.FromStatus(StatusCode.Code47, new[] { new LabelWithColor(Messages2.StatusTextC()), new LabelWithColor(Messages2.StatusNoteF(), System.Drawing.Color.Black) })
+				ChoiceEntry.CreateKeyed(StatusCode.Code44, new[] { new LabelWithColor(Messages2.StatusTextA(), System.Drawing.Color.Black), new LabelWithColor(Messages2.StatusNoteA(), System.Drawing.Color.DarkRed) }),
+				ChoiceEntry.CreateKeyed(StatusCode.Code45, new[] { new LabelWithColor(Messages2.StatusTextB(), System.Drawing.Color.Black), new LabelWithColor(Messages2.StatusNoteB(), System.Drawing.Color.DarkRed) }).WithBackColor(System.Drawing.SystemColors.ControlDark),
+				ChoiceEntry.CreateKeyed(StatusCode.Code43, new[] { new LabelWithColor(Messages2.StatusTextC()), new LabelWithColor(Messages2.StatusNoteC(), System.Drawing.Color.Black) }).WithBackColor(System.Drawing.SystemColors.ControlDark).WithSelectedStyle(new CellReference(FieldId.Field651, null, null)),
+				ChoiceEntry.CreateKeyed(StatusCode.Code46, new[] { new LabelWithColor(Messages2.StatusTextC()), new LabelWithColor(Messages2.StatusNoteD(), System.Drawing.Color.Black) }).WithBackColor(System.Drawing.SystemColors.ControlDark).WithSelectedStyle(new CellReference(FieldId.Field651, null, null)),
+				ChoiceEntry.CreateKeyed(StatusCode.Code46, new[] { new LabelWithColor(Messages2.StatusTextC()), new LabelWithColor(Messages2.StatusNoteE(), System.Drawing.Color.Black) }).WithBackColor(System.Drawing.SystemColors.ControlDark).WithSelectedStyle(new CellReference(FieldId.EntryStatus, null, null)),
+				ChoiceEntry.CreateKeyed(StatusCode.Code47, new[] { new LabelWithColor(Messages2.StatusTextC()), new LabelWithColor(Messages2.StatusNoteF(), System.Drawing.Color.Black) })
 			});
 			return l;
 		}
@@ -733,9 +733,9 @@ namespace App.Reports {
 			var l = new HandleCollection();
 			l.AddItems(new[] {
 				ChoiceEntry.Create(1, new[] { Messages2.RangeTextSecond() }),
-				ChoiceEntry.Create(0, new[] { Messages2.RangeTextFirst() }).WithReference(new CellReference(FieldId.Field729, null, null)),
-				ChoiceEntry.Create(2, new[] { Messages2.RangeTextThird() }).WithReference(new CellReference(FieldId.EntryVariant, null, null)),
-				ChoiceEntry.Create(3, new[] { Messages2.RangeTextFourth() }).WithReference(new CellReference(FieldId.Field731, null, null))
+				ChoiceEntry.Create(0, new[] { Messages2.RangeTextFirst() }).WithSelectedStyle(new CellReference(FieldId.Field729, null, null)),
+				ChoiceEntry.Create(2, new[] { Messages2.RangeTextThird() }).WithSelectedStyle(new CellReference(FieldId.EntryVariant, null, null)),
+				ChoiceEntry.Create(3, new[] { Messages2.RangeTextFourth() }).WithSelectedStyle(new CellReference(FieldId.Field731, null, null))
 			});
 			return l;
 		}

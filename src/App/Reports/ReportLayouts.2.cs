@@ -24,9 +24,9 @@ namespace App.Reports
             FormatRule dataView = new FormatRule();
             dataView.SetLegend(new SeriesLegend(Messages2.ghx(), null, null, null, null));
             
-            dataView.GetRules().hmtV4Z(Rank.Rank1);
-            dataView.GetRules().auj(new int?(0));
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().SetComparison(Rank.Rank1);
+            dataView.GetRules().SetLowerBound(new int?(0));
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ghy()),
@@ -34,7 +34,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field97, CodeKind.Code79)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ghz()),
@@ -42,19 +42,19 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field98, CodeKind.Code80)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateWideCount()
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gia()))
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gib()),
@@ -62,7 +62,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field99, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gic()),
@@ -70,7 +70,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field100, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gid()),
@@ -78,7 +78,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field101, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gie()),
@@ -86,7 +86,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field102, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gif()),
@@ -94,7 +94,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field103, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gig()),
@@ -104,7 +104,7 @@ namespace App.Reports
             });
             // This spanned cell takes a title from gbs instead of a wrap mode, unlike the spanned
             // cells at Field104 and Field107.
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gih()),
@@ -112,7 +112,7 @@ namespace App.Reports
                 StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.Field105), Messages2.gbs())
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gii()),
@@ -120,7 +120,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field106, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gij()),
@@ -128,13 +128,13 @@ namespace App.Reports
                 StyleExtensions.WithWrapMode(TextStyle.CreateSpanned(FieldId.Field107), CodeKind.Code1)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateWideCount()
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gik()))
@@ -144,7 +144,7 @@ namespace App.Reports
             // and ght also appear in CreateSummaryGrid. Only the heading above a pair and its
             // bound fields tell the sections apart. This section has three rows, while the two
             // after it have two.
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gak()),
@@ -152,7 +152,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field108, CodeKind.Code81)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ghs()),
@@ -160,7 +160,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field109, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ght()),
@@ -168,19 +168,19 @@ namespace App.Reports
                 StyleExtensions.WithWrapMode(TextStyle.CreateSpanned(FieldId.Field110), CodeKind.Code2)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateWideCount()
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gil()))
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gak()),
@@ -188,7 +188,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field111, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ght()),
@@ -196,19 +196,19 @@ namespace App.Reports
                 StyleExtensions.WithWrapMode(TextStyle.CreateSpanned(FieldId.Field112), CodeKind.Code2)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateWideCount()
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gim()))
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gak()),
@@ -216,7 +216,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field113, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ght()),
@@ -237,16 +237,16 @@ namespace App.Reports
             FormatRule dataView = new FormatRule();
             dataView.SetLegend(new SeriesLegend(Messages2.ghw(), null, null, null, null));
 
-            // The repeated-row grids also call aul, zgxNc and F6yMo. The label/value grids call
-            // only hmtV4Z and auj.
-            dataView.GetRules().hmtV4Z(Rank.Rank1);
-            dataView.GetRules().auj(new int?(0));
-            dataView.GetRules().aul(new int?(0));
-            dataView.GetRules().zgxNc(true);
-            dataView.GetRules().F6yMo(true);
+            // The repeated-row grids also call SetUpperBound, SetIsRelative and SetStopIfTrue. The label/value grids call
+            // only SetComparison and SetLowerBound.
+            dataView.GetRules().SetComparison(Rank.Rank1);
+            dataView.GetRules().SetLowerBound(new int?(0));
+            dataView.GetRules().SetUpperBound(new int?(0));
+            dataView.GetRules().SetIsRelative(true);
+            dataView.GetRules().SetStopIfTrue(true);
             // The first header cell uses ghi as both its text and its format. The second takes its
             // text from ghv and its format from gco. CreateCountedGrid repeats this same header.
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateOliveBold(Messages2.ghi()), Alignment.Center), Messages2.ghi()),
@@ -261,7 +261,7 @@ namespace App.Reports
             // only the header row is produced.
             for (uint num = 0u; num < (Constants2.ColumnSet.ewllFewllF); num += 1u)
             {
-                dataView.GetRules().aus(new TextStyle[]
+                dataView.GetRules().AddStyles(new TextStyle[]
                 {
                     
                     StyleExtensions.WithBorderStyle(TextStyle.CreateOliveBold(FormattableString.Invariant(FormattableStringFactory.Create(Messages2.ª(), new object[]
@@ -286,12 +286,12 @@ namespace App.Reports
             FormatRule dataView = new FormatRule();
             dataView.SetLegend(new SeriesLegend(Messages2.ghu(), null, null, null, null));
 
-            dataView.GetRules().hmtV4Z(Rank.Rank1);
-            dataView.GetRules().auj(new int?(0));
-            dataView.GetRules().aul(new int?(0));
-            dataView.GetRules().zgxNc(true);
-            dataView.GetRules().F6yMo(true);
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().SetComparison(Rank.Rank1);
+            dataView.GetRules().SetLowerBound(new int?(0));
+            dataView.GetRules().SetUpperBound(new int?(0));
+            dataView.GetRules().SetIsRelative(true);
+            dataView.GetRules().SetStopIfTrue(true);
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateOliveBold(Messages2.ghi()), Alignment.Center), Messages2.ghi()),
@@ -304,7 +304,7 @@ namespace App.Reports
             // differ, so a layout change in one usually belongs in the other as well.
             for (uint num = 0u; num < (Constants2.ColumnSet.__n55aa7d661cbfaa532918fe55); num += 1u)
             {
-                dataView.GetRules().aus(new TextStyle[]
+                dataView.GetRules().AddStyles(new TextStyle[]
                 {
                     
                     StyleExtensions.WithBorderStyle(TextStyle.CreateOliveBold(FormattableString.Invariant(FormattableStringFactory.Create(Messages2.ª(), new object[]
@@ -329,15 +329,15 @@ namespace App.Reports
             FormatRule dataView = new FormatRule();
             dataView.SetLegend(new SeriesLegend(Messages2.ghq(), null, null, null, null));
 
-            dataView.GetRules().hmtV4Z(Rank.Rank1);
-            dataView.GetRules().auj(new int?(0));
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().SetComparison(Rank.Rank1);
+            dataView.GetRules().SetLowerBound(new int?(0));
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.ghr()))
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ghs()),
@@ -345,7 +345,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field117, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ght()),
@@ -366,15 +366,15 @@ namespace App.Reports
             dataView.SetLegend(new SeriesLegend(Messages2.ghh(), null, null, null, null));
 
             // This grid uses Rank5, while every other grid here uses Rank1.
-            dataView.GetRules().hmtV4Z(Rank.Rank5);
-            dataView.GetRules().zgxNc(true);
-            dataView.GetRules().auj(new int?(0));
-            dataView.GetRules().aul(new int?(0));
-            dataView.GetRules().F6yMo(true);
+            dataView.GetRules().SetComparison(Rank.Rank5);
+            dataView.GetRules().SetIsRelative(true);
+            dataView.GetRules().SetLowerBound(new int?(0));
+            dataView.GetRules().SetUpperBound(new int?(0));
+            dataView.GetRules().SetStopIfTrue(true);
             // Only the first header cell is olive; the rest are gray. Each row's label cell below
             // is also olive, so the label column keeps one color from the header down through the
             // rows.
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghi()), Alignment.Center), Color.Olive), Messages2.ghi()),
@@ -399,7 +399,7 @@ namespace App.Reports
                 // later row and every later call reuses that stored delegate. HasEmptyText goes
                 // with the Field120 cell and IsEmptyText with the Field121 cell, so swapping the
                 // two filters swaps the behaviour of the two columns.
-                dataView.GetRules().aus(new TextStyle[]
+                dataView.GetRules().AddStyles(new TextStyle[]
                 {
                     
                     StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(FormattableString.Invariant(FormattableStringFactory.Create(Messages2.ª(), new object[]
@@ -428,12 +428,12 @@ namespace App.Reports
             FormatRule dataView = new FormatRule();
             dataView.SetLegend(new SeriesLegend(Messages2.gha(), null, null, null, null));
 
-            dataView.GetRules().hmtV4Z(Rank.Rank1);
-            dataView.GetRules().auj(new int?(0));
+            dataView.GetRules().SetComparison(Rank.Rank1);
+            dataView.GetRules().SetLowerBound(new int?(0));
             // Field122 uses CreateNamedFive with ghc, the same pairing as the Field115 and
             // Field116 cells in the numbered grids. Unlike those cells, it also takes a format
             // from gav.
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ghb()),
@@ -441,7 +441,7 @@ namespace App.Reports
                 StyleExtensions.WithFormat(StyleExtensions.WithWrapMode(TextStyle.CreateNamedFive(FieldId.Field122, Messages2.ghc()), CodeKind.Code36), Messages2.gav())
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ghd()),
@@ -449,19 +449,19 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field123, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateWideCount()
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.ghe()))
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gcq()),
@@ -469,7 +469,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field124, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gcr()),
@@ -477,7 +477,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field125, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gcs()),
@@ -485,19 +485,19 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field126, CodeKind.Code3)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateWideCount()
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.ghf()))
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ghg()),
@@ -517,12 +517,12 @@ namespace App.Reports
             FormatRule dataView = new FormatRule();
             dataView.SetLegend(new SeriesLegend(Messages2.ggj(), null, null, null, null));
 
-            dataView.GetRules().hmtV4Z(Rank.Rank1);
-            dataView.GetRules().auj(new int?(0));
+            dataView.GetRules().SetComparison(Rank.Rank1);
+            dataView.GetRules().SetLowerBound(new int?(0));
             // The first header cell is a plain heading over the label column, and the other four
             // are centered. For the last three, the text and the format come from the same
             // message. The second takes its text from ggl and its format from ggm.
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateHeading(Messages2.ggk()),
@@ -541,7 +541,7 @@ namespace App.Reports
             // the third row (k = 2) uses 130, 139, 148 and 157. Each range ends just below where
             // the next one starts, so a tenth row cannot keep this stride without renumbering.
             // Every row has five cells, matching the five header cells above.
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.gcc()),
@@ -555,7 +555,7 @@ namespace App.Reports
                 StyleExtensions.WithBorderStyle(TextStyle.CreateBound(FieldId.Field155, CodeKind.Code3), Alignment.Right)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ggo()),
@@ -572,7 +572,7 @@ namespace App.Reports
             // From this row on, the fourth cell is bound with Code48. The two rows above use
             // CreateDefault marked Numeric instead. Both kinds are right-aligned, so the column
             // lines up either way.
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ggp()),
@@ -586,7 +586,7 @@ namespace App.Reports
                 StyleExtensions.WithBorderStyle(TextStyle.CreateBound(FieldId.Field157, CodeKind.Code3), Alignment.Right)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ggq()),
@@ -600,7 +600,7 @@ namespace App.Reports
                 StyleExtensions.WithBorderStyle(TextStyle.CreateBound(FieldId.Field158, CodeKind.Code3), Alignment.Right)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ggr()),
@@ -614,7 +614,7 @@ namespace App.Reports
                 StyleExtensions.WithBorderStyle(TextStyle.CreateBound(FieldId.Field159, CodeKind.Code3), Alignment.Right)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ggs()),
@@ -628,7 +628,7 @@ namespace App.Reports
                 StyleExtensions.WithBorderStyle(TextStyle.CreateBound(FieldId.Field160, CodeKind.Code3), Alignment.Right)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ggt()),
@@ -642,7 +642,7 @@ namespace App.Reports
                 StyleExtensions.WithBorderStyle(TextStyle.CreateBound(FieldId.Field161, CodeKind.Code3), Alignment.Right)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ggu()),
@@ -656,7 +656,7 @@ namespace App.Reports
                 StyleExtensions.WithBorderStyle(TextStyle.CreateBound(FieldId.Field162, CodeKind.Code3), Alignment.Right)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ggv()),
@@ -672,19 +672,19 @@ namespace App.Reports
             });
             // The spacer separates the nine-row block from the section that follows it. That
             // section has only two cells per row, while every row above it has five.
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateWideCount()
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.ggw()))
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ggx()),
@@ -692,7 +692,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field164, CodeKind.Code49)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ggy()),
@@ -700,7 +700,7 @@ namespace App.Reports
                 TextStyle.CreateBound(FieldId.Field165, CodeKind.Code50)
                 
             });
-            dataView.GetRules().aus(new TextStyle[]
+            dataView.GetRules().AddStyles(new TextStyle[]
             {
                 
                 TextStyle.CreateGrayBold(Messages2.ggz()),

@@ -24,19 +24,19 @@ namespace App.Reports
 			cfg.SetLegend(new SeriesLegend(Messages2.gdu(), null, null, null, null));
 			// These four settings are applied once, before any row is added; the rows below only
 			// append cells and change none of them.
-			cfg.GetRules().SetRank(Rank.Primary);
+			cfg.GetRules().SetComparison(Rank.Primary);
 			// Auto sizing is switched on here, and no cell in this method sets a width of its own.
-			cfg.GetRules().SetAutoSize(true);
+			cfg.GetRules().SetStopIfTrue(true);
 			// The row origin is 0 and the column origin is 0; the header row is the first row
 			// added after them.
-			cfg.GetRules().SetFirstRow(0);
-			cfg.GetRules().SetFirstColumn(0);
+			cfg.GetRules().SetUpperBound(0);
+			cfg.GetRules().SetLowerBound(0);
 			// The header has nine captions, one per cell position in the data rows: the label
 			// column, then Column1 to Column8. Adding or removing a column means editing this
 			// array and all 57 row arrays, because cells line up by position. The first caption
 			// has no border or format. The fourth, eighth and ninth pass the same message as both
 			// caption and format.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateHeading(Messages2.gdv()),
 				TextStyle.CreateHeading(Messages2.gcc()).WithBorderStyle(Alignment.Center).WithFormat(Messages2.gds()),
 				TextStyle.CreateHeading(Messages2.gca()).WithBorderStyle(Alignment.Center).WithFormat(Messages2.gdt()),
@@ -51,7 +51,7 @@ namespace App.Reports
 			// left. Column1, Column2 and Column8 use Code3 and Column3 uses Code51, all right.
 			// Column4 uses Code47 with no border. Column5 and Column6 are spanned cells with no
 			// code. Column7 uses Code52, right.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gef()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row01, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row01, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -64,7 +64,7 @@ namespace App.Reports
 			});
 			// Row02 follows the same plain pattern; its label comes from geg and every FieldId
 			// ends in Row02, and the two must stay paired if rows are reordered.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.geg()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row02, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row02, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -78,7 +78,7 @@ namespace App.Reports
 			// Row03 is the first highlighted row. Column3 to Column8 get the Highlighted value
 			// style on top of their usual code and border, while the label, Column1 and Column2
 			// stay plain.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.geh()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row03, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row03, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -91,7 +91,7 @@ namespace App.Reports
 			});
 			// Row04 is plain and separates the highlighted Row03 from the run that begins at
 			// Row05.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gei()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row04, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row04, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -104,7 +104,7 @@ namespace App.Reports
 			});
 			// Row05 starts a run of highlighted rows that continues through Row10, using the same
 			// cell split as Row03.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gej()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row05, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row05, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -116,7 +116,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row05, CodeKind.Code3).WithBorderStyle(Alignment.Right).WithValueType(Alignment.Highlighted)
 			});
 			// Row06 is highlighted like Row05; its label comes from gek.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gek()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row06, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row06, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -129,7 +129,7 @@ namespace App.Reports
 			});
 			// Row07 is highlighted; Column1 and Column2 keep Code3 and a right border but no value
 			// style.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gel()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row07, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row07, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -141,7 +141,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row07, CodeKind.Code3).WithBorderStyle(Alignment.Right).WithValueType(Alignment.Highlighted)
 			});
 			// Row08 is highlighted with the same split; the label is read from gem.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gem()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row08, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row08, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -154,7 +154,7 @@ namespace App.Reports
 			});
 			// Row09 is highlighted; Column5 and Column6 stay spanned cells even when they carry
 			// the value style.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gen()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row09, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row09, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -167,7 +167,7 @@ namespace App.Reports
 			});
 			// Row10 closes the highlighted run begun at Row05; its label, Column1 and Column2 stay
 			// plain.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.geo()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row10, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row10, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -179,7 +179,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row10, CodeKind.Code3).WithBorderStyle(Alignment.Right).WithValueType(Alignment.Highlighted)
 			});
 			// Row11 is plain and separates the two highlighted runs.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gep()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row11, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row11, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -191,7 +191,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row11, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row12 starts a second run of highlighted rows that continues through Row14.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.geq()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row12, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row12, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -203,7 +203,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row12, CodeKind.Code3).WithBorderStyle(Alignment.Right).WithValueType(Alignment.Highlighted)
 			});
 			// Row13 is highlighted like Row12; its label is read from ger.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.ger()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row13, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row13, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -215,7 +215,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row13, CodeKind.Code3).WithBorderStyle(Alignment.Right).WithValueType(Alignment.Highlighted)
 			});
 			// Row14 closes the second highlighted run; the next label, on Row15, is read from geu.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.ges()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row14, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row14, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -227,7 +227,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row14, CodeKind.Code3).WithBorderStyle(Alignment.Right).WithValueType(Alignment.Highlighted)
 			});
 			// Row15 starts three plain rows, Row15 to Row17, before the last highlighted run.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.geu()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row15, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row15, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -239,7 +239,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row15, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row16 is plain; its label comes from gev.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gev()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row16, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row16, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -251,7 +251,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row16, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row17 is plain and is the last row before the final highlighted run.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gew()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row17, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row17, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -263,7 +263,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row17, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row18 starts the last highlighted run, which continues through Row20.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gex()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row18, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row18, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -275,7 +275,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row18, CodeKind.Code3).WithBorderStyle(Alignment.Right).WithValueType(Alignment.Highlighted)
 			});
 			// Row19 is highlighted with the same split as the earlier runs.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gey()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row19, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row19, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -287,7 +287,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row19, CodeKind.Code3).WithBorderStyle(Alignment.Right).WithValueType(Alignment.Highlighted)
 			});
 			// Row20 is the last highlighted row; every row added after it uses the plain pattern.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gez()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row20, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row20, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -300,7 +300,7 @@ namespace App.Reports
 			});
 			// Row21 is plain. Unlike its neighbours, its label is read from hbi; keep that
 			// accessor name as it stands when editing the label sequence.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.hbi()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row21, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row21, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -312,7 +312,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row21, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row22 is plain, and its label picks up the gf run again with gfa.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfa()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row22, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row22, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -324,7 +324,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row22, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row23 is plain; its label comes from gfb.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfb()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row23, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row23, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -336,7 +336,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row23, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row24 is plain; each value cell binds to its Row24 field.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfc()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row24, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row24, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -348,7 +348,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row24, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row25 is plain; the label is gray bold and left, like every label in this method.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfd()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row25, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row25, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -360,7 +360,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row25, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row26 is plain; its label comes from gfe.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfe()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row26, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row26, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -372,7 +372,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row26, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row27 is plain; Column4 here, as in every row, has no border setting.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gff()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row27, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row27, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -384,7 +384,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row27, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row28 is plain; its label comes from gfg.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfg()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row28, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row28, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -396,7 +396,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row28, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row29 is plain; Column7 keeps Code52 with a right border.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfh()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row29, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row29, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -408,7 +408,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row29, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row30 is plain; its label comes from gfi.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfi()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row30, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row30, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -420,7 +420,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row30, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row31 is plain; Column3 keeps Code51 with a right border.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfj()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row31, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row31, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -432,7 +432,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row31, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row32 is plain; its label comes from gfk.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfk()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row32, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row32, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -444,7 +444,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row32, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row33 is plain; each value cell binds to its Row33 field.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfl()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row33, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row33, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -456,7 +456,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row33, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row34 is plain; its label comes from gfm.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfm()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row34, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row34, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -468,7 +468,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row34, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row35 is plain; Column5 and Column6 are spanned cells with no code.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfn()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row35, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row35, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -480,7 +480,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row35, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row36 is plain; its label comes from gfo.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfo()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row36, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row36, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -492,7 +492,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row36, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row37 is plain; Column1 and Column2 use Code3 with a right border.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfp()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row37, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row37, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -504,7 +504,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row37, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row38 is plain; its label comes from gfq.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfq()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row38, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row38, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -516,7 +516,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row38, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row39 is plain; Column8 uses Code3 with a right border.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfr()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row39, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row39, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -528,7 +528,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row39, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row40 is plain; its label comes from gfs.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfs()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row40, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row40, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -540,7 +540,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row40, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row41 is plain; each value cell binds to its Row41 field.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gft()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row41, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row41, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -552,7 +552,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row41, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row42 is plain; its label comes from gfu.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfu()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row42, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row42, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -564,7 +564,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row42, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row43 is plain, with the same nine cells as Row01.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfv()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row43, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row43, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -576,7 +576,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row43, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row44 is plain; its label comes from gfw.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfw()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row44, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row44, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -588,7 +588,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row44, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row45 is plain; each value cell binds to its Row45 field.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfx()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row45, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row45, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -600,7 +600,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row45, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row46 is plain; its label comes from gfy.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfy()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row46, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row46, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -613,7 +613,7 @@ namespace App.Reports
 			});
 			// Row47 is plain; its label gfz ends the gf run, and the next label, on Row48, is read
 			// from gga.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gfz()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row47, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row47, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -625,7 +625,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row47, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row48 is plain; its label is read from gga.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gga()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row48, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row48, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -637,7 +637,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row48, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row49 is plain; its label comes from ggb.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.ggb()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row49, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row49, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -649,7 +649,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row49, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row50 is plain; each value cell binds to its Row50 field.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.ggc()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row50, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row50, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -661,7 +661,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row50, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row51 is plain; its label comes from ggd.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.ggd()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row51, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row51, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -673,7 +673,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row51, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row52 is plain; the label after this one is read from hbj, not from the gg run.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.gge()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row52, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row52, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -686,7 +686,7 @@ namespace App.Reports
 			});
 			// Row53 is plain. Like Row21, its label is read from an hb accessor, hbj, rather than
 			// the gg run around it.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.hbj()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row53, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row53, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -698,7 +698,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row53, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row54 is plain, and its label goes back to the gg run with ggf.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.ggf()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row54, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row54, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -710,7 +710,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row54, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row55 is plain; its label comes from ggg.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.ggg()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row55, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row55, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -722,7 +722,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.Column8Row55, CodeKind.Code3).WithBorderStyle(Alignment.Right)
 			});
 			// Row56 is plain; its label comes from ggh.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.ggh()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row56, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row56, CodeKind.Code3).WithBorderStyle(Alignment.Right),
@@ -735,7 +735,7 @@ namespace App.Reports
 			});
 			// Row57 is the last row. Adding a further row needs a new label message and Column1 to
 			// Column8 fields for it, in the same nine-cell order.
-			cfg.GetRules().AddRow(new TextStyle[] {
+			cfg.GetRules().AddStyles(new TextStyle[] {
 				TextStyle.CreateGrayBold(Messages2.ggi()).WithBorderStyle(Alignment.Left),
 				TextStyle.CreateBound(FieldId.Column1Row57, CodeKind.Code3).WithBorderStyle(Alignment.Right),
 				TextStyle.CreateBound(FieldId.Column2Row57, CodeKind.Code3).WithBorderStyle(Alignment.Right),

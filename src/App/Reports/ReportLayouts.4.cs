@@ -22,20 +22,20 @@ namespace App.Reports
 
             app.SetLegend(new SeriesLegend( Messages2.ScheduleTitle() ));
 
-            app.GetRules().SetRank(Rank.Medium);
-            app.GetRules().SetBanded( true );
-            app.GetRules().SetFirstRow(0);
+            app.GetRules().SetComparison(Rank.Medium);
+            app.GetRules().SetIsRelative( true );
+            app.GetRules().SetLowerBound(0);
 
-            app.GetRules().SetHeaderRows( 1 );
-            app.GetRules().SetAutoFit( true );
+            app.GetRules().SetUpperBound( 1 );
+            app.GetRules().SetStopIfTrue( true );
             // Title row: a wide spacer cell followed by the wrapped name heading.
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateWideCount(),
                 StyleExtensions.WithWrapping( TextStyle.CreateHeading( Messages2.NameHeader() ) )
             );
             // Column header row. Its six cells line up with the six cells of each slot row added
             // below.
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 StyleExtensions.WithFormat(
                     StyleExtensions.WithBackColor(
                         StyleExtensions.WithBorderStyle(
@@ -132,7 +132,7 @@ namespace App.Reports
                 // All bound cells in a row share order, except the note, which is shifted by
                 // valueCount. With 4 codes, the first row's note gets order 4 and its other cells
                 // get order 0.
-                app.GetRules().AddRow(
+                app.GetRules().AddStyles(
 
                     StyleExtensions.WithBackColor(
                         
@@ -217,16 +217,16 @@ namespace App.Reports
 
             app.SetLegend(new SeriesLegend( Messages2.SummaryTitle() ));
 
-            app.GetRules().SetRank( Rank.Medium );
+            app.GetRules().SetComparison( Rank.Medium );
 
-            app.GetRules().SetFirstRow( 0 );
-            app.GetRules().AddRow(
+            app.GetRules().SetLowerBound( 0 );
+            app.GetRules().AddStyles(
                 StyleExtensions.WithWrapping( TextStyle.CreateHeading( Messages2.SummarySection1() ) )
             );
 
             // Label in the first cell and the spanned, field-bound value in the second. Every
             // value cell in the summary carries the same SummaryValueTitle title.
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel01()
                 ),
@@ -240,7 +240,7 @@ namespace App.Reports
                     Messages2.SummaryValueFormat()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel02()
                 ),
@@ -252,7 +252,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel03()
                 ),
@@ -264,7 +264,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel04()
                 ),
@@ -276,7 +276,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel05()
                 ),
@@ -288,7 +288,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel06()
                 ),
@@ -300,7 +300,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel07()
                 ),
@@ -312,7 +312,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel08()
                 ),
@@ -326,13 +326,13 @@ namespace App.Reports
             );
 
             // A single wide spacer row closes each section before the next heading.
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateWideCount()
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 StyleExtensions.WithWrapping( TextStyle.CreateHeading( Messages2.SummarySection2() ) )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel09()
                 ),
@@ -344,7 +344,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel10()
                 ),
@@ -356,7 +356,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel11()
                 ),
@@ -368,7 +368,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel12()
                 ),
@@ -380,7 +380,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel13()
                 ),
@@ -392,7 +392,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel14()
                 ),
@@ -404,13 +404,13 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateWideCount()
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 StyleExtensions.WithWrapping( TextStyle.CreateHeading( Messages2.SummarySection3() ) )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel15()
                 ),
@@ -422,7 +422,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel16()
                 ),
@@ -434,7 +434,7 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel17()
                 ),
@@ -446,13 +446,13 @@ namespace App.Reports
                     Messages2.SummaryValueTitle()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateWideCount()
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 StyleExtensions.WithWrapping( TextStyle.CreateHeading( Messages2.SummarySection4() ) )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.SummaryLabel18()
                 ),
@@ -478,8 +478,8 @@ namespace App.Reports
 
             app.SetLegend(new SeriesLegend( Messages2.DetailsTitle() ));
 
-            app.GetRules().SetRank( Rank.Medium );
-            app.GetRules().SetFirstRow(0);
+            app.GetRules().SetComparison( Rank.Medium );
+            app.GetRules().SetLowerBound(0);
 
             // Cell formatting for this section comes from the DetailsFormatter field.
             app.SetFormatter(
@@ -488,7 +488,7 @@ namespace App.Reports
                 )
             );
 
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateGrayBold(
                     Messages2.DetailsKeyLabel()
                 ),
@@ -504,13 +504,13 @@ namespace App.Reports
                     Messages2.DetailsKeyFormat()
                 )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 TextStyle.CreateWideCount()
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                 StyleExtensions.WithWrapping( TextStyle.CreateHeading( Messages2.DetailsSection() ) )
             );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                     TextStyle.CreateGrayBold(
                         Messages2.DetailsLabel1()
                     ),
@@ -520,7 +520,7 @@ namespace App.Reports
                         CodeKind.Code3
                     )
                 );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                     TextStyle.CreateGrayBold(
                         Messages2.DetailsLabel2()
                     ),
@@ -530,7 +530,7 @@ namespace App.Reports
                         CodeKind.Code3
                     )
                 );
-            app.GetRules().AddRow(
+            app.GetRules().AddStyles(
                     TextStyle.CreateGrayBold(
                         Messages2.DetailsLabel3()
                     ),
@@ -637,12 +637,12 @@ namespace App.Reports
                 )
             );
 
-            rule.GetRules().SetRank( Rank.Medium );
-            rule.GetRules().SetBanded( true );
-            rule.GetRules().SetFirstRow(0);
-            rule.GetRules().SetHeaderRows( 0 );
-            rule.GetRules().SetAutoFit( true );
-            rule.GetRules().AddRow(
+            rule.GetRules().SetComparison( Rank.Medium );
+            rule.GetRules().SetIsRelative( true );
+            rule.GetRules().SetLowerBound(0);
+            rule.GetRules().SetUpperBound( 0 );
+            rule.GetRules().SetStopIfTrue( true );
+            rule.GetRules().AddStyles(
                 StyleExtensions.WithFormat(
                     StyleExtensions.WithBackColor(
                         StyleExtensions.WithBorderStyle(
@@ -779,7 +779,7 @@ namespace App.Reports
                 // their display order, so the rows keep index order. The keyed value cell is the
                 // only one marked with labelText02 and emphasis.
                 rule.GetRules()
-                .AddSequences(
+                .AddRanges(
                     new CellSequence(
                         new CellReference(
                             sequenceField,
@@ -878,17 +878,17 @@ namespace App.Reports
 
             rule.SetLegend(new SeriesLegend( Messages2.CountersTitle() ));
 
-            rule.GetRules().SetRank( Rank.Medium );
-            rule.GetRules().SetBanded( true );
-            rule.GetRules().SetFirstRow(0);
-            rule.GetRules().SetHeaderRows( 0 );
-            rule.GetRules().SetAutoFit( true );
+            rule.GetRules().SetComparison( Rank.Medium );
+            rule.GetRules().SetIsRelative( true );
+            rule.GetRules().SetLowerBound(0);
+            rule.GetRules().SetUpperBound( 0 );
+            rule.GetRules().SetStopIfTrue( true );
             rule.SetFormatter(
                 new CellReference(
                     FieldId.CountersFormatter
                 )
             );
-            rule.GetRules().AddRow(
+            rule.GetRules().AddStyles(
                 StyleExtensions.WithFormat(
                     StyleExtensions.WithBackColor(
                         StyleExtensions.WithBorderStyle(
@@ -924,7 +924,7 @@ namespace App.Reports
             // Labels count from 1 (index + 1) while display order counts from 0. A CounterRows of
             // zero leaves only the header row.
             for ( uint index =0;index <Constants2.ColumnSet.CounterRows;index ++ )
-            rule.GetRules().AddRow(
+            rule.GetRules().AddStyles(
                     
                     StyleExtensions.WithBackColor(
                         StyleExtensions.WithBorderStyle(
@@ -971,13 +971,13 @@ namespace App.Reports
 
             rule.SetLegend(new SeriesLegend( Messages2.TotalsTitle() ));
 
-            rule.GetRules().SetRank( Rank.Medium );
-            rule.GetRules().SetBanded( true );
-            rule.GetRules().SetFirstRow(0);
-            rule.GetRules().SetHeaderRows( 1 );
-            rule.GetRules().SetAutoFit( true );
+            rule.GetRules().SetComparison( Rank.Medium );
+            rule.GetRules().SetIsRelative( true );
+            rule.GetRules().SetLowerBound(0);
+            rule.GetRules().SetUpperBound( 1 );
+            rule.GetRules().SetStopIfTrue( true );
             // The green caption sits in the third of four cells, with wide spacer cells around it.
-            rule.GetRules().AddRow(
+            rule.GetRules().AddStyles(
                 TextStyle.CreateWideCount(),
                 TextStyle.CreateWideCount(),
                 StyleExtensions.WithWrapping(
@@ -988,7 +988,7 @@ namespace App.Reports
                 ),
                 TextStyle.CreateWideCount()
             );
-            rule.GetRules().AddRow(
+            rule.GetRules().AddStyles(
                 StyleExtensions.WithFormat(
                     StyleExtensions.WithBackColor(
                         StyleExtensions.WithBorderStyle(
@@ -1034,7 +1034,7 @@ namespace App.Reports
             // Uses the same count as the extra rows of the group tables. Labels count from 1 while
             // display order counts from 0.
             for ( uint index =0;index <Constants2.ColumnSet.ExtraRows;index ++ )
-            rule.GetRules().AddRow(
+            rule.GetRules().AddStyles(
                     
                    StyleExtensions.WithBackColor(
                         StyleExtensions.WithBorderStyle(
@@ -1062,7 +1062,7 @@ namespace App.Reports
                                     ),
                                     index
                                 ),
-                                CodeKind.Wrapped
+                                CodeKind.Code65
 
                             ),
                             Alignment.Top
@@ -1079,7 +1079,7 @@ namespace App.Reports
                                         ),
                                         index
                                     ),
-                                    CodeKind.Wrapped
+                                    CodeKind.Code65
 
                                 ),
                                 DisplayStrings.labelText03,

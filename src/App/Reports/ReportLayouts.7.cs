@@ -15,50 +15,50 @@ namespace App.Reports
     internal static partial class ReportLayouts
     {
         /// <summary>
-        /// Rows appear in AddRow call order, so moving a call moves that row on the sheet. Each row
+        /// Rows appear in AddStyles call order, so moving a call moves that row on the sheet. Each row
         /// holds two cells except the closing one-cell row.
         /// </summary>
         private static FormatRule BuildSummarySheet()
         {
             var rule = new FormatRule();
             rule.SetVisible(true);
-            rule.GetRules().SetRank(Rank.All);
-            rule.GetRules().SetBackgroundPalette(0);
-            rule.GetRules().AddRow(new TextStyle[]
+            rule.GetRules().SetComparison(Rank.All);
+            rule.GetRules().SetLowerBound(0);
+            rule.GetRules().AddStyles(new TextStyle[]
             {
                 StyleExtensions.WithWrapping(TextStyle.CreateTeal(Messages2.SummaryTitle())),
                 TextStyle.CreateWideCount(),
             });
-            rule.GetRules().AddRow(new TextStyle[]
+            rule.GetRules().AddStyles(new TextStyle[]
             {
                 TextStyle.CreateControlDark(Messages2.SummaryLabel1()),
                 StyleExtensions.WithValueType(TextStyle.CreateDefault(FieldId.Field1001), Alignment.None),
             });
-            rule.GetRules().AddRow(new TextStyle[]
+            rule.GetRules().AddStyles(new TextStyle[]
             {
                 TextStyle.CreateControlDark(Messages2.SummaryLabel2()),
                 StyleExtensions.WithWrapMode(TextStyle.CreateForItem(FieldId.Field1002), CodeKind.Code90),
             });
-            rule.GetRules().AddRow(new TextStyle[]
+            rule.GetRules().AddStyles(new TextStyle[]
             {
                 TextStyle.CreateControlDark(Messages2.SummaryLabel3()),
                 TextStyle.CreateForItem(FieldId.Field1003),
             });
             // Both cells keep a white selection background, and the value is shown through
             // SummaryFormat.
-            rule.GetRules().AddRow(new TextStyle[]
+            rule.GetRules().AddStyles(new TextStyle[]
             {
                 StyleExtensions.WithSelectionBackColor(TextStyle.CreateControlDark(Messages2.SummaryLabel4()), Color.White),
                 StyleExtensions.WithSelectionBackColor(StyleExtensions.WithFormat(TextStyle.CreateForItem(FieldId.Field1004), Messages2.SummaryFormat()), Color.White),
             });
-            rule.GetRules().AddRow(new TextStyle[]
+            rule.GetRules().AddStyles(new TextStyle[]
             {
                 TextStyle.CreateWideCount(),
             });
             // Each warning is its own one-element sequence, tied to Field1005 and Field1006
             // respectively, and added after all plain rows.
-            rule.GetRules().AddSequences(new CellSequence[] { CreateWarningSequence(FieldId.Field1005, Messages2.WarningText1()) });
-            rule.GetRules().AddSequences(new CellSequence[] { CreateWarningSequence(FieldId.Field1006, Messages2.WarningText2()) });
+            rule.GetRules().AddRanges(new CellSequence[] { CreateWarningSequence(FieldId.Field1005, Messages2.WarningText1()) });
+            rule.GetRules().AddRanges(new CellSequence[] { CreateWarningSequence(FieldId.Field1006, Messages2.WarningText2()) });
             return rule;
         }
 
@@ -86,31 +86,31 @@ namespace App.Reports
         {
             var rule = new FormatRule();
             rule.SetVisible(true);
-            rule.GetRules().SetBackgroundPalette(0);
-            rule.GetRules().SetHiddenFrame(true);
-            rule.GetRules().SetRank(Rank.None);
+            rule.GetRules().SetLowerBound(0);
+            rule.GetRules().SetApplyToAll(true);
+            rule.GetRules().SetComparison(Rank.None);
             rule.SetLegend(new SeriesLegend(Messages2.LegendTitle(), new Color?(Color.Yellow), new Color?(Color.DarkRed), null, null));
-            rule.GetRules().AddRow(CreateHeaderRow(Messages2.HeaderName()));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel01(), FieldId.Field1008, CodeKind.Code86));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel02(), FieldId.Field1009, CodeKind.Code87));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel03(), FieldId.Field1010, CodeKind.Code85));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel04(), FieldId.Field1011, CodeKind.Code85));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel05(), FieldId.Field1012, CodeKind.Code85));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel06(), FieldId.Field1013, CodeKind.Code85));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel07(), FieldId.Field1014, CodeKind.Code88));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel08(), FieldId.Field1015, CodeKind.Code89));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel09(), FieldId.Field1016, CodeKind.Code85));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel10(), FieldId.Field1017, CodeKind.Code85));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel11(), FieldId.Field1018, CodeKind.Code85));
+            rule.GetRules().AddStyles(CreateHeaderRow(Messages2.HeaderName()));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel01(), FieldId.Field1008, CodeKind.Code86));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel02(), FieldId.Field1009, CodeKind.Code87));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel03(), FieldId.Field1010, CodeKind.Code85));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel04(), FieldId.Field1011, CodeKind.Code85));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel05(), FieldId.Field1012, CodeKind.Code85));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel06(), FieldId.Field1013, CodeKind.Code85));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel07(), FieldId.Field1014, CodeKind.Code88));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel08(), FieldId.Field1015, CodeKind.Code89));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel09(), FieldId.Field1016, CodeKind.Code85));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel10(), FieldId.Field1017, CodeKind.Code85));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel11(), FieldId.Field1018, CodeKind.Code85));
             // One-cell separator between the first block of eleven value rows and the second block
             // of five.
-            rule.GetRules().AddRow(new TextStyle[] { TextStyle.CreateWideCount() });
-            rule.GetRules().AddRow(CreateHeaderRow(Messages2.HeaderName2()));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel12(), FieldId.Field1019, CodeKind.Code85));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel13(), FieldId.Field1020, CodeKind.Code85));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel14(), FieldId.Field1021, CodeKind.Code85));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel15(), FieldId.Field1022, CodeKind.Code85));
-            rule.GetRules().AddRow(CreateValueRow(Messages2.RowLabel16(), FieldId.Field1023, CodeKind.Code85));
+            rule.GetRules().AddStyles(new TextStyle[] { TextStyle.CreateWideCount() });
+            rule.GetRules().AddStyles(CreateHeaderRow(Messages2.HeaderName2()));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel12(), FieldId.Field1019, CodeKind.Code85));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel13(), FieldId.Field1020, CodeKind.Code85));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel14(), FieldId.Field1021, CodeKind.Code85));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel15(), FieldId.Field1022, CodeKind.Code85));
+            rule.GetRules().AddStyles(CreateValueRow(Messages2.RowLabel16(), FieldId.Field1023, CodeKind.Code85));
             return rule;
         }
 

@@ -51,58 +51,58 @@ namespace App.Reports
 		}
 
 		/// <summary>
-		/// Cover page. It has no legend and never calls hmtV4Z or auj, unlike the data sheets.
-		/// Every row holds a single cell, and the rows are laid out in the order of the aus calls
+		/// Cover page. It has no legend and never calls SetComparison or SetLowerBound, unlike the data sheets.
+		/// Every row holds a single cell, and the rows are laid out in the order of the AddStyles calls
 		/// below.
 		/// </summary>
 		private static FormatRule BuildSummarySheet2()
 		{
 			FormatRule rule = new FormatRule();
 			rule.SetVisible(true);
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithFontStyle(StyleExtensions.WithIndent(TextStyle.CreateWithLayout(ResourceStrings.ResourceText004, Alignment.Qh1YcZQh1YcZ), 200), FontStyle.Bold)
 			});
 			// The version line comes from AssemblyInfo.FormatVersion applied to a resource string,
 			// so the shown version follows the running assembly rather than the resource text
 			// alone.
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithFontStyle(StyleExtensions.WithIndent(TextStyle.CreateWithLayout(AssemblyInfo.FormatVersion(ResourceStrings.ResourceText014), Alignment.KHd1LZKHd1LZ), 80), FontStyle.Bold)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateCountFive()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithFormat(StyleExtensions.WithFontStyle(StyleExtensions.WithIndent(TextStyle.CreateWithLayout(Messages2.glj(), Alignment.a7hZBZa7hZBZ), 120), FontStyle.Bold), Messages2.glk())
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateCountFive()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWithLayout(AssemblyInfo.Copyright(), (Alignment)1)
 			});
@@ -110,48 +110,48 @@ namespace App.Reports
 		}
 
 		/// <summary>
-		/// Detail sheet. Each row is one aus or aut call, with cells running left to right. The
+		/// Detail sheet. Each row is one AddStyles or AddRanges call, with cells running left to right. The
 		/// blocks introduced by a wrapped heading each make up one section.
 		/// </summary>
 		private static FormatRule BuildDetailSheet()
 		{
 			FormatRule rule = new FormatRule();
 			rule.SetLegend(new SeriesLegend(Messages2.gkl(), null, null, null, null));
-			// The data sheets all open with this same hmtV4Z and auj pair. The score sheets add
-			// zgxNc, aul and F6yMo after it.
-			rule.GetRules().hmtV4Z((Rank)1);
-			rule.GetRules().auj(new int?(0));
-			rule.GetRules().aus(new TextStyle[]
+			// The data sheets all open with this same SetComparison and SetLowerBound pair. The score sheets add
+			// SetIsRelative, SetUpperBound and SetStopIfTrue after it.
+			rule.GetRules().SetComparison((Rank)1);
+			rule.GetRules().SetLowerBound(new int?(0));
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gkm()),
 				StyleExtensions.WithFormat(TextStyle.CreateDefault(FieldId.YByQcZYByQcZ), Messages2.fvz())
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gkn()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gko()),
 				TextStyle.CreateBound(FieldId.Bbr7sBbr7s, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gkp()),
 				StyleExtensions.WithTitle(TextStyle.CreateSpanned((FieldId)3), Messages2.gax())
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
 			// This heading row has six cells. The three rows below and the grouped row after them
 			// each have one label cell plus five bound cells, so they line up under these
 			// headings. Adding or removing a column means changing all five rows together.
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateHeading(Messages2.gkq()),
 				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.gkr()), Alignment.IZkiPZIZkiPZ), Messages2.gks()),
@@ -160,7 +160,7 @@ namespace App.Reports
 				TextStyle.CreateHeading(Messages2.gku()),
 				TextStyle.CreateHeading(Messages2.gkv())
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjs()),
 				TextStyle.CreateBound((FieldId)4, (CodeKind)3),
@@ -169,7 +169,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.cuRCjZcuRCjZ, (CodeKind)3),
 				TextStyle.CreateBound((FieldId)22, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjt()),
 				TextStyle.CreateBound((FieldId)5, (CodeKind)3),
@@ -178,7 +178,7 @@ namespace App.Reports
 				TextStyle.CreateBound(FieldId.QIYGyZQIYGyZ, (CodeKind)3),
 				TextStyle.CreateBound(FieldId.J2i7ZZJ2i7ZZ, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gju()),
 				TextStyle.CreateBound((FieldId)6, (CodeKind)3),
@@ -190,7 +190,7 @@ namespace App.Reports
 			// A grouped row keyed on the m5Xhbm5Xhb field through a CellReference. Its cells keep
 			// the six-column shape of the heading row above. Its last three values are given value
 			// type (Alignment)13, which the rows above do not use.
-			rule.GetRules().aut(new CellSequence[]
+			rule.GetRules().AddRanges(new CellSequence[]
 			{
 				new CellSequence(new CellReference(FieldId.m5Xhbm5Xhb, null, null), new TextStyle[]
 				{
@@ -202,157 +202,157 @@ namespace App.Reports
 					StyleExtensions.WithValueType(TextStyle.CreateBound(FieldId.ZuHyNZuHyN, (CodeKind)3), (Alignment)13)
 				})
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gcc()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gkx()),
 				TextStyle.CreateBound((FieldId)26, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gky()),
 				TextStyle.CreateBound((FieldId)27, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gkz()),
 				TextStyle.CreateBound(FieldId.HtMrqZHtMrqZ, (CodeKind)17)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gla()))
 			});
 			// This lone row in the section reuses the section heading text as its label.
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gla()),
 				TextStyle.CreateBound((FieldId)29, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gba()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glb()),
 				StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.fkWIvZfkWIvZ), Messages2.gax())
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gbd()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.fjk()),
 				TextStyle.CreateBound((FieldId)31, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gba()),
 				TextStyle.CreateBound((FieldId)32, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjk()),
 				TextStyle.CreateBound((FieldId)33, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glc()),
 				StyleExtensions.WithTitle(StyleExtensions.WithWrapMode(TextStyle.CreateSpanned(FieldId.eeRPPeeRPP), CodeKind.Code19), Messages2.gau())
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gld()),
 				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.b3WDJZb3WDJZ), Messages2.gau()), DisplayStrings.labelText04, Alignment.ywpo1Zywpo1Z)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
 			// This section and the two that follow use the same three labels (gdx, glf, glg) in
 			// the same order. They differ only in the fields bound to them, so a change to one
 			// block normally belongs in all three.
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gle()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gdx()),
 				TextStyle.CreateBound(FieldId.l2Su1Zl2Su1Z, CodeKind.Code18)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glf()),
 				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.P3f0DZP3f0DZ), Messages2.gau()), DisplayStrings.labelText04, Alignment.ywpo1Zywpo1Z)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glg()),
 				TextStyle.CreateBound((FieldId)38, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.glh()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gdx()),
 				TextStyle.CreateBound((FieldId)39, CodeKind.Code18)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glf()),
 				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned((FieldId)40), Messages2.gau()), DisplayStrings.labelText04, Alignment.ywpo1Zywpo1Z)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glg()),
 				TextStyle.CreateBound((FieldId)41, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gli()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gdx()),
 				TextStyle.CreateBound(FieldId.V9mcJZV9mcJZ, CodeKind.Code18)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glf()),
 				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned((FieldId)43), Messages2.gau()), DisplayStrings.labelText04, Alignment.ywpo1Zywpo1Z)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glg()),
 				TextStyle.CreateBound(FieldId.R43gKR43gK, (CodeKind)3)
@@ -368,125 +368,125 @@ namespace App.Reports
 		{
 			FormatRule rule = new FormatRule();
 			rule.SetLegend(new SeriesLegend(Messages2.gjv(), null, null, null, null));
-			rule.GetRules().hmtV4Z((Rank)1);
-			rule.GetRules().auj(new int?(0));
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().SetComparison((Rank)1);
+			rule.GetRules().SetLowerBound(new int?(0));
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithFormat(TextStyle.CreateGrayBold(Messages2.gjw()), Messages2.gco()),
 				TextStyle.CreateBound((FieldId)45, (CodeKind)27)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjx()),
 				TextStyle.CreateBound((FieldId)46, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjy()),
 				TextStyle.CreateStatus((FieldId)47)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gbd()),
 				TextStyle.CreateBound(FieldId.GQknuZGQknuZ, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gjz()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.ggn()),
 				TextStyle.CreateBound(FieldId.TTAGOZTTAGOZ, CodeKind.Code28)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gka()),
 				TextStyle.CreateBound((FieldId)50, CodeKind.Code29)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.ggv()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gkb()),
 				TextStyle.CreateBound((FieldId)51, (CodeKind)30)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gkc()),
 				TextStyle.CreateBound((FieldId)52, (CodeKind)30)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gkd()),
 				TextStyle.CreateBound((FieldId)53, (CodeKind)30)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gke()),
 				TextStyle.CreateBound(FieldId.DASe6ZDASe6Z, CodeKind.Code31)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gkf()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gca()),
 				TextStyle.CreateBound((FieldId)55, (CodeKind)24)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gcc()),
 				TextStyle.CreateBound(FieldId.hwvikhwvik, (CodeKind)25)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gkg()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gak()),
 				TextStyle.CreateBound(FieldId.nVd6bnVd6b, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gkh()),
 				TextStyle.CreateBound((FieldId)58, (CodeKind)32)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gki()),
 				TextStyle.CreateBound(FieldId.M7PBrM7PBr, (CodeKind)33)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gdx()),
 				TextStyle.CreateBound((FieldId)60, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gkj()))
 			});
@@ -498,7 +498,7 @@ namespace App.Reports
 				// num - (PlaD1ZPlaD1Z - 1) gives 1, and the next pass gives 2. The display order
 				// takes num itself, not the label number. FormattableString.Invariant keeps the
 				// number's formatting independent of the current culture.
-				rule.GetRules().aus(new TextStyle[]
+				rule.GetRules().AddStyles(new TextStyle[]
 				{
 					TextStyle.CreateGrayBold(FormattableString.Invariant(FormattableStringFactory.Create(Messages2.ª(), new object[]
 					{
@@ -507,16 +507,16 @@ namespace App.Reports
 					StyleExtensions.WithDisplayOrder(TextStyle.CreateBound(FieldId.cXu1McXu1M, CodeKind.Code34), num)
 				});
 			}
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gkk()))
 			});
 			// As in the other single-row sections, the label repeats the section heading text.
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gkk()),
 				TextStyle.CreateBound((FieldId)62, (CodeKind)35)
@@ -532,26 +532,26 @@ namespace App.Reports
 		{
 			FormatRule rule = new FormatRule();
 			rule.SetLegend(new SeriesLegend(Messages2.gjh(), null, null, null, null));
-			rule.GetRules().hmtV4Z((Rank)1);
-			rule.GetRules().auj(new int?(0));
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().SetComparison((Rank)1);
+			rule.GetRules().SetLowerBound(new int?(0));
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gji()),
 				TextStyle.CreateBound(FieldId.Eddd7Eddd7, (CodeKind)20)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjj()),
 				TextStyle.CreateBound(FieldId.KfSrzKfSrz, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjk()),
 				TextStyle.CreateBound((FieldId)67, (CodeKind)21)
 			});
 			// A grouped row keyed on kZO5pkZO5p. It sits between ordinary rows, so the rows before
 			// and after it keep their positions.
-			rule.GetRules().aut(new CellSequence[]
+			rule.GetRules().AddRanges(new CellSequence[]
 			{
 				new CellSequence(new CellReference(FieldId.kZO5pkZO5p, null, null), new TextStyle[]
 				{
@@ -559,41 +559,41 @@ namespace App.Reports
 					TextStyle.CreateBound((FieldId)68, (CodeKind)22)
 				})
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjm()),
 				TextStyle.CreateBound(FieldId.kUNWrkUNWr, (CodeKind)23)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjn()),
 				TextStyle.CreateBound((FieldId)71, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
 			// There are three heading cells here because each row below has a label cell and two
 			// bound cells. Keep the counts equal.
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateHeading(Messages2.gjo()),
 				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.gjp()), Alignment.IZkiPZIZkiPZ), Messages2.gjq()),
 				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.gjr()), Alignment.IZkiPZIZkiPZ), Messages2.gjr())
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjs()),
 				TextStyle.CreateBound((FieldId)72, (CodeKind)26),
 				TextStyle.CreateBound((FieldId)75, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjt()),
 				TextStyle.CreateBound((FieldId)73, (CodeKind)26),
 				TextStyle.CreateBound(FieldId.GFaKBGFaKB, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gju()),
 				TextStyle.CreateBound(FieldId.p9ttgp9ttg, (CodeKind)26),
@@ -610,98 +610,98 @@ namespace App.Reports
 		{
 			FormatRule rule = new FormatRule();
 			rule.SetLegend(new SeriesLegend(Messages2.gir(), null, null, null, null));
-			rule.GetRules().hmtV4Z((Rank)1);
-			rule.GetRules().auj(new int?(0));
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().SetComparison((Rank)1);
+			rule.GetRules().SetLowerBound(new int?(0));
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gis()),
 				TextStyle.CreateBound((FieldId)79, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.git()),
 				TextStyle.CreateBound((FieldId)80, CodeKind.Code39)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.giu()),
 				TextStyle.CreateBound((FieldId)81, CodeKind.Code7)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.giv()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.giw()),
 				TextStyle.CreateBound((FieldId)82, (CodeKind)42)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gix()),
 				TextStyle.CreateBound(FieldId.lbkNPlbkNP, (CodeKind)43)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.giy()),
 				TextStyle.CreateBound(FieldId.MOzwmMOzwm, (CodeKind)44)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.giz()),
 				TextStyle.CreateBound((FieldId)85, CodeKind.Code45)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gja()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjb()),
 				TextStyle.CreateBound((FieldId)86, (CodeKind)41)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjc()),
 				TextStyle.CreateBound((FieldId)87, (CodeKind)41)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateWideCount()
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gjd()))
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gje()),
 				TextStyle.CreateBound((FieldId)88, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjf()),
 				TextStyle.CreateBound((FieldId)89, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.fwa()),
 				TextStyle.CreateBound((FieldId)90, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.ggs()),
 				TextStyle.CreateBound((FieldId)91, (CodeKind)3)
 			});
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjg()),
 				TextStyle.CreateBound((FieldId)92, (CodeKind)3)
@@ -718,16 +718,16 @@ namespace App.Reports
 		{
 			FormatRule rule = new FormatRule();
 			rule.SetLegend(new SeriesLegend(Messages2.giq(), null, null, null, null));
-			rule.GetRules().hmtV4Z((Rank)1);
-			// These settings come on top of the hmtV4Z and auj pair used by every data sheet.
+			rule.GetRules().SetComparison((Rank)1);
+			// These settings come on top of the SetComparison and SetLowerBound pair used by every data sheet.
 			// BuildRankedSheet applies the same set in the same order.
-			rule.GetRules().zgxNc(true);
-			rule.GetRules().auj(new int?(0));
-			rule.GetRules().aul(new int?(0));
-			rule.GetRules().F6yMo(true);
+			rule.GetRules().SetIsRelative(true);
+			rule.GetRules().SetLowerBound(new int?(0));
+			rule.GetRules().SetUpperBound(new int?(0));
+			rule.GetRules().SetStopIfTrue(true);
 			// The header row has three cells, matching the number cell and two field cells of each
 			// row the loop adds.
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghi()), Alignment.IZkiPZIZkiPZ), Color.Olive), Messages2.ghi()),
 				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghv()), Alignment.IZkiPZIZkiPZ), Color.Gray), Messages2.gio()),
@@ -742,7 +742,7 @@ namespace App.Reports
 				// The click handler is built on field 93, the first data column, at that same num
 				// rather than on the clicked field 94. The click therefore acts on that row's
 				// entry.
-				rule.GetRules().aus(new TextStyle[]
+				rule.GetRules().AddStyles(new TextStyle[]
 				{
 					StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(FormattableString.Invariant(FormattableStringFactory.Create(Messages2.ª(), new object[]
 					{
@@ -763,12 +763,12 @@ namespace App.Reports
 		{
 			FormatRule rule = new FormatRule();
 			rule.SetLegend(new SeriesLegend(Messages2.gin(), null, null, null, null));
-			rule.GetRules().hmtV4Z((Rank)1);
-			rule.GetRules().zgxNc(true);
-			rule.GetRules().auj(new int?(0));
-			rule.GetRules().aul(new int?(0));
-			rule.GetRules().F6yMo(true);
-			rule.GetRules().aus(new TextStyle[]
+			rule.GetRules().SetComparison((Rank)1);
+			rule.GetRules().SetIsRelative(true);
+			rule.GetRules().SetLowerBound(new int?(0));
+			rule.GetRules().SetUpperBound(new int?(0));
+			rule.GetRules().SetStopIfTrue(true);
+			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghi()), Alignment.IZkiPZIZkiPZ), Color.Olive), Messages2.ghi()),
 				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghv()), Alignment.IZkiPZIZkiPZ), Color.Gray), Messages2.gio()),
@@ -778,7 +778,7 @@ namespace App.Reports
 			// from 0, as in BuildScoreSheet.
 			for (uint num = 0u; num < Constants2.ColumnSet.tak5ZZtak5ZZ; num += 1u)
 			{
-				rule.GetRules().aus(new TextStyle[]
+				rule.GetRules().AddStyles(new TextStyle[]
 				{
 					StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(FormattableString.Invariant(FormattableStringFactory.Create(Messages2.ª(), new object[]
 					{

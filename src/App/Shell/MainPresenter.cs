@@ -58,8 +58,8 @@ namespace App.Shell
 
 		/// <summary>
 		/// The commands field initializer runs before this body, so GetCommands() is already
-		/// non-null when it is handed to the sub-presenters. UpdateTitle is subscribed to flw, and
-		/// that is why most handlers publish flw after changing state.
+		/// non-null when it is handed to the sub-presenters. UpdateTitle is subscribed to RefreshMessage, and
+		/// that is why most handlers publish RefreshMessage after changing state.
 		/// </summary>
 		public MainPresenter(ParameterRegistry parameterRegistry, DocumentController documentController, DataStore dataStore, ConverterRegistry converterRegistry, RuleDictionary ruleDictionary, StartupPrompt startupPrompt, BatchOperationRunner batchRunner, JobStateAdapter jobStateAdapter)
 		{
@@ -80,14 +80,14 @@ namespace App.Shell
 			documentController.AddChanged(new EventHandler(this.OnDocumentChanged));
 			this.subscriptions = new IDisposable[]
 			{
-				MessageBusHolder.Bus().rOZTZ(Messages2.fqg(), new Action<object>(this.OnClosing)),
-				MessageBusHolder.Bus().rOZTZ(Messages2.flw(), new Action(this.UpdateTitle)),
-				MessageBusHolder.Bus().rOZTZ(Messages2.fqh(), new Action<object>(this.OnCellValueMessage))
+				MessageBusHolder.Bus().Subscribe(Messages2.ClosingKey(), new Action<object>(this.OnClosing)),
+				MessageBusHolder.Bus().Subscribe(Messages2.RefreshMessage(), new Action(this.UpdateTitle)),
+				MessageBusHolder.Bus().Subscribe(Messages2.OldTableValue(), new Action<object>(this.OnCellValueMessage))
 			};
 		}
 
 		/// <summary>
-		/// Must run before any flw message, close, or Code10 command, because UpdateTitle,
+		/// Must run before any RefreshMessage message, close, or Code10 command, because UpdateTitle,
 		/// OnClosing and OnRefreshLayout dereference layout. It restores the bounds and limit that
 		/// OnClosing stores.
 		/// </summary>
@@ -114,14 +114,14 @@ namespace App.Shell
 			this.GetCommands().Register(StatusCode.Code10, new ParameterlessHandler(new Action(this.OnRefreshLayout)));
 			this.GetCommands().Register(StatusCode.Code11, new ParameterlessHandler(delegate()
 			{
-				// Toggling and then publishing flw makes UpdateTitle apply the new visibility to
+				// Toggling and then publishing RefreshMessage makes UpdateTitle apply the new visibility to
 				// the layout.
 				AppData.SetEnabled(!AppData.IsEnabled());
-				MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+				MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 			}));
 			this.GetCommands().Register(StatusCode.Code12, new ParameterlessHandler(delegate()
 			{
-				MessageBusHolder.Bus().as4LwZ(Messages2.gzw(), null);
+				MessageBusHolder.Bus().Publish(Messages2.OptionsKey(), null);
 			}));
 			this.GetCommands().Register(StatusCode.Code13, new ParameterlessHandler(new Action(this.OnToggleStartupPrompt)));
 			this.GetCommands().Register(StatusCode.Code14, new ParameterlessHandler(new Action(this.SyncAll)));
@@ -138,18 +138,18 @@ namespace App.Shell
 			this.GetCommands().Register(StatusCode.Code26, new ParameterlessHandler(new Action(this.OnSlot12)));
 			this.GetCommands().Register(StatusCode.Code18, new ParameterlessHandler(delegate()
 			{
-				MessageBusHolder.Bus().as4LwZ(Messages2.gzy(), null);
+				MessageBusHolder.Bus().Publish(Messages2.MainFormKey(), null);
 			}));
 			this.GetCommands().Register(StatusCode.Code27, new ParameterlessHandler(delegate()
 			{
-				MessageBusHolder.Bus().as4LwZ(Messages2.gzx(), null);
-				MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+				MessageBusHolder.Bus().Publish(Messages2.ConnectionFormKey(), null);
+				MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 			}));
 			this.GetCommands().Register(StatusCode.Code92, new ParameterlessHandler(new Action(this.OnExportAllTables)));
 			this.GetCommands().Register(StatusCode.Code28, new ActionHandler<string>(new Action<string>(this.OnChangePage)));
 			this.GetCommands().Register(StatusCode.Code29, new ParameterlessHandler(delegate()
 			{
-				MessageBusHolder.Bus().as4LwZ(Messages2.gzs(), null);
+				MessageBusHolder.Bus().Publish(Messages2.ShowHelpKey(), null);
 			}));
 			this.GetCommands().Register(StatusCode.Code31, new ParameterlessHandler(new Action(this.OnZoom1)));
 			this.GetCommands().Register(StatusCode.Code32, new ParameterlessHandler(new Action(this.OnZoom2)));
@@ -169,7 +169,7 @@ namespace App.Shell
 		}
 
 		/// <summary>
-		/// A null cell is ignored without notice. When EvaluateFlag fails, flx is published and the
+		/// A null cell is ignored without notice. When EvaluateFlag fails, StatusHiddenTopic is published and the
 		/// value is left as it was.
 		/// </summary>
 		private void SetCellValue(CellReference cell, object value)
@@ -180,41 +180,41 @@ namespace App.Shell
 			}
 			if (!CellReference.EvaluateFlag(cell, this.parameterRegistry))
 			{
-				MessageBusHolder.Bus().as4LwZ(Messages2.flx(), null);
+				MessageBusHolder.Bus().Publish(Messages2.StatusHiddenTopic(), null);
 				return;
 			}
-			this.parameterRegistry.dhy(cell.Key())[(int)cell.ColumnIndex()].__n2e6bd1ba83a7969bb9c5f34d(value);
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			this.parameterRegistry.EntriesFor(cell.Key)[(int)cell.ColumnIndex].ExecuteWithArgument(value);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		/// <summary>
-		/// The value of cpf is read before SwitchSlot runs, so what oxOfr writes afterwards is the
-		/// pre-switch value. If slot equals GetExportOptions().csy(), nothing happens and no
+		/// The value of IsEnabled is read before SwitchSlot runs, so what SetEnabled writes afterwards is the
+		/// pre-switch value. If slot equals GetExportOptions().GetCopies(), nothing happens and no
 		/// confirmation is raised.
 		/// </summary>
 		private void SwitchToSlot(int slot)
 		{
-			bool cpf = this.startupPrompt.CommandLineFlag().cpf();
-			if (slot == AppData.GetExportOptions().csy())
+			bool cpf = this.startupPrompt.CommandLineFlag().IsEnabled();
+			if (slot == AppData.GetExportOptions().GetCopies())
 			{
 				return;
 			}
 			CancelEventArgs cancelEventArgs = new CancelEventArgs();
-			// Cancel is read right after publishing, so a handler has to set it before as4LwZ
+			// Cancel is read right after publishing, so a handler has to set it before Publish
 			// returns or the switch goes ahead.
-			MessageBusHolder.Bus().as4LwZ(Messages2.fqe(), new ValueTuple<string, CancelEventArgs>(ResourceStrings.ResourceText082, cancelEventArgs));
+			MessageBusHolder.Bus().Publish(Messages2.ConfirmDiscardKey(), new ValueTuple<string, CancelEventArgs>(ResourceStrings.ResourceText082, cancelEventArgs));
 			if (cancelEventArgs.Cancel)
 			{
 				return;
 			}
 			this.documentController.SwitchSlot(slot, true);
-			this.startupPrompt.PromptFlag().oxOfr(cpf);
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			this.startupPrompt.PromptFlag().SetEnabled(cpf);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		/// <summary>
-		/// No-op when the percent is unchanged, so PL0a5 only runs on a real change. The OnZoom
-		/// handlers still publish flw either way.
+		/// No-op when the percent is unchanged, so Clear only runs on a real change. The OnZoom
+		/// handlers still publish RefreshMessage either way.
 		/// </summary>
 		private void ApplyZoom(Stage stage)
 		{
@@ -224,24 +224,24 @@ namespace App.Shell
 				return;
 			}
 			AppData.SetZoom(num);
-			AppData.GetSessionState().PL0a5();
+			AppData.GetSessionState().Clear();
 		}
 
 		/// <summary>
 		/// The active-only branch is a lazy query, so it reads the rules when RunBatch enumerates
-		/// it and may yield nothing. Otherwise exactly one key, DefaultKey(), is returned.
+		/// it and may yield nothing. Otherwise exactly one key, DefaultKey, is returned.
 		/// </summary>
 		private static IEnumerable<string> GetTargetKeys(RuleDictionary rules, bool activeOnly)
 		{
 			if (activeOnly)
 			{
 				return from z in rules
-				where z.Value.IsActive()
+				where z.Value.IsActive
 				select z.Key;
 			}
 			return new string[]
 			{
-				rules.DefaultKey()
+				rules.DefaultKey
 			};
 		}
 
@@ -285,7 +285,7 @@ namespace App.Shell
 				return;
 			}
 			AppData.SetWindowBounds(this.layout.Bounds());
-			AppData.SetLimit(this.layout.__na9ec2d184343cbeeca171b52());
+			AppData.SetLimit(this.layout.Spacing());
 			this.GetRibbon().SaveSelections();
 		}
 
@@ -302,14 +302,14 @@ namespace App.Shell
 		private void OnNew()
 		{
 			this.documentController.NewDocument();
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnOpen()
 		{
-			MessageBusHolder.Bus().as4LwZ(Messages2.ί(), null);
+			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
 			this.documentController.OpenDocument();
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		/// <summary>
@@ -317,7 +317,7 @@ namespace App.Shell
 		/// </summary>
 		private void OnSave()
 		{
-			MessageBusHolder.Bus().as4LwZ(Messages2.ί(), null);
+			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
 			if (this.documentController.HasFilePath())
 			{
 				this.documentController.SaveFile(this.documentController.GetFilePath());
@@ -326,14 +326,14 @@ namespace App.Shell
 			{
 				this.documentController.SaveAs();
 			}
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnSaveAs()
 		{
-			MessageBusHolder.Bus().as4LwZ(Messages2.ί(), null);
+			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
 			this.documentController.SaveAs();
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnRunBatchDefault()
@@ -348,30 +348,30 @@ namespace App.Shell
 
 		private void OnOpenRecent0()
 		{
-			MessageBusHolder.Bus().as4LwZ(Messages2.ί(), null);
-			this.documentController.OpenFile(AppData.GetRecentFiles().cte(0));
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
+			this.documentController.OpenFile(AppData.GetRecentFiles().GetItem(0));
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnOpenRecent1()
 		{
-			MessageBusHolder.Bus().as4LwZ(Messages2.ί(), null);
-			this.documentController.OpenFile(AppData.GetRecentFiles().cte(1));
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
+			this.documentController.OpenFile(AppData.GetRecentFiles().GetItem(1));
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnOpenRecent2()
 		{
-			MessageBusHolder.Bus().as4LwZ(Messages2.ί(), null);
-			this.documentController.OpenFile(AppData.GetRecentFiles().cte(2));
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
+			this.documentController.OpenFile(AppData.GetRecentFiles().GetItem(2));
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnOpenRecent3()
 		{
-			MessageBusHolder.Bus().as4LwZ(Messages2.ί(), null);
-			this.documentController.OpenFile(AppData.GetRecentFiles().cte(3));
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
+			this.documentController.OpenFile(AppData.GetRecentFiles().GetItem(3));
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnRefreshLayout()
@@ -382,7 +382,7 @@ namespace App.Shell
 		private void OnToggleStartupPrompt()
 		{
 			this.startupPrompt.SetActive(!this.startupPrompt.IsActive());
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		/// <summary>
@@ -391,19 +391,19 @@ namespace App.Shell
 		/// </summary>
 		private async void SyncAll()
 		{
-			MessageBusHolder.Bus().as4LwZ(Messages2.ί(), null);
+			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
 			if (this.dataStore.dcj())
 			{
 				// Progress<T> captures the synchronization context at construction, so it must be
 				// created on the UI thread for reports to arrive there.
 				Progress<ProgressInfo> progress = new Progress<ProgressInfo>();
-				// The job starts before gzv is published, so reports can fire before any
+				// The job starts before ProgressFormKey is published, so reports can fire before any
 				// subscriber has attached to this Progress.
 				Task task = this.ReportProgressAsync(progress);
-				MessageBusHolder.Bus().as4LwZ(Messages2.gzv(), new ValueTuple<string, Progress<ProgressInfo>>(ResourceStrings.ResourceText051, progress));
+				MessageBusHolder.Bus().Publish(Messages2.ProgressFormKey(), new ValueTuple<string, Progress<ProgressInfo>>(ResourceStrings.ResourceText051, progress));
 				await task;
 			}
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private async Task ReportProgressAsync(IProgress<ProgressInfo> progress)
@@ -416,16 +416,16 @@ namespace App.Shell
 
 		private async void CheckAndReport()
 		{
-			MessageBusHolder.Bus().as4LwZ(Messages2.ί(), null);
-			bool hasMatchingRows = this.ruleDictionary.Any((KeyValuePair<string, ConditionalRule> z) => z.Value.HasMatchingRow());
+			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
+			bool hasMatchingRows = this.ruleDictionary.Any((KeyValuePair<string, ConditionalRule> z) => z.Value.HasMatchingRow);
 			if (this.dataStore.dcm(hasMatchingRows))
 			{
 				Progress<ProgressInfo> progress = new Progress<ProgressInfo>();
 				Task task = this.ReportAsync(progress);
-				MessageBusHolder.Bus().as4LwZ(Messages2.gzv(), new ValueTuple<string, Progress<ProgressInfo>>(ResourceStrings.ResourceText052, progress));
+				MessageBusHolder.Bus().Publish(Messages2.ProgressFormKey(), new ValueTuple<string, Progress<ProgressInfo>>(ResourceStrings.ResourceText052, progress));
 				await task;
 			}
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private async Task ReportAsync(IProgress<ProgressInfo> progress)
@@ -435,46 +435,46 @@ namespace App.Shell
 		}
 
 		/// <summary>
-		/// gzu is published only when dct() completes with true.
+		/// ObjectFormKey is published only when dct() completes with true.
 		/// </summary>
 		private async void RefreshData()
 		{
-			MessageBusHolder.Bus().as4LwZ(Messages2.ί(), null);
+			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
 			if (await this.dataStore.dct())
 			{
-				MessageBusHolder.Bus().as4LwZ(Messages2.gzu(), null);
+				MessageBusHolder.Bus().Publish(Messages2.ObjectFormKey(), null);
 			}
 		}
 
 		/// <summary>
-		/// The confirmation is skipped when PromptFlag().cpf() is already true. PromptFlag is set
+		/// The confirmation is skipped when PromptFlag().IsEnabled() is already true. PromptFlag is set
 		/// only when the store call ran and returned true; if dcj() is false the flag stays false.
 		/// </summary>
 		private async void ConfirmAndSave()
 		{
-			if (!this.startupPrompt.PromptFlag().cpf())
+			if (!this.startupPrompt.PromptFlag().IsEnabled())
 			{
 				CancelEventArgs cancelEventArgs = new CancelEventArgs();
-				MessageBusHolder.Bus().as4LwZ(Messages2.fqe(), new ValueTuple<string, CancelEventArgs>(ResourceStrings.ResourceText081, cancelEventArgs));
+				MessageBusHolder.Bus().Publish(Messages2.ConfirmDiscardKey(), new ValueTuple<string, CancelEventArgs>(ResourceStrings.ResourceText081, cancelEventArgs));
 				if (cancelEventArgs.Cancel)
 				{
 					return;
 				}
 			}
-			MessageBusHolder.Bus().as4LwZ(Messages2.ί(), null);
+			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
 			bool flag = false;
 			if (this.dataStore.dcj())
 			{
 				Progress<ProgressInfo> progress = new Progress<ProgressInfo>();
 				Task<bool> task = this.TrackProgressAsync(progress);
-				MessageBusHolder.Bus().as4LwZ(Messages2.gzv(), new ValueTuple<string, Progress<ProgressInfo>>(ResourceStrings.ResourceText051, progress));
+				MessageBusHolder.Bus().Publish(Messages2.ProgressFormKey(), new ValueTuple<string, Progress<ProgressInfo>>(ResourceStrings.ResourceText051, progress));
 				flag = await task;
 			}
 			if (flag)
 			{
-				this.startupPrompt.PromptFlag().oxOfr(true);
+				this.startupPrompt.PromptFlag().SetEnabled(true);
 			}
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private async Task<bool> TrackProgressAsync(IProgress<ProgressInfo> progress)
@@ -529,40 +529,40 @@ namespace App.Shell
 		/// </summary>
 		private void OnChangePage(string page)
 		{
-			MessageBusHolder.Bus().as4LwZ(Messages2.fqd(), null);
+			MessageBusHolder.Bus().Publish(Messages2.StatusClearedTopic(), null);
 			this.ruleDictionary.SetDefaultKey(page);
 			this.GetRibbon().ChangePage(page);
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnZoom1()
 		{
 			this.ApplyZoom(Stage.pvcrpvcr);
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnZoom2()
 		{
 			this.ApplyZoom(Stage.chLyjchLyj);
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnZoom3()
 		{
 			this.ApplyZoom(Stage.vbDIWvbDIW);
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnZoom4()
 		{
 			this.ApplyZoom(Stage.ETJSAETJSA);
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnZoom5()
 		{
 			this.ApplyZoom(Stage.pWcrepWcre);
-			MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnSetCellValue(ValueTuple<CellReference, object> e)

@@ -11,7 +11,6 @@ using App.Core;
 using GridExtensions;
 using Bindings;
 using System.Collections.Generic;
-using static Editors.EditMode;
 
 namespace App.Views
 {
@@ -56,13 +55,13 @@ namespace App.Views
         /// <summary> 目标匹配项 </summary>
         private void BuildModeImageKeys()
         {
-            // Index 0 and 1 follow the order in LoadOverlayImages. None maps to null, so
+            // Index 0 and 1 follow the order in LoadOverlayImages. Insert maps to null, so
             // concatenation adds no suffix.
             modeImageKeys = new Dictionary<EditMode, string>
             {
-                [None] = null!,
-                [EditMode.A] = overlayImages.Images.Keys[0],
-                [B] = overlayImages.Images.Keys[1],
+                [EditMode.Insert] = null!,
+                [EditMode.Overwrite] = overlayImages.Images.Keys[0],
+                [EditMode.Select] = overlayImages.Images.Keys[1],
             };
         }
 
@@ -91,11 +90,11 @@ namespace App.Views
 
         protected void LoadTree()
         {
-            EntryList entries = ControlCatalog.GetControlLayout(ViewerKeys.bar);
+            EntryList entries = ControlCatalog.GetControlLayout(ViewerKeys.ViewerKey);
             BuildTree(entries);
             // LoadTree runs from SetPresenter after the presenter is assigned, so GetPresenter()
             // is set here.
-            GetPresenter().Commands().GPYlq(StatusCode.智能释放时, null);
+            GetPresenter().Commands.Execute(StatusCode.智能释放时, null);
         }
         /// <summary> 修改树视图的数据列表 </summary>
         void BuildTree(EntryList entries)
@@ -139,16 +138,16 @@ namespace App.Views
             // and a deeper entry needs current to already have a child.
             TreeNode2<T>? parent = null;
             if (depth == current.GetDepth())
-                current.GetChildren().EufLW(item);
+                current.GetChildren().AddNode(item);
             else if (depth < current.GetDepth())
             {
                 parent = current.GetAncestors().FirstOrDefault(ancestor => ancestor.GetDepth() == depth)!;
-                parent.GetChildren().EufLW(item);
+                parent.GetChildren().AddNode(item);
             }
             else
             { // 创建新层
                 var last = current.GetChildren().Last();
-                last.GetChildren().EufLW(item);
+                last.GetChildren().AddNode(item);
                 parent = last;
             }
             return parent ?? current;
@@ -159,14 +158,14 @@ namespace App.Views
             // The tag is the entry key set in CreateNode.
             string key = (sender as TreeView)!.SelectedNode.Tag as string;
             GetPresenter()
-                .Commands()
-                .GPYlq(StatusCode.图像管理菜单, key);
+                .Commands
+                .Execute(StatusCode.图像管理菜单, key);
         }
 
         /// <summary>
         /// Expand and collapse only publish a message with no payload.
         /// </summary>
-        private void OnExpandChanged(object sender, TreeViewEventArgs args) => MessageBusHolder.Bus().as4LwZ(Messages2.flw(), null);
+        private void OnExpandChanged(object sender, TreeViewEventArgs args) => MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 
     }
 }

@@ -47,11 +47,11 @@ namespace App.Reports.Grouping
 
         private static object ReadValue(CellReference reference, ParameterRegistry registry, ConverterRegistry converters)
         {
-            object value = registry.GetStates(reference.Key)[(int)reference.ColumnIndex].GetInnerValue();
+            object value = registry.EntriesFor(reference.Key)[(int)reference.ColumnIndex].GetInnerValue();
             if (reference.Format != null)
             {
                 // The converter is applied to the raw value only when Format is set.
-                return converters.Find(new CodeKind?(reference.Format.Value)).Convert(value);
+                return converters.Find(new CodeKind?(reference.Format.Value)).Process(value);
             }
             return value;
         }
@@ -96,7 +96,7 @@ namespace App.Reports.Grouping
             {
                 return false;
             }
-            return registry.GetStates(reference.Key)[(int)reference.ColumnIndex].CheckSecondaryFlag();
+            return registry.EntriesFor(reference.Key)[(int)reference.ColumnIndex].CheckSecondaryFlag();
         }
     }
 

@@ -1,0 +1,281 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using App.Configuration;
+using App.Contracts;
+using App.Core;
+using App.Reports;
+using Bindings;
+using CUNCA;
+using DataModel;
+using Dialogs2;
+
+namespace OFF9GZ
+{
+    /// <summary>
+    /// The device jobs of the menu, the host window and the grid's cell commands. Each job opens
+    /// its own session on the port and echo setting that the port picker stores, runs it on a
+    /// worker thread, and shows a failure through ErrorReporter.
+    /// </summary>
+    internal sealed class DataStore
+    {
+        /// <summary>
+        /// DeviceSession's own default rate.
+        /// </summary>
+        private const int BaudRate = 38400;
+
+        /// <summary>
+        /// The controller this program is made for, as the sessions send it and QuerySession
+        /// reads it back (two bytes each, decimal digits in each nibble).
+        /// </summary>
+        private const int DeviceType = 0x0000;
+
+        private const int DeviceVersion = 0x0000;
+
+        /// <summary>
+        /// The range DocumentController saves: the device gets and gives the same bytes as a file.
+        /// </summary>
+        private static readonly IReadOnlyList<SizePair> Blocks = new List<SizePair>()
+        {
+            new SizePair(Constants2.ColumnSet.__n4c8062b9ee6c68fe282c25ec, Constants2.ColumnSet.gNFv5gNFv5),
+        };
+
+        private readonly RegisterBank registers;
+
+        private readonly DocumentController documents;
+
+        private readonly StartupPrompt startupPrompt;
+
+        private readonly MessageBoxService output;
+
+        public DataStore(RegisterBank registers, DocumentController documents, StartupPrompt startupPrompt, MessageBoxService output)
+        {
+            this.registers = registers;
+            this.documents = documents;
+            this.startupPrompt = startupPrompt;
+            this.output = output;
+        }
+
+        /// <summary>
+        /// Before a read: the device must answer as the type and version this program is made for.
+        /// </summary>
+        public bool dcj()
+        {
+            return this.Report(this.CheckDevice());
+        }
+
+        /// <summary>
+        /// Reads the device's memory into the Active image, as DocumentController.OpenFile does
+        /// with a file; the image then differs from the file, so the document is marked edited.
+        /// </summary>
+        public async Task<bool> Krb9bZ(IProgress<ProgressInfo> progress)
+        {
+            MemoryBlock block = await Task.Run(() => this.Upload(progress));
+            Tier result = block.GetFormat();
+            if (result == Tier.None)
+            {
+                result = this.Load(block.GetData().ToArray());
+            }
+
+            return this.Report(result);
+        }
+
+        /// <summary>
+        /// Before a write: no setting may show a warning, and the device must answer as dcj asks.
+        /// </summary>
+        public bool dcm(bool hasWarnings)
+        {
+            if (hasWarnings)
+            {
+                return this.Report(Tier.Tier13);
+            }
+
+            return this.dcj();
+        }
+
+        /// <summary>
+        /// Writes the Active image to the device. The update SaveFile applies goes into Active
+        /// first, so the device holds what a saved file would.
+        /// </summary>
+        public async Task<bool> dcp(IProgress<ProgressInfo> progress)
+        {
+            this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.IxnsD.Save, this.startupPrompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies());
+            byte[] data = this.registers.ReadRegisterBytes(ViewMode.Active);
+            DocumentBase result = await Task.Run(() =>
+            {
+                using (BlockWriter writer = new BlockWriter(DeviceType, DeviceVersion, AppData.GetPrintOptions().Level, BaudRate, AppData.GetPrintOptions().Enabled))
+                {
+                    return writer.Write(progress, data, Blocks);
+                }
+            });
+            return this.Report(result.GetFormat());
+        }
+
+        /// <summary>
+        /// Compares the device's memory with the Active image under its own progress dialog; a
+        /// difference is reported as Tier18.
+        /// </summary>
+        public async Task<bool> dct()
+        {
+            // Created on the UI thread so that its reports arrive there; the job starts before the
+            // modal dialog is shown, and its last report closes it.
+            Progress<ProgressInfo> progress = new Progress<ProgressInfo>();
+            Task<Tier> task = this.CompareAsync(progress);
+            MessageBusHolder.Bus().Publish(Messages2.ProgressFormKey(), new ValueTuple<string, Progress<ProgressInfo>>(ResourceStrings.ResourceText050, progress));
+            return this.Report(await task);
+        }
+
+        /// <summary>
+        /// Reads the device information into the registry's device entries.
+        /// </summary>
+        public async Task ddb()
+        {
+            FileRecord info = await Task.Run(() => this.Query());
+            if (this.Report(info.GetFormat()))
+            {
+                this.registers.GetPrimaryRegister().VerifyBytes(info.GetPayload().ToArray(), 0);
+            }
+        }
+
+        /// <summary>
+        /// Sends one command whose payload travels as hex text; no reply is awaited.
+        /// </summary>
+        public async Task SendAsync(byte command, byte[] payload)
+        {
+            ByteBuffer result = await Task.Run(() =>
+            {
+                using (ProtocolSession session = new ProtocolSession(DeviceType, DeviceVersion, AppData.GetPrintOptions().Level, BaudRate, AppData.GetPrintOptions().Enabled))
+                {
+                    return session.SendRequest(command, payload, false);
+                }
+            });
+            this.Report(result.GetFormat());
+        }
+
+        /// <summary>
+        /// Sends one command whose payload is already text, padded with '0' to three characters.
+        /// </summary>
+        public async Task SendAsciiAsync(byte command, byte[] payload)
+        {
+            ByteBuffer result = await Task.Run(() =>
+            {
+                using (ShortCommandSession session = new ShortCommandSession(DeviceType, DeviceVersion, AppData.GetPrintOptions().Level, BaudRate, AppData.GetPrintOptions().Enabled))
+                {
+                    return session.SendRequest(command, payload, false);
+                }
+            });
+            this.Report(result.GetFormat());
+        }
+
+        /// <summary>
+        /// Asks the device for a one-byte value and stores it in the field's first entry.
+        /// </summary>
+        public async Task RequestAsync(FieldId field, byte command)
+        {
+            ByteBuffer result = await Task.Run(() =>
+            {
+                using (ProtocolSession session = new ProtocolSession(DeviceType, DeviceVersion, AppData.GetPrintOptions().Level, BaudRate, AppData.GetPrintOptions().Enabled))
+                {
+                    return session.SendRequest(command, new byte[1], true);
+                }
+            });
+            if (this.Report(result.GetFormat()))
+            {
+                this.registers.GetPrimaryRegister().EntriesFor(field)[0].ExecuteWithArgument((int)result.GetBytes().First());
+            }
+        }
+
+        private Tier CheckDevice()
+        {
+            FileRecord info = this.Query();
+            if (info.GetFormat() != Tier.None)
+            {
+                return info.GetFormat();
+            }
+
+            if (info.GetTag() != DeviceType)
+            {
+                return Tier.Tier11;
+            }
+
+            if (info.GetCount() != DeviceVersion)
+            {
+                return Tier.Tier12;
+            }
+
+            return Tier.None;
+        }
+
+        private FileRecord Query()
+        {
+            using (QuerySession session = new QuerySession(DeviceType, DeviceVersion, AppData.GetPrintOptions().Level, BaudRate, AppData.GetPrintOptions().Enabled))
+            {
+                return session.QueryInfo();
+            }
+        }
+
+        private MemoryBlock Upload(IProgress<ProgressInfo> progress)
+        {
+            using (FirmwareUploader uploader = new FirmwareUploader(DeviceType, DeviceVersion, AppData.GetPrintOptions().Level, BaudRate, AppData.GetPrintOptions().Enabled))
+            {
+                return uploader.UploadPages(progress, Blocks);
+            }
+        }
+
+        /// <summary>
+        /// The checks of DocumentController.ReadFile, in its order: an image that fails validation
+        /// gives Tier15 and read-only mode Tier16, the texts of OutOfRange and ReadOnly.
+        /// </summary>
+        private Tier Load(byte[] data)
+        {
+            this.registers.WriteRegisterBytes(ViewMode.Loaded, data);
+            if (!this.registers.ValidateRegister(ViewMode.Loaded, false))
+            {
+                return Tier.Tier15;
+            }
+
+            if (RegisterBank.IsReadOnlyMode())
+            {
+                return Tier.Tier16;
+            }
+
+            this.registers.CopyRegister(ViewMode.Active, ViewMode.Loaded);
+            this.documents.SyncSlot(ViewMode.Active, Constants2.IxnsD.Load);
+            this.documents.MarkDirty();
+            return Tier.None;
+        }
+
+        private async Task<Tier> CompareAsync(IProgress<ProgressInfo> progress)
+        {
+            byte[] image = this.registers.ReadRegisterBytes(ViewMode.Active);
+            MemoryBlock block = await Task.Run(() => this.Upload(progress));
+            progress.Report(new ProgressInfo());
+            if (block.GetFormat() != Tier.None)
+            {
+                return block.GetFormat();
+            }
+
+            byte[] data = block.GetData().ToArray();
+            foreach (SizePair range in Blocks)
+            {
+                int count = range.GetSecond() - range.GetFirst() + 1;
+                if (!data.Skip(range.GetFirst()).Take(count).SequenceEqual(image.Skip(range.GetFirst()).Take(count)))
+                {
+                    return Tier.Tier18;
+                }
+            }
+
+            return Tier.None;
+        }
+
+        /// <summary>
+        /// Tier.None shows nothing and gives true.
+        /// </summary>
+        private bool Report(Tier result)
+        {
+            ErrorReporter.ShowError(result, this.output);
+            return result == Tier.None;
+        }
+    }
+}
