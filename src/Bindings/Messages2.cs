@@ -1279,11 +1279,14 @@ namespace Bindings
         public static string ҳ() => nameof(ҳ);
         public static string Ҹ() => nameof(Ҹ);
         public static string ҹ() => nameof(ҹ);
-        public static string Һ() => nameof(Һ);
+        // RegistryKeys names a subkey with it; registry key names ignore case, so it must differ from һ() in more than case.
+        public static string Һ() => nameof(Һ) + nameof(Һ);
         public static string һ() => nameof(һ);
-        public static string Ә() => nameof(Ә);
+        // RegistryKeys names a subkey with it; registry key names ignore case, so it must differ from ә() in more than case.
+        public static string Ә() => nameof(Ә) + nameof(Ә);
         public static string ә() => nameof(ә);
-        public static string Ө() => nameof(Ө);
+        // RegistryKeys names a subkey with it; registry key names ignore case, so it must differ from ө() in more than case.
+        public static string Ө() => nameof(Ө) + nameof(Ө);
         public static string ө() => nameof(ө);
     }
 }

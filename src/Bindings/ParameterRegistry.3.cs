@@ -61,7 +61,7 @@ namespace Bindings
 		{
 			this.AddEntry<Constants2.Sequence>(FieldId.Sequence, new Func<Constants2.Sequence>(SettingAccessors.GetSequence), new Action<Constants2.Sequence>(SettingAccessors.SetSequence), null, null, null, null, null, null, null, null, null, null);
 			this.AddEntry<bool>(FieldId.ToggleA, new Func<bool>(SettingAccessors.GetToggleA), new Action<bool>(SettingAccessors.SetToggleA), null, null, null, null, null, null, null, null, null, null);
-			this.AddEntry<Constants2.SettingKind>(FieldId.SettingKind, new Func<Constants2.SettingKind>(SettingAccessors.GetSettingKind), new Action<Constants2.SettingKind>(SettingAccessors.SetSettingKind), null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<Constants2.Step>(FieldId.SettingKind, new Func<Constants2.Step>(SettingAccessors.GetSettingKind), new Action<Constants2.Step>(SettingAccessors.SetSettingKind), null, null, null, null, null, null, null, null, null, null);
 			this.AddEntry<bool>(FieldId.ToggleB, new Func<bool>(SettingAccessors.GetToggleB), new Action<bool>(SettingAccessors.SetToggleB), null, null, null, null, null, null, null, null, null, null);
 			this.AddEntry<int>(FieldId.GroupOneValue, new Func<int>(SettingAccessors.GetGroupOneValue), new Action<int>(SettingAccessors.SetGroupOneValue), null, null, null, null, null, new Func<bool>(IsGroupOneInvalid), null, null, null, null);
 			this.AddEntry<int>(FieldId.GroupTwoValue, new Func<int>(SettingAccessors.GetGroupTwoValue), new Action<int>(SettingAccessors.SetGroupTwoValue), null, null, null, null, null, new Func<bool>(IsGroupTwoInvalid), null, null, null, null);

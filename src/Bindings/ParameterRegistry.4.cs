@@ -16,15 +16,15 @@ namespace Bindings
 		{
 			// The nine selections differ only by number. Each one passes AlwaysTrue in the same
 			// positional slot and null in every other optional slot.
-			AddEntry<Constants2.Selection>(FieldId.Selection1, SettingAccessors.GetSelection1, SettingAccessors.SetSelection1, null, null, null, null, AlwaysTrue, null, null, null, null, null);
-			AddEntry<Constants2.Selection>(FieldId.Selection2, SettingAccessors.GetSelection2, SettingAccessors.SetSelection2, null, null, null, null, AlwaysTrue, null, null, null, null, null);
-			AddEntry<Constants2.Selection>(FieldId.Selection3, SettingAccessors.GetSelection3, SettingAccessors.SetSelection3, null, null, null, null, AlwaysTrue, null, null, null, null, null);
-			AddEntry<Constants2.Selection>(FieldId.Selection4, SettingAccessors.GetSelection4, SettingAccessors.SetSelection4, null, null, null, null, AlwaysTrue, null, null, null, null, null);
-			AddEntry<Constants2.Selection>(FieldId.Selection5, SettingAccessors.GetSelection5, SettingAccessors.SetSelection5, null, null, null, null, AlwaysTrue, null, null, null, null, null);
-			AddEntry<Constants2.Selection>(FieldId.Selection6, SettingAccessors.GetSelection6, SettingAccessors.SetSelection6, null, null, null, null, AlwaysTrue, null, null, null, null, null);
-			AddEntry<Constants2.Selection>(FieldId.Selection7, SettingAccessors.GetSelection7, SettingAccessors.SetSelection7, null, null, null, null, AlwaysTrue, null, null, null, null, null);
-			AddEntry<Constants2.Selection>(FieldId.Selection8, SettingAccessors.GetSelection8, SettingAccessors.SetSelection8, null, null, null, null, AlwaysTrue, null, null, null, null, null);
-			AddEntry<Constants2.Selection>(FieldId.Selection9, SettingAccessors.GetSelection9, SettingAccessors.SetSelection9, null, null, null, null, AlwaysTrue, null, null, null, null, null);
+			AddEntry<Constants2.Command>(FieldId.Selection1, SettingAccessors.GetSelection1, SettingAccessors.SetSelection1, null, null, null, null, AlwaysTrue, null, null, null, null, null);
+			AddEntry<Constants2.Command>(FieldId.Selection2, SettingAccessors.GetSelection2, SettingAccessors.SetSelection2, null, null, null, null, AlwaysTrue, null, null, null, null, null);
+			AddEntry<Constants2.Command>(FieldId.Selection3, SettingAccessors.GetSelection3, SettingAccessors.SetSelection3, null, null, null, null, AlwaysTrue, null, null, null, null, null);
+			AddEntry<Constants2.Command>(FieldId.Selection4, SettingAccessors.GetSelection4, SettingAccessors.SetSelection4, null, null, null, null, AlwaysTrue, null, null, null, null, null);
+			AddEntry<Constants2.Command>(FieldId.Selection5, SettingAccessors.GetSelection5, SettingAccessors.SetSelection5, null, null, null, null, AlwaysTrue, null, null, null, null, null);
+			AddEntry<Constants2.Command>(FieldId.Selection6, SettingAccessors.GetSelection6, SettingAccessors.SetSelection6, null, null, null, null, AlwaysTrue, null, null, null, null, null);
+			AddEntry<Constants2.Command>(FieldId.Selection7, SettingAccessors.GetSelection7, SettingAccessors.SetSelection7, null, null, null, null, AlwaysTrue, null, null, null, null, null);
+			AddEntry<Constants2.Command>(FieldId.Selection8, SettingAccessors.GetSelection8, SettingAccessors.SetSelection8, null, null, null, null, AlwaysTrue, null, null, null, null, null);
+			AddEntry<Constants2.Command>(FieldId.Selection9, SettingAccessors.GetSelection9, SettingAccessors.SetSelection9, null, null, null, null, AlwaysTrue, null, null, null, null, null);
 
 			// Each level passes 0, 125 and 1 after its setter, and no predicate. If the triple is
 			// a range and step, a level covers 126 whole values, 0 through 125 inclusive. Changing

@@ -344,8 +344,8 @@ namespace Bindings
 		public void SetSequence(Sequence value) { this.source.WriteEnum(SequenceOffset, value); }
 		public bool GetToggleA() { return this.source.ReadFlag(ToggleAOffset); }
 		public void SetToggleA(bool value) { this.source.WriteFlag(ToggleAOffset, value); }
-		public SettingKind GetSettingKind() { return this.source.ReadEnum<SettingKind>(SettingKindOffset); }
-		public void SetSettingKind(SettingKind value) { this.source.WriteEnum(SettingKindOffset, value); }
+		public Step GetSettingKind() { return this.source.ReadEnum<Step>(SettingKindOffset); }
+		public void SetSettingKind(Step value) { this.source.WriteEnum(SettingKindOffset, value); }
 		public bool GetToggleB() { return this.source.ReadFlag(ToggleBOffset); }
 		public void SetToggleB(bool value) { this.source.WriteFlag(ToggleBOffset, value); }
 		public int GetGroupOneValue() { return this.source.ReadInt(GroupOneValueOffset); }
@@ -386,24 +386,24 @@ namespace Bindings
 		public void SetLinkedValue(uint index, int? value) { this.source.WriteOptionalInt(LinkedValueOffset + (int)index * 4, value); }
 		public string GetSlotName(uint index) { return this.source.ReadString(SlotNameOffset + (int)index * RegisterSource.NameLength, RegisterSource.NameLength); }
 		public void SetSlotName(uint index, string value) { this.source.WriteString(SlotNameOffset + (int)index * RegisterSource.NameLength, RegisterSource.NameLength, value); }
-		public Selection GetSelection1() { return this.source.ReadEnum<Selection>(Selection1Offset); }
-		public void SetSelection1(Selection value) { this.source.WriteEnum(Selection1Offset, value); }
-		public Selection GetSelection2() { return this.source.ReadEnum<Selection>(Selection2Offset); }
-		public void SetSelection2(Selection value) { this.source.WriteEnum(Selection2Offset, value); }
-		public Selection GetSelection3() { return this.source.ReadEnum<Selection>(Selection3Offset); }
-		public void SetSelection3(Selection value) { this.source.WriteEnum(Selection3Offset, value); }
-		public Selection GetSelection4() { return this.source.ReadEnum<Selection>(Selection4Offset); }
-		public void SetSelection4(Selection value) { this.source.WriteEnum(Selection4Offset, value); }
-		public Selection GetSelection5() { return this.source.ReadEnum<Selection>(Selection5Offset); }
-		public void SetSelection5(Selection value) { this.source.WriteEnum(Selection5Offset, value); }
-		public Selection GetSelection6() { return this.source.ReadEnum<Selection>(Selection6Offset); }
-		public void SetSelection6(Selection value) { this.source.WriteEnum(Selection6Offset, value); }
-		public Selection GetSelection7() { return this.source.ReadEnum<Selection>(Selection7Offset); }
-		public void SetSelection7(Selection value) { this.source.WriteEnum(Selection7Offset, value); }
-		public Selection GetSelection8() { return this.source.ReadEnum<Selection>(Selection8Offset); }
-		public void SetSelection8(Selection value) { this.source.WriteEnum(Selection8Offset, value); }
-		public Selection GetSelection9() { return this.source.ReadEnum<Selection>(Selection9Offset); }
-		public void SetSelection9(Selection value) { this.source.WriteEnum(Selection9Offset, value); }
+		public Command GetSelection1() { return this.source.ReadEnum<Command>(Selection1Offset); }
+		public void SetSelection1(Command value) { this.source.WriteEnum(Selection1Offset, value); }
+		public Command GetSelection2() { return this.source.ReadEnum<Command>(Selection2Offset); }
+		public void SetSelection2(Command value) { this.source.WriteEnum(Selection2Offset, value); }
+		public Command GetSelection3() { return this.source.ReadEnum<Command>(Selection3Offset); }
+		public void SetSelection3(Command value) { this.source.WriteEnum(Selection3Offset, value); }
+		public Command GetSelection4() { return this.source.ReadEnum<Command>(Selection4Offset); }
+		public void SetSelection4(Command value) { this.source.WriteEnum(Selection4Offset, value); }
+		public Command GetSelection5() { return this.source.ReadEnum<Command>(Selection5Offset); }
+		public void SetSelection5(Command value) { this.source.WriteEnum(Selection5Offset, value); }
+		public Command GetSelection6() { return this.source.ReadEnum<Command>(Selection6Offset); }
+		public void SetSelection6(Command value) { this.source.WriteEnum(Selection6Offset, value); }
+		public Command GetSelection7() { return this.source.ReadEnum<Command>(Selection7Offset); }
+		public void SetSelection7(Command value) { this.source.WriteEnum(Selection7Offset, value); }
+		public Command GetSelection8() { return this.source.ReadEnum<Command>(Selection8Offset); }
+		public void SetSelection8(Command value) { this.source.WriteEnum(Selection8Offset, value); }
+		public Command GetSelection9() { return this.source.ReadEnum<Command>(Selection9Offset); }
+		public void SetSelection9(Command value) { this.source.WriteEnum(Selection9Offset, value); }
 		public int GetLevel1() { return this.source.ReadInt(Level1Offset); }
 		public void SetLevel1(int value) { this.source.WriteInt(Level1Offset, value); }
 		public int GetLevel2() { return this.source.ReadInt(Level2Offset); }

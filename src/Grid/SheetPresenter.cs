@@ -660,6 +660,9 @@ namespace Grid
         {
             this.m_DataGridView.Grid.Rows.Clear();
             this.m_DataGridView.Grid.Columns.Clear();
+            // Mono keeps its first scrolled column index when the columns are cleared, and the next
+            // table then fails at an index past its columns; .NET has no such field.
+            typeof(DataGridView).GetField("first_col_index", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(this.m_DataGridView.Grid, 0);
         }
 
         private void OnUpdated(object sender, System.EventArgs e)

@@ -1228,6 +1228,8 @@ namespace App.Configuration
 		Setting1028 = 1028,
 		Field1028 = Setting1028,
 		Setting1029 = 1029,
-		Field1029 = Setting1029,
+		// The status bar's third item is shown while this flag holds (PageTextUpdater evaluates it
+		// as a bool), so it is one of the item flags, not the lookup text.
+		Field1029 = Setting1025,
 	}
 }

@@ -168,6 +168,15 @@ namespace App.Printing2
         {
             PrintDocument document = sender as PrintDocument;
             Rectangle bounds = AdjustBounds(args.MarginBounds, args.PageSettings, document.PrintController.IsPreview);
+            // Mono's libgdiplus places and clips text on a printer page in points whatever the
+            // unit; points scaled to hundredths of an inch put everything where .NET does. Its
+            // Graphics serves every page, so the scale is set anew on each.
+            if (!document.PrintController.IsPreview && Type.GetType("Mono.Runtime") != null)
+            {
+                args.Graphics.PageUnit = GraphicsUnit.Point;
+                args.Graphics.ResetTransform();
+                args.Graphics.ScaleTransform(0.72f, 0.72f);
+            }
             // The renderer draws one page and returns true when nothing is left; that ends the job
             // through HasMorePages.
             SetLastPage(renderer.Render(args.Graphics, bounds));

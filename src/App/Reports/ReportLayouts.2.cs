@@ -237,8 +237,8 @@ namespace App.Reports
             FormatRule dataView = new FormatRule();
             dataView.SetLegend(new SeriesLegend(Messages2.ghw(), null, null, null, null));
 
-            // The repeated-row grids also call SetUpperBound, SetIsRelative and SetStopIfTrue. The label/value grids call
-            // only SetComparison and SetLowerBound.
+            // The repeated-row grids also call SetUpperBound, SetIsRelative and SetStopIfTrue. The
+            // label/value grids call only SetComparison and SetLowerBound.
             dataView.GetRules().SetComparison(Rank.Rank1);
             dataView.GetRules().SetLowerBound(new int?(0));
             dataView.GetRules().SetUpperBound(new int?(0));

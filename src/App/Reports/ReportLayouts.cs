@@ -51,9 +51,9 @@ namespace App.Reports
 		}
 
 		/// <summary>
-		/// Cover page. It has no legend and never calls SetComparison or SetLowerBound, unlike the data sheets.
-		/// Every row holds a single cell, and the rows are laid out in the order of the AddStyles calls
-		/// below.
+		/// Cover page. It has no legend and never calls SetComparison or SetLowerBound, unlike the
+		/// data sheets. Every row holds a single cell, and the rows are laid out in the order of the
+		/// AddStyles calls below.
 		/// </summary>
 		private static FormatRule BuildSummarySheet2()
 		{

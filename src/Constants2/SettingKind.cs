@@ -1,6 +1,0 @@
-namespace Constants2
-{
-    public enum SettingKind
-    {
-    }
-}
