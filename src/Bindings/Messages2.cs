@@ -142,7 +142,6 @@ namespace Bindings
         public static string CoordinatePattern() => nameof(CoordinatePattern);
         public static string CopyrightWatchWord() => nameof(CopyrightWatchWord);
         public static string CountersTitle() => nameof(CountersTitle);
-        public static string DataChangedTopic() => nameof(DataChangedTopic);
         public static string DefaultCellTitle() => nameof(DefaultCellTitle);
         public static string DegreesOutOfRange() => nameof(DegreesOutOfRange);
         public static string DetailLabel01() => nameof(DetailLabel01);
@@ -178,12 +177,10 @@ namespace Bindings
         public static string DetailUnitText() => nameof(DetailUnitText);
         public static string DischargeOnShutdownMode() => nameof(DischargeOnShutdownMode);
         public static string DischargeOnShutdownModeHint() => nameof(DischargeOnShutdownModeHint);
-        public static string DisplayModeChangedTopic() => nameof(DisplayModeChangedTopic);
         public static string DocumentTitle() => nameof(DocumentTitle);
         // DurationConverter.Transform splits its output (sign, hours, minutes) at TimeSeparator().
         public static string DurationFormat() => "{0}{1}:{2:00}";
         public static string EmptyCaption() => nameof(EmptyCaption);
-        public static string EnabledChangedTopic() => nameof(EnabledChangedTopic);
         public static string EndEditKey() => nameof(EndEditKey);
         public static string EndHeader() => nameof(EndHeader);
         public static string ExpressCard1PresentState() => nameof(ExpressCard1PresentState);
@@ -246,26 +243,21 @@ namespace Bindings
         public static string flb() => nameof(flb);
         public static string flc() => nameof(flc);
         public static string fld() => nameof(fld);
-        public static string fle() => nameof(fle);
-        public static string flw() => nameof(flw);
-        public static string flx() => nameof(flx);
         public static string fnm() => nameof(fnm);
-        public static string FocusOutline() => nameof(FocusOutline);
         public static string fop() => nameof(fop);
         public static string FormName() => nameof(FormName);
         public static string FormTitle() => nameof(FormTitle);
         public static string fpf() => nameof(fpf);
         public static string fpi() => nameof(fpi);
         public static string fpr() => nameof(fpr);
-        public static string fqd() => nameof(fqd);
         public static string fqe() => nameof(fqe);
         public static string fqf() => nameof(fqf);
         public static string fqg() => nameof(fqg);
-        public static string fqh() => nameof(fqh);
         public static string fqi() => nameof(fqi);
-        public static string fsa() => nameof(fsa);
-        public static string fsb() => nameof(fsb);
-        public static string fsc() => nameof(fsc);
+        // MaskedTextCell sets it as MaskedTextBox.Mask (TextStyle captions); an empty mask takes the text its converter reads.
+        public static string fsa() => "";
+        public static string fsb() => "";
+        public static string fsc() => "";
         public static string fsf() => nameof(fsf);
         public static string fsg() => nameof(fsg);
         public static string fta() => nameof(fta);
@@ -485,7 +477,8 @@ namespace Bindings
         public static string ggz() => nameof(ggz);
         public static string gha() => nameof(gha);
         public static string ghb() => nameof(ghb);
-        public static string ghc() => nameof(ghc);
+        // MaskedTextCell sets it as MaskedTextBox.Mask (TextStyle captions); an empty mask takes the text its converter reads.
+        public static string ghc() => "";
         public static string ghd() => nameof(ghd);
         public static string ghe() => nameof(ghe);
         public static string ghf() => nameof(ghf);
@@ -497,8 +490,9 @@ namespace Bindings
         public static string ghl() => nameof(ghl);
         public static string ghm() => nameof(ghm);
         public static string ghn() => nameof(ghn);
-        public static string gho() => nameof(gho);
-        public static string ghp() => nameof(ghp);
+        // MaskedTextCell sets it as MaskedTextBox.Mask (TextStyle captions); an empty mask takes the text its converter reads.
+        public static string gho() => "";
+        public static string ghp() => "";
         public static string ghq() => nameof(ghq);
         public static string ghr() => nameof(ghr);
         public static string ghs() => nameof(ghs);
@@ -787,12 +781,6 @@ namespace Bindings
         public static string gxn() => nameof(gxn);
         public static string gxo() => nameof(gxo);
         public static string Gyroscope() => nameof(Gyroscope);
-        public static string gzs() => nameof(gzs);
-        public static string gzu() => nameof(gzu);
-        public static string gzv() => nameof(gzv);
-        public static string gzw() => nameof(gzw);
-        public static string gzx() => nameof(gzx);
-        public static string gzy() => nameof(gzy);
         // ShortCommandSession formats each payload byte with it for Frame.ParseHex to read back as two hex digits.
         public static string ham() => "X2";
         public static string han() => nameof(han);
@@ -824,7 +812,6 @@ namespace Bindings
         // IntToStringConverter shows the stored integer.
         public static string IntFormat() => "0";
         public static string InvalidMenuItemType() => nameof(InvalidMenuItemType);
-        public static string InvalidTableOperation() => nameof(InvalidTableOperation);
         public static string ItemTypeParameter() => nameof(ItemTypeParameter);
         public static string KeyboardBacklightOffDuration() => nameof(KeyboardBacklightOffDuration);
         public static string KeyboardBacklightOffDurationHint() => nameof(KeyboardBacklightOffDurationHint);
@@ -849,7 +836,6 @@ namespace Bindings
         // LatitudeValue.TryParse reads two degree digits at 0-1.
         public static string LatitudeDegreesFormat() => "{0:00}";
         public static string LatitudeReplacement() => nameof(LatitudeReplacement);
-        public static string LayoutChangedTopic() => nameof(LayoutChangedTopic);
         public static string LegendText() => nameof(LegendText);
         public static string LegendTitle() => nameof(LegendTitle);
         public static string Level0() => nameof(Level0);
@@ -973,7 +959,6 @@ namespace Bindings
         public static string MediumText() => nameof(MediumText);
         public static string MenuBarName() => nameof(MenuBarName);
         public static string MenuPanelName() => nameof(MenuPanelName);
-        public static string MenuVisibilityChanged() => nameof(MenuVisibilityChanged);
         public static string MinusSign() => nameof(MinusSign);
         // LatitudeValue/LongitudeValue.TryParse read seven minute characters.
         public static string MinutesFormat() => "{0:00.0000}";
@@ -1049,7 +1034,6 @@ namespace Bindings
         public static string PositionText7() => nameof(PositionText7);
         public static string PositionText8() => nameof(PositionText8);
         public static string PositionText9() => nameof(PositionText9);
-        public static string PrintingStatus() => nameof(PrintingStatus);
         public static string ProgressFormKey() => nameof(ProgressFormKey);
         // QuotientRemainderConverter.Transform splits its output on '.'.
         public static string QuotientRemainderFormat() => "{0}.{1}";
@@ -1066,12 +1050,8 @@ namespace Bindings
         public static string RangeTitleFirst() => nameof(RangeTitleFirst);
         public static string RangeTitleSecond() => nameof(RangeTitleSecond);
         public static string RangeTitleThird() => nameof(RangeTitleThird);
-        public static string ReadOnlyCellTopic() => nameof(ReadOnlyCellTopic);
-        public static string ReadyKey() => nameof(ReadyKey);
-        public static string ReadyStatus() => nameof(ReadyStatus);
         public static string RecentFileFormat() => nameof(RecentFileFormat);
         public static string RefreshMessage() => nameof(RefreshMessage);
-        public static string RefreshTopic() => nameof(RefreshTopic);
         public static string RegisterUpdateKey() => nameof(RegisterUpdateKey);
         public static string RegistryArgument() => nameof(RegistryArgument);
         public static string ResumeRedrawKey() => nameof(ResumeRedrawKey);
@@ -1107,7 +1087,6 @@ namespace Bindings
         public static string ScheduleTitle() => nameof(ScheduleTitle);
         public static string SecondMarkHeader() => nameof(SecondMarkHeader);
         public static string SecondTablePath() => nameof(SecondTablePath);
-        public static string SelectedValueChangedTopic() => nameof(SelectedValueChangedTopic);
         // SeparatedIntConverter.Transform takes back exactly nine digits.
         public static string SeparatedIntFormat() => "{0:000000000}";
         // SeparatedNumberConverter.Transform takes back exactly ten digits.
@@ -1136,7 +1115,6 @@ namespace Bindings
         public static string StatusCaption3() => nameof(StatusCaption3);
         public static string StatusClearedTopic() => nameof(StatusClearedTopic);
         public static string StatusHiddenTopic() => nameof(StatusHiddenTopic);
-        public static string StatusMessageTopic() => nameof(StatusMessageTopic);
         public static string StatusNoteA() => nameof(StatusNoteA);
         public static string StatusNoteB() => nameof(StatusNoteB);
         public static string StatusNoteC() => nameof(StatusNoteC);
@@ -1214,7 +1192,7 @@ namespace Bindings
         public static string ToolbarName() => nameof(ToolbarName);
         public static string ToolbarPanelName() => nameof(ToolbarPanelName);
         public static string ToolStripName() => nameof(ToolStripName);
-        // MessageTables.CodeMessages names each guide page by the field number; the lookup window opens the file.
+        // MessageTables.CodeMessages names each guide page by its sheet; the lookup window opens the file.
         public static string TopicFileFormat() => "{0}.html";
         public static string TotalsCaption() => nameof(TotalsCaption);
         public static string TotalsFormat() => nameof(TotalsFormat);
@@ -1240,7 +1218,6 @@ namespace Bindings
         public static string ά() => nameof(ά);
         public static string έ() => nameof(έ);
         public static string ή() => nameof(ή);
-        public static string ί() => nameof(ί);
         // HexImageFile.ReadDataRecords skips the title line by the fiw() prefix.
         public static string Β() => fiw() + nameof(Β);
         // HexImageFile.ReadDataRecords skips the ROM-size line by the fiw() prefix.

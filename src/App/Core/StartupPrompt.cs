@@ -95,6 +95,8 @@ namespace App.Core
             {
                 PromptFlag().SetEnabled(true);
             }
+            ReportFlag().EnableIfOnCommandLine();
+            HiddenFlag().EnableIfOnCommandLine();
         }
 
         private bool ConfirmPrompt()

@@ -23,10 +23,10 @@ namespace App.Grid
             MaskedEditingControl editor = GetOwnerGrid().EditingControl as MaskedEditingControl;
             if (editor != null)
             {
-                // Text without a leading '-' or '+' gets Messages2.fle() prepended.
+                // Text without a leading '-' or '+' gets Messages2.PlusSign() prepended.
                 if (!(editor.Text[0] == '-' || editor.Text[0] == '+'))
                 {
-                    editor.Text = Messages2.fle() + editor.Text;
+                    editor.Text = Messages2.PlusSign() + editor.Text;
                 }
                 editor.SetRestoreSelection(restoreSelection);
                 // The stored range skips the first character and covers the rest. It is applied
