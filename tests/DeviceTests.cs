@@ -20,6 +20,7 @@ namespace Tests
     /// DataStore as MainForm builds it, against the device stand-in (stubs/device) linked as COM3 in
     /// the working directory. The process needs LD_PRELOAD of stubs/device/ptyshim.so.
     /// </summary>
+    [Collection("Device stand-in")]
     public class DeviceTests : IDisposable
     {
         private static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));

@@ -959,7 +959,8 @@ namespace Bindings
         public static string MediumText() => nameof(MediumText);
         public static string MenuBarName() => nameof(MenuBarName);
         public static string MenuPanelName() => nameof(MenuPanelName);
-        public static string MinusSign() => nameof(MinusSign);
+        // SignedNumberCell checks DurationConverter's text for a leading '-' or '+'; the converter reads both back.
+        public static string MinusSign() => "-";
         // LatitudeValue/LongitudeValue.TryParse read seven minute characters.
         public static string MinutesFormat() => "{0:00.0000}";
         public static string MinutesOutOfRange() => nameof(MinutesOutOfRange);
@@ -1014,7 +1015,8 @@ namespace Bindings
         public static string ParamStore() => nameof(ParamStore);
         public static string PartSeparator() => nameof(PartSeparator);
         public static string PercentSuffix() => nameof(PercentSuffix);
-        public static string PlusSign() => nameof(PlusSign);
+        // SignedNumberCell checks DurationConverter's text for a leading '-' or '+'; the converter reads both back.
+        public static string PlusSign() => "+";
         public static string PositionText0() => nameof(PositionText0);
         public static string PositionText1() => nameof(PositionText1);
         public static string PositionText10() => nameof(PositionText10);
