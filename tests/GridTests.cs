@@ -49,6 +49,19 @@ namespace Tests
         }
 
         [Fact]
+        public void EverySheetOfTheTreeLoadsIntoTheGrid()
+        {
+            using (var view = new SheetView(SettingNames.SettingValue01))
+            {
+                foreach (var key in typeof(SettingNames).GetFields().Select(field => (string)field.GetValue(null)))
+                {
+                    view.Model.GetCommands().Execute(StatusCode.Code28, key);
+                    Assert.Equal(ReportLayouts.GetSheet(key).GetRules().GetGroups().Sum(group => group.Rows.Count), view.Grid.RowCount);
+                }
+            }
+        }
+
+        [Fact]
         public void EditingACellStoresTheParsedValueAndARefusedValueLeavesIt()
         {
             using (var view = new SheetView(SettingNames.SettingValue08))

@@ -772,8 +772,7 @@ namespace Bindings
         public static string gxg() => nameof(gxg);
         public static string gxh() => nameof(gxh);
         public static string gxi() => nameof(gxi);
-        // PortPickerDialog opens it as the WMI class whose instances are the serial ports.
-        public static string gxj() => "Win32_SerialPort";
+        public static string gxj() => nameof(gxj);
         // PortPickerDialog strips the first three characters of each match and parses the rest as the port number.
         public static string gxk() => "COM[0-9]+";
         public static string gxl() => nameof(gxl);
@@ -1052,7 +1051,8 @@ namespace Bindings
         public static string RangeTitleFirst() => nameof(RangeTitleFirst);
         public static string RangeTitleSecond() => nameof(RangeTitleSecond);
         public static string RangeTitleThird() => nameof(RangeTitleThird);
-        public static string RecentFileFormat() => nameof(RecentFileFormat);
+        // DeploymentSelectionController.GetRecentFileText formats each recent file's menu text with its number and name.
+        public static string RecentFileFormat() => nameof(RecentFileFormat) + " {0} {1}";
         public static string RefreshMessage() => nameof(RefreshMessage);
         public static string RegisterUpdateKey() => nameof(RegisterUpdateKey);
         public static string RegistryArgument() => nameof(RegistryArgument);

@@ -325,6 +325,10 @@ namespace Grid
             var font = this.m_DataGridView.Grid.Font;
 
             this.m_DataGridView.Grid.Font = new System.Drawing.Font(font.FontFamily, value);
+            // Mono's DefaultCellStyle keeps the font the grid was built with; .NET's follows the
+            // grid's font, and the rebuilt cells take theirs from it.
+            if (Type.GetType("Mono.Runtime") != null)
+                this.m_DataGridView.Grid.DefaultCellStyle.Font = this.m_DataGridView.Grid.Font;
 
             // The rebuild re-sizes rows and columns for the new font. It also resets bindings and
             // posts TableLoaded again.

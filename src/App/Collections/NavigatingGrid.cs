@@ -36,6 +36,11 @@ namespace App.Collections
         {
             base.OnMouseUp(e);
             DoubleBuffered = true;
+            // Mono's grid never shows a cell's context menu, which .NET shows when the right
+            // button is released over the cell.
+            var hit = HitTest(e.X, e.Y);
+            if (e.Button == MouseButtons.Right && hit.Type == DataGridViewHitTestType.Cell && Type.GetType("Mono.Runtime") != null)
+                this[hit.ColumnIndex, hit.RowIndex].GetInheritedContextMenuStrip(hit.RowIndex)?.Show(this, e.Location);
         }
         protected override void SetSelectedCellCore(int columnIndex, int rowIndex, bool selected)
         {
@@ -59,6 +64,10 @@ namespace App.Collections
                 return false;
             columnIndex = point.X;
             rowIndex = point.Y;
+            // Mono begins an edit when a click lands on the current cell; on .NET that is the text
+            // cell's OnMouseClick, which DecoratedTextCell turns off.
+            if (Type.GetType("Mono.Runtime") != null)
+                throughMouseClick = false;
             return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
         }
         protected override void OnCurrentCellChanged(EventArgs e)
@@ -142,6 +151,18 @@ namespace App.Collections
                 FirstDisplayedScrollingColumnIndex += fix2;
             }
         }
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            // Once Mono has shown both scroll bars, each keeps the other shown even when the grid
+            // has grown to fit its cells; .NET then drops them and the scroll.
+            if (Type.GetType("Mono.Runtime") != null && Columns.Cast<DataGridViewColumn>().Where(column => column.Visible).Sum(column => column.Width) <= Width && Rows.GetRowsHeight(DataGridViewElementStates.Visible) <= Height)
+            {
+                HorizontalScrollBar.Value = 0;
+                HorizontalScrollBar.Visible = false;
+                VerticalScrollBar.Visible = false;
+            }
+            base.OnSizeChanged(e);
+        }
         protected override void OnScroll(ScrollEventArgs e)
         {
             base.OnScroll(e);
@@ -192,6 +213,14 @@ namespace App.Collections
             }
             return base.ProcessDataGridViewKey(e);
         }
+        protected override bool IsInputKey(Keys keyData)
+        {
+            // On .NET the editing control has the focus while a cell is edited, so Enter goes to
+            // ProcessDialogKey; Mono keeps the focus on the grid, which takes Enter as input.
+            if ((keyData & Keys.KeyCode) == Keys.Return && IsCurrentCellInEditMode && Type.GetType("Mono.Runtime") != null)
+                return false;
+            return base.IsInputKey(keyData);
+        }
         protected override bool ProcessDialogKey(Keys keyData)
         {
             // Modifiers are stripped, so Shift+Enter and Ctrl+Enter take the same path as Enter.
@@ -208,6 +237,13 @@ namespace App.Collections
         }
         bool ProcessEnterKeyCore()
         {
+            // Mono's ProcessEnterKey takes Ctrl+Enter as Ctrl+Down, to the last row; .NET's
+            // commits the edit in place.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                EndEdit();
+                return true;
+            }
             // The argument always includes Keys.Control whatever was pressed, so the base treats
             // every Enter as Ctrl+Enter.
             return ProcessEnterKey(Keys.LButton | Keys.MButton | Keys.Back | Keys.Control);
@@ -219,7 +255,25 @@ namespace App.Collections
             {
                 return false;
             }
+            // Mono's ProcessKeyEventArgs asks the cell on WM_CHAR and WM_KEYUP too, so the Enter
+            // that has just committed an edit would begin the next; .NET asks on key down only.
+            if (keyMessage != 0 && keyMessage != 0x100 && keyMessage != 0x104 && Type.GetType("Mono.Runtime") != null)
+            {
+                return false;
+            }
             return base.BeginEdit(selectAll);
+        }
+        protected override bool ProcessKeyEventArgs(ref Message m)
+        {
+            keyMessage = m.Msg;
+            try
+            {
+                return base.ProcessKeyEventArgs(ref m);
+            }
+            finally
+            {
+                keyMessage = 0;
+            }
         }
         protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e)
         {
@@ -238,6 +292,10 @@ namespace App.Collections
                 return;
             }
             base.OnCellMouseDown(e);
+            // Mono moves the current cell before raising CellMouseDown, whose handler clears it;
+            // .NET moves it after, so on Mono a left press moves it again here.
+            if (e.Button == MouseButtons.Left && cell.GetEditOnDoubleClick() && Type.GetType("Mono.Runtime") != null)
+                SetCurrentCellAddressCore(e.ColumnIndex, e.RowIndex, true, false, true);
             // The base does not move the current cell on a right click, so it is moved here for
             // editable cells.
             if (((e.Button == MouseButtons.Right)) && (cell.GetEditOnDoubleClick()))
@@ -626,6 +684,7 @@ namespace App.Collections
         EventHandler userInteracted;
         IContainer components;
         Dictionary<FieldId, Size> sizeCash = new Dictionary<FieldId, Size>();
+        int keyMessage;
         enum RowState
         {
             None,
