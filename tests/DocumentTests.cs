@@ -146,6 +146,20 @@ namespace Tests
             Assert.False(this.documents.HasFilePath());
         }
 
+        /// <summary>
+        /// A write to the device is refused while any entry warns (MainPresenter.CheckAndReport).
+        /// </summary>
+        [Fact]
+        public void EveryPresetLoadsWithNoWarnings()
+        {
+            var start = AppData.GetExportOptions().GetCopies();
+            foreach (var slot in Enumerable.Range(7, 7).Append(start))
+            {
+                this.documents.SwitchSlot(slot, true);
+                Assert.DoesNotContain(this.registers.GetPrimaryRegister(), entries => entries.Value.Any(entry => entry.CheckPrimaryFlag()));
+            }
+        }
+
         [Fact]
         public void NewWithUnsavedChangesAsksFirstAndCancelKeepsTheDocument()
         {

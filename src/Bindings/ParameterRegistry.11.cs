@@ -248,11 +248,12 @@ namespace Bindings
 			}
 
 			/// <summary>
-			/// A code on a slot that isn't used is marked.
+			/// A code on a slot whose flag is set is marked: choosing a slot as a code clears its
+			/// flag (Presenter.SelectPrimarySlot), so only a later toggle sets it again.
 			/// </summary>
 			public bool ShouldAccept(int match, uint code)
 			{
-				return match != 0 && !this.ValidityCheck(code);
+				return match != 0 && this.ValidityCheck(code);
 			}
 
 			public bool IsRangeAccepted(uint code)

@@ -51,9 +51,11 @@ namespace Constants2
         // 1 to 1000, the range IsSlotOutOfRange accepts. MaskLow needs more than 31.
         public const uint PerTypeCount = 100u;
 
-        // Category entries (cXu1McXu1M); the index sheet shows those from PlaD1ZPlaD1Z on. No code
-        // fixes either: ten shown entries after entry 0.
-        public const uint PlaD1ZPlaD1Z = 1u;
+        // Category entries (cXu1McXu1M); the index sheet shows those from PlaD1ZPlaD1Z on. Every
+        // entry the registry holds is checked (IsLowValue) and only that sheet shows them, so the
+        // sheet starts at entry 0; its label counts from 1 through PlaD1ZPlaD1Z - 1, which wraps
+        // only at run time (not const). No code fixes the count.
+        public static readonly uint PlaD1ZPlaD1Z = 0u;
         public const uint idphPidphP = 11u;
 
         // Table sizes no code fixes. Each sheet loop and the registry entries it reads use one of

@@ -216,6 +216,11 @@ namespace App.Converters
 
         public object Process(object value)
         {
+            // The score sheets show a row with no value (their click handlers test for null).
+            if (value == null)
+            {
+                return null;
+            }
             ScaledIntConverter2 converter = inner;
             int raw = (int) value;
             int? divisor = factor;
