@@ -65,16 +65,23 @@ namespace Tests
         }
 
         /// <summary>
-        /// Mono's message box is a form: its text is kept in msgbox_text.
+        /// A started timer that answers each message box with OK and hands on its text. Mono's
+        /// message box is a form: its text is kept in msgbox_text.
         /// </summary>
-        private static Form MessageBoxShown()
+        private static System.Windows.Forms.Timer AnsweringMessageBoxes(Action<string> shown)
         {
-            return Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
-        }
-
-        private static string TextOf(Form box)
-        {
-            return (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    shown((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            return timer;
         }
 
         /// <summary>
@@ -127,18 +134,8 @@ namespace Tests
                     typing.Stop();
                     Type(Application.OpenForms.OfType<AboutForm>().Single(), "x" + Messages2.CloseWatchWord());
                 };
-                var answer = new System.Windows.Forms.Timer { Interval = 50 };
-                answer.Tick += (sender, e) =>
-                {
-                    Form box = MessageBoxShown();
-                    if (box != null)
-                    {
-                        confirmation = TextOf(box);
-                        box.DialogResult = DialogResult.OK;
-                    }
-                };
                 typing.Start();
-                answer.Start();
+                var answer = AnsweringMessageBoxes(text => confirmation = text);
 
                 new ConnectionFormPresenter(owner, prompt, messageBox).ShowForm(null);
                 typing.Dispose();
@@ -235,17 +232,7 @@ namespace Tests
         {
             string help = Path.Combine(Beside, "missing", Messages2.HelpFileName());
             string message = null;
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                Form box = MessageBoxShown();
-                if (box != null)
-                {
-                    message = TextOf(box);
-                    box.DialogResult = DialogResult.OK;
-                }
-            };
-            timer.Start();
+            var timer = AnsweringMessageBoxes(text => message = text);
             using (var owner = new Form())
             {
                 new HelpTopicLauncher(help, new LookupWindowLauncher(owner, help), new MessageBoxService(owner)).ShowTopic(FieldId.Field1008);

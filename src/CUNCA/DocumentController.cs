@@ -21,9 +21,9 @@ namespace CUNCA
     {
         /// <summary>
         /// This single range is both written by Save and checked for coverage by Load. Bytes
-        /// outside it are never saved.
+        /// outside it are never saved. DataStore reads and writes the device over the same range.
         /// </summary>
-        private static readonly IReadOnlyList<SizePair> Blocks = new List<SizePair>()
+        internal static readonly IReadOnlyList<SizePair> Blocks = new List<SizePair>()
         {
             new SizePair(Constants2.ColumnSet.__n4c8062b9ee6c68fe282c25ec, Constants2.ColumnSet.gNFv5gNFv5),
         };

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using App.Configuration;
@@ -32,14 +31,6 @@ namespace OFF9GZ
         private const int DeviceType = 0x0000;
 
         private const int DeviceVersion = 0x0000;
-
-        /// <summary>
-        /// The range DocumentController saves: the device gets and gives the same bytes as a file.
-        /// </summary>
-        private static readonly IReadOnlyList<SizePair> Blocks = new List<SizePair>()
-        {
-            new SizePair(Constants2.ColumnSet.__n4c8062b9ee6c68fe282c25ec, Constants2.ColumnSet.gNFv5gNFv5),
-        };
 
         private readonly RegisterBank registers;
 
@@ -106,7 +97,7 @@ namespace OFF9GZ
             {
                 using (BlockWriter writer = new BlockWriter(DeviceType, DeviceVersion, AppData.GetPrintOptions().Level, BaudRate, AppData.GetPrintOptions().Enabled))
                 {
-                    return writer.Write(progress, data, Blocks);
+                    return writer.Write(progress, data, DocumentController.Blocks);
                 }
             });
             return this.Report(result.GetFormat());
@@ -219,7 +210,7 @@ namespace OFF9GZ
         {
             using (FirmwareUploader uploader = new FirmwareUploader(DeviceType, DeviceVersion, AppData.GetPrintOptions().Level, BaudRate, AppData.GetPrintOptions().Enabled))
             {
-                return uploader.UploadPages(progress, Blocks);
+                return uploader.UploadPages(progress, DocumentController.Blocks);
             }
         }
 
@@ -257,7 +248,7 @@ namespace OFF9GZ
             }
 
             byte[] data = block.GetData().ToArray();
-            foreach (SizePair range in Blocks)
+            foreach (SizePair range in DocumentController.Blocks)
             {
                 int count = range.GetSecond() - range.GetFirst() + 1;
                 if (!data.Skip(range.GetFirst()).Take(count).SequenceEqual(image.Skip(range.GetFirst()).Take(count)))

@@ -39,7 +39,7 @@ namespace App.Collections
             // Mono's grid never shows a cell's context menu, which .NET shows when the right
             // button is released over the cell.
             var hit = HitTest(e.X, e.Y);
-            if (e.Button == MouseButtons.Right && hit.Type == DataGridViewHitTestType.Cell && Type.GetType("Mono.Runtime") != null)
+            if (e.Button == MouseButtons.Right && hit.Type == DataGridViewHitTestType.Cell && OnMono)
                 this[hit.ColumnIndex, hit.RowIndex].GetInheritedContextMenuStrip(hit.RowIndex)?.Show(this, e.Location);
         }
         protected override void SetSelectedCellCore(int columnIndex, int rowIndex, bool selected)
@@ -60,13 +60,13 @@ namespace App.Collections
             var point = GetAvailableCell(columnIndex, rowIndex);
             // Mono's MoveCurrentCell reads the row at the new address without checking for -1, so
             // on Mono a cell target with no usable cell is refused instead of clearing the address.
-            if (point == Fallback_Point && columnIndex >= 0 && rowIndex >= 0 && Type.GetType("Mono.Runtime") != null)
+            if (point == Fallback_Point && columnIndex >= 0 && rowIndex >= 0 && OnMono)
                 return false;
             columnIndex = point.X;
             rowIndex = point.Y;
             // Mono begins an edit when a click lands on the current cell; on .NET that is the text
             // cell's OnMouseClick, which DecoratedTextCell turns off.
-            if (Type.GetType("Mono.Runtime") != null)
+            if (OnMono)
                 throughMouseClick = false;
             return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
         }
@@ -155,7 +155,7 @@ namespace App.Collections
         {
             // Once Mono has shown both scroll bars, each keeps the other shown even when the grid
             // has grown to fit its cells; .NET then drops them and the scroll.
-            if (Type.GetType("Mono.Runtime") != null && Columns.Cast<DataGridViewColumn>().Where(column => column.Visible).Sum(column => column.Width) <= Width && Rows.GetRowsHeight(DataGridViewElementStates.Visible) <= Height)
+            if (OnMono && Columns.Cast<DataGridViewColumn>().Where(column => column.Visible).Sum(column => column.Width) <= Width && Rows.GetRowsHeight(DataGridViewElementStates.Visible) <= Height)
             {
                 HorizontalScrollBar.Value = 0;
                 HorizontalScrollBar.Visible = false;
@@ -217,7 +217,7 @@ namespace App.Collections
         {
             // On .NET the editing control has the focus while a cell is edited, so Enter goes to
             // ProcessDialogKey; Mono keeps the focus on the grid, which takes Enter as input.
-            if ((keyData & Keys.KeyCode) == Keys.Return && IsCurrentCellInEditMode && Type.GetType("Mono.Runtime") != null)
+            if ((keyData & Keys.KeyCode) == Keys.Return && IsCurrentCellInEditMode && OnMono)
                 return false;
             return base.IsInputKey(keyData);
         }
@@ -239,7 +239,7 @@ namespace App.Collections
         {
             // Mono's ProcessEnterKey takes Ctrl+Enter as Ctrl+Down, to the last row; .NET's
             // commits the edit in place.
-            if (Type.GetType("Mono.Runtime") != null)
+            if (OnMono)
             {
                 EndEdit();
                 return true;
@@ -257,7 +257,7 @@ namespace App.Collections
             }
             // Mono's ProcessKeyEventArgs asks the cell on WM_CHAR and WM_KEYUP too, so the Enter
             // that has just committed an edit would begin the next; .NET asks on key down only.
-            if (keyMessage != 0 && keyMessage != 0x100 && keyMessage != 0x104 && Type.GetType("Mono.Runtime") != null)
+            if (keyMessage != 0 && keyMessage != 0x100 && keyMessage != 0x104 && OnMono)
             {
                 return false;
             }
@@ -294,7 +294,7 @@ namespace App.Collections
             base.OnCellMouseDown(e);
             // Mono moves the current cell before raising CellMouseDown, whose handler clears it;
             // .NET moves it after, so on Mono a left press moves it again here.
-            if (e.Button == MouseButtons.Left && cell.GetEditOnDoubleClick() && Type.GetType("Mono.Runtime") != null)
+            if (e.Button == MouseButtons.Left && cell.GetEditOnDoubleClick() && OnMono)
                 SetCurrentCellAddressCore(e.ColumnIndex, e.RowIndex, true, false, true);
             // The base does not move the current cell on a right click, so it is moved here for
             // editable cells.
@@ -685,6 +685,8 @@ namespace App.Collections
         IContainer components;
         Dictionary<FieldId, Size> sizeCash = new Dictionary<FieldId, Size>();
         int keyMessage;
+        // The Mono differences mended in this class are taken only where Mono runs.
+        static readonly bool OnMono = Type.GetType("Mono.Runtime") != null;
         enum RowState
         {
             None,
