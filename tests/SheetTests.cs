@@ -69,6 +69,60 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// A number typed into an editable cell (GetEnabled marks a read-only one) is stored whole:
+        /// no register is narrower than what its entry takes and its converter gives.
+        /// </summary>
+        [Fact]
+        public void EveryIntCellReadsBackWhatItsConverterAndEntryTake()
+        {
+            ParameterRegistry registry = NewRegistry();
+            ConverterRegistry converters = NewConverters(registry);
+            // Every power of two and of ten, one less, and their negatives: each register width's edge and every scale's step.
+            int[] values = Enumerable.Range(0, 31).Select(bit => 1 << bit).Concat(Enumerable.Range(0, 10).Select(power => (int)Math.Pow(10, power)))
+                .SelectMany(value => new[] { value, value - 1, -value, 1 - value }).Concat(new[] { int.MaxValue }).Distinct().ToArray();
+            var wrapped = new List<string>();
+            foreach (string key in typeof(SettingNames).GetFields().Select(field => (string)field.GetValue(null)))
+            {
+                foreach (TextStyle cell in Cells(ReportLayouts.GetSheet(key)).Where(style => style.GetSource().HasValue && style.GetPosition().HasValue && !style.GetEnabled()))
+                {
+                    ISessionState entry = registry.EntriesFor(cell.GetSource().Value)[(int)(cell.GetOrder() ?? 0u)];
+                    if (entry.GetType() != typeof(DelegateBinding<int>))
+                    {
+                        continue;
+                    }
+                    IProcessor converter = converters.Find(cell.GetPosition());
+                    var accepts = (Func<int, bool>)Field(entry, "acceptValue");
+                    var bounds = (Func<int, int>)Field(entry, "transformValue");
+                    // An entry that keeps nothing (a computed one) reads the same whatever is written.
+                    Dictionary<int, object> readBack = values.Where(value => accepts(value) && bounds(value) == value && RoundTrips(converter, value))
+                        .ToDictionary(value => value, value => { entry.ExecuteWithArgument(value); return entry.GetInnerValue(); });
+                    if (readBack.Values.Distinct().Count() > 1)
+                    {
+                        wrapped.AddRange(readBack.Where(pair => !pair.Key.Equals(pair.Value)).Select(pair => key + " " + cell.GetSource() + "[" + cell.GetOrder() + "] " + pair.Key + " -> " + pair.Value));
+                    }
+                }
+            }
+            Assert.True(wrapped.Count == 0, string.Join("\n", wrapped));
+        }
+
+        private static object Field(ISessionState entry, string name)
+        {
+            return entry.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(entry);
+        }
+
+        private static bool RoundTrips(IProcessor converter, int value)
+        {
+            try
+            {
+                return value.Equals(converter.Transform(converter.Process(value)));
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
         [Fact]
         public void ConvertersTurnARegisterValueIntoTextAndBack()
         {

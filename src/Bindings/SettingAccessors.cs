@@ -236,8 +236,8 @@ namespace Bindings
 		private static readonly int UpperLimitOffset = RegisterSource.Allocate(LimitRowCount * RegisterSource.NumberWidth);
 		private static readonly int LimitUnitOffset = RegisterSource.Allocate(LimitRowCount * RegisterSource.NumberWidth);
 		private static readonly int TotalsNoteOffset = RegisterSource.Allocate((int)ColumnSet.ExtraRows * RegisterSource.NameLength);
-		private static readonly int TotalsEndOffset = RegisterSource.Allocate((int)ColumnSet.ExtraRows * RegisterSource.NumberWidth);
-		private static readonly int TotalsStartOffset = RegisterSource.Allocate((int)ColumnSet.ExtraRows * RegisterSource.NumberWidth);
+		private static readonly int TotalsEndOffset = RegisterSource.Allocate((int)ColumnSet.ExtraRows * RegisterSource.WideNumberWidth);
+		private static readonly int TotalsStartOffset = RegisterSource.Allocate((int)ColumnSet.ExtraRows * RegisterSource.WideNumberWidth);
 		private static readonly int HighlightSourceOffset = RegisterSource.Allocate(1);
 		private static readonly int MainGroupOffset = RegisterSource.Allocate(1);
 		private static readonly int NameDisplayModeOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
@@ -245,7 +245,7 @@ namespace Bindings
 		private static readonly int CustomNamesOffset = RegisterSource.Allocate((int)ColumnSet.ExtraCount * RegisterSource.NameLength);
 		private static readonly int DisplayFormatOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int RequestOffset = RegisterSource.Allocate(2 * RegisterSource.NumberWidth);
-		private static readonly int NumericCellsOffset = RegisterSource.Allocate(NumericRowCount * NumericColumnCount * RegisterSource.NumberWidth);
+		private static readonly int NumericCellsOffset = RegisterSource.Allocate(NumericRowCount * NumericColumnCount * RegisterSource.WideNumberWidth);
 
 		private readonly RegisterSource source;
 
@@ -865,10 +865,10 @@ namespace Bindings
 
 		public string GetTotalsNote(uint index) { return this.source.ReadString(TotalsNoteOffset + (int)index * RegisterSource.NameLength, RegisterSource.NameLength); }
 		public void SetTotalsNote(uint index, string value) { this.source.WriteString(TotalsNoteOffset + (int)index * RegisterSource.NameLength, RegisterSource.NameLength, value); }
-		public int GetTotalsEnd(uint index) { return this.source.ReadInt(TotalsEndOffset + (int)index * RegisterSource.NumberWidth); }
-		public void SetTotalsEnd(uint index, int value) { this.source.WriteInt(TotalsEndOffset + (int)index * RegisterSource.NumberWidth, value); }
-		public int GetTotalsStart(uint index) { return this.source.ReadInt(TotalsStartOffset + (int)index * RegisterSource.NumberWidth); }
-		public void SetTotalsStart(uint index, int value) { this.source.WriteInt(TotalsStartOffset + (int)index * RegisterSource.NumberWidth, value); }
+		public int GetTotalsEnd(uint index) { return this.source.ReadWideInt(TotalsEndOffset + (int)index * RegisterSource.WideNumberWidth); }
+		public void SetTotalsEnd(uint index, int value) { this.source.WriteWideInt(TotalsEndOffset + (int)index * RegisterSource.WideNumberWidth, value); }
+		public int GetTotalsStart(uint index) { return this.source.ReadWideInt(TotalsStartOffset + (int)index * RegisterSource.WideNumberWidth); }
+		public void SetTotalsStart(uint index, int value) { this.source.WriteWideInt(TotalsStartOffset + (int)index * RegisterSource.WideNumberWidth, value); }
 
 		public bool GetHighlightSource() { return this.source.ReadFlag(HighlightSourceOffset); }
 		public void SetHighlightSource(bool value) { this.source.WriteFlag(HighlightSourceOffset, value); }
@@ -894,8 +894,8 @@ namespace Bindings
 		/// <summary>
 		/// The numeric table: NumericColumnCount cells per row.
 		/// </summary>
-		public int GetNumericCell(uint row, uint column) { return this.source.ReadInt(NumericCellsOffset + ((int)row * NumericColumnCount + (int)column) * RegisterSource.NumberWidth); }
-		public void SetNumericCell(uint row, uint column, int value) { this.source.WriteInt(NumericCellsOffset + ((int)row * NumericColumnCount + (int)column) * RegisterSource.NumberWidth, value); }
+		public int GetNumericCell(uint row, uint column) { return this.source.ReadWideInt(NumericCellsOffset + ((int)row * NumericColumnCount + (int)column) * RegisterSource.WideNumberWidth); }
+		public void SetNumericCell(uint row, uint column, int value) { this.source.WriteWideInt(NumericCellsOffset + ((int)row * NumericColumnCount + (int)column) * RegisterSource.WideNumberWidth, value); }
 
 		/// <summary>
 		/// The counter registers: four counters, their total and a flag.

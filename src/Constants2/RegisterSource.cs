@@ -27,6 +27,11 @@ namespace Constants2
 
 		internal const int NumberWidth = 2;
 
+		/// <summary>
+		/// A number whose entry takes any int, such as the totals and the numeric table.
+		/// </summary>
+		internal const int WideNumberWidth = 4;
+
 		internal const int NameLength = 16;
 
 		private static readonly Encoding TextEncoding = Encoding.GetEncoding(932);
@@ -102,6 +107,16 @@ namespace Constants2
 		internal void WriteInt(int offset, int value)
 		{
 			this.WriteNumber(offset, NumberWidth, value);
+		}
+
+		internal int ReadWideInt(int offset)
+		{
+			return (int)this.ReadNumber(offset, WideNumberWidth);
+		}
+
+		internal void WriteWideInt(int offset, int value)
+		{
+			this.WriteNumber(offset, WideNumberWidth, value);
 		}
 
 		/// <summary>
