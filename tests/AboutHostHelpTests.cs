@@ -7,21 +7,15 @@ using System.Threading;
 using System.Windows.Forms;
 using App.Configuration;
 using App.Contracts;
-using App.Converters;
 using App.Core;
-using App.Printing2;
 using App.Reports;
-using App.Reports.Grouping;
 using App.Shell;
 using App.Storage;
 using Bindings;
 using Constants2;
-using CUNCA;
 using Dialogs;
 using Dialogs2;
-using Launcher;
 using Messages;
-using OFF9GZ;
 using Xunit;
 
 namespace Tests
@@ -39,11 +33,6 @@ namespace Tests
     public class AboutHostHelpTests
     {
         private static readonly string Beside = AppDomain.CurrentDomain.BaseDirectory;
-
-        private static object Build(string name, params object[] arguments)
-        {
-            return typeof(MainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, arguments);
-        }
 
         /// <summary>
         /// Message boxes whose owner is disposed answer Cancel without showing.
@@ -174,14 +163,10 @@ namespace Tests
             {
                 using (var parent = new Form())
                 {
-                    MessageBoxService messageBox = Silent();
-                    var prompt = new StartupPrompt(messageBox);
-                    var bank = new RegisterBank(prompt);
-                    var documents = new DocumentController(new KeyedTextLookup<ColumnKind>(new (ColumnKind, string)[0]), bank, prompt, messageBox);
-                    ParameterRegistry registry = bank.GetPrimaryRegister();
-                    var converters = (ConverterRegistry)Build("CreateConverterRegistry", registry);
-                    var rules = (RuleDictionary)Build("CreateRuleDictionary", ReportLayouts.GetAllSheets(), registry, converters);
-                    var controller = new MainFormController(parent, rules, prompt, registry, new DataStore(bank, documents, prompt, messageBox), converters);
+                    var parts = new MainFormParts(Silent());
+                    StartupPrompt prompt = parts.Prompt;
+                    ParameterRegistry registry = parts.Registry;
+                    var controller = new MainFormController(parent, parts.Rules, prompt, registry, parts.NewDataStore(), parts.Converters);
                     parent.Show();
                     WindowsFormsSynchronizationContext.AutoInstall = false;
                     SynchronizationContext.SetSynchronizationContext(new ThisThread(parent));
@@ -249,17 +234,7 @@ namespace Tests
             string[] paths = { Messages2.FirstTablePath(), Messages2.SecondTablePath(), Messages2.ThirdTablePath() };
             using (var form = new Form())
             {
-                MessageBoxService messageBox = Silent();
-                var prompt = new StartupPrompt(messageBox);
-                var bank = new RegisterBank(prompt);
-                var documents = new DocumentController(new KeyedTextLookup<ColumnKind>(new (ColumnKind, string)[0]), bank, prompt, messageBox);
-                ParameterRegistry registry = bank.GetPrimaryRegister();
-                var converters = (ConverterRegistry)Build("CreateConverterRegistry", registry);
-                var rules = (RuleDictionary)Build("CreateRuleDictionary", ReportLayouts.GetAllSheets(), registry, converters);
-                var printer = new DocumentPrinter();
-                var jobState = new JobStateAdapter(printer);
-                var batch = new BatchOperationRunner(new PrintPreviewPresenter(form, jobState, new PrintDialogFactory(), registry, converters), messageBox, printer, documents, registry, converters);
-                using (var model = new MainPresenter(registry, documents, new DataStore(bank, documents, prompt, messageBox), converters, rules, prompt, batch, jobState))
+                using (var model = new MainFormParts(Silent()).NewModel(form))
                 {
                     Array.ForEach(paths, File.Delete);
 

@@ -6,21 +6,16 @@ using System.Text;
 using System.Windows.Forms;
 using App.Collections;
 using App.Configuration;
-using App.Converters;
 using App.Core;
 using App.Grid;
-using App.Printing2;
 using App.Reports;
-using App.Reports.Grouping;
 using App.Shell;
 using App.Storage;
 using Bindings;
-using Constants2;
 using CUNCA;
 using Dialogs2;
 using EditingControls;
 using Grid;
-using Launcher;
 using OFF9GZ;
 using Xunit;
 
@@ -197,21 +192,12 @@ namespace Tests
 
             public SheetView(string sheet, Action<ParameterRegistry> prepare = null)
             {
-                var messageBox = new MessageBoxService(Form);
-                var prompt = new StartupPrompt(messageBox);
-                var bank = new RegisterBank(prompt);
-                var documents = new DocumentController(new KeyedTextLookup<ColumnKind>(new (ColumnKind, string)[0]), bank, prompt, messageBox);
-                Registry = bank.GetPrimaryRegister();
-                prepare?.Invoke(Registry);
-                var converters = (ConverterRegistry)Build("CreateConverterRegistry", Registry);
-                var rules = (RuleDictionary)Build("CreateRuleDictionary", ReportLayouts.GetAllSheets(), Registry, converters);
-                var printer = new DocumentPrinter();
-                var jobState = new JobStateAdapter(printer);
-                var batch = new BatchOperationRunner(new PrintPreviewPresenter(Form, jobState, new PrintDialogFactory(), Registry, converters), messageBox, printer, documents, Registry, converters);
-                Model = new MainPresenter(Registry, documents, new DataStore(bank, documents, prompt, messageBox), converters, rules, prompt, batch, jobState);
+                var parts = new MainFormParts(new MessageBoxService(Form), prepare);
+                Registry = parts.Registry;
+                Model = parts.NewModel(Form);
                 Model.BindTrayIcon(new Title());
                 Form.Controls.Add(Panel);
-                new SheetPresenter(Panel, Model.GetRibbon(), converters);
+                new SheetPresenter(Panel, Model.GetRibbon(), parts.Converters);
                 Form.Show();
                 Model.GetCommands().Execute(StatusCode.Code28, sheet);
             }
@@ -236,11 +222,6 @@ namespace Tests
                 Model.GetRibbon().PageView?.Dispose();
                 Model.Dispose();
                 Form.Dispose();
-            }
-
-            private static object Build(string name, params object[] arguments)
-            {
-                return typeof(MainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, arguments);
             }
 
             private sealed class Title : ILayout

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -16,7 +15,6 @@ using App.Reports;
 using Bindings;
 using Dialogs2;
 using Layout;
-using Launcher;
 using Xunit;
 
 namespace Tests
@@ -29,8 +27,7 @@ namespace Tests
         private static (ParameterRegistry, ConverterRegistry) Model()
         {
             ParameterRegistry registry = new RegisterBank(new StartupPrompt(new MessageBoxService(null))).GetPrimaryRegister();
-            var create = typeof(MainForm).GetMethod("CreateConverterRegistry", BindingFlags.NonPublic | BindingFlags.Static);
-            return (registry, (ConverterRegistry)create.Invoke(null, new object[] { registry }));
+            return (registry, MainFormParts.Call<ConverterRegistry>("CreateConverterRegistry", registry));
         }
 
         /// <summary>

@@ -10,7 +10,6 @@ using App.Reports;
 using App.Reports.Grouping;
 using Bindings;
 using Dialogs2;
-using Launcher;
 using Xunit;
 
 namespace Tests
@@ -25,15 +24,9 @@ namespace Tests
             return new RegisterBank(new StartupPrompt(new MessageBoxService(null))).GetPrimaryRegister();
         }
 
-        private static T CallMainForm<T>(string name, params object[] arguments)
-        {
-            MethodInfo method = typeof(MainForm).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic);
-            return (T)method.Invoke(null, arguments);
-        }
-
         private static ConverterRegistry NewConverters(ParameterRegistry registry)
         {
-            return CallMainForm<ConverterRegistry>("CreateConverterRegistry", registry);
+            return MainFormParts.Call<ConverterRegistry>("CreateConverterRegistry", registry);
         }
 
         private static IEnumerable<TextStyle> Cells(FormatRule sheet)
@@ -173,7 +166,7 @@ namespace Tests
         {
             ParameterRegistry registry = NewRegistry();
             ConverterRegistry converters = NewConverters(registry);
-            RuleDictionary rules = CallMainForm<RuleDictionary>("CreateRuleDictionary", ReportLayouts.GetAllSheets(), registry, converters);
+            RuleDictionary rules = MainFormParts.Call<RuleDictionary>("CreateRuleDictionary", ReportLayouts.GetAllSheets(), registry, converters);
             ConditionalRule rule = rules[SettingNames.SettingValue32];
             ISessionState source = registry.EntriesFor(ReportLayouts.GetSheet(SettingNames.SettingValue32).GetFormatter().Key)[0];
 
