@@ -86,9 +86,18 @@ namespace Tests
                 this.control = control;
             }
 
+            /// <summary>
+            /// A reload that ends after the test has closed its window has nowhere to come back to.
+            /// </summary>
             public override void Post(SendOrPostCallback callback, object state)
             {
-                this.control.BeginInvoke(callback, state);
+                try
+                {
+                    this.control.BeginInvoke(callback, state);
+                }
+                catch (Exception e) when (e is InvalidOperationException || e is ObjectDisposedException)
+                {
+                }
             }
 
             public override void Send(SendOrPostCallback callback, object state)
@@ -159,6 +168,7 @@ namespace Tests
             device.BeginErrorReadLine();
             AppData.GetPrintOptions().Level = port;
             AppData.GetPrintOptions().Enabled = false;
+            SynchronizationContext previous = SynchronizationContext.Current;
             try
             {
                 using (var parent = new Form())
@@ -190,6 +200,7 @@ namespace Tests
             }
             finally
             {
+                SynchronizationContext.SetSynchronizationContext(previous);
                 WindowsFormsSynchronizationContext.AutoInstall = true;
                 Process.Start("kill", device.Id.ToString()).WaitForExit();
                 device.WaitForExit();
