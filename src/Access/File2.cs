@@ -347,7 +347,8 @@ this.borderOverride = e;
     public int Width()
 {
 	// A span widens the cell by the next column only, and only while that column is visible.
-	return this.IsSpanning() && this.GetNextCell(false).IsVisible() ? (this.Column().Width() + this.GetNextCell(false).Width()) : this.Column().Width();
+	GridCell nextCell = this.GetNextCell(false);
+	return this.IsSpanning() && nextCell != null && nextCell.IsVisible() ? (this.Column().Width() + nextCell.Width()) : this.Column().Width();
 }
 
     [System.Runtime.CompilerServices.SpecialName]
