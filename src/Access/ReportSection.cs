@@ -43,12 +43,12 @@ namespace Access
         {
             int accumulatedHeight = 0;
 
-            return GetRows().Where(row => row.VisibleIndex() >= 0).Where(row =>
+            foreach (GridRow row in GetRows().Where(row => row.VisibleIndex() >= 0))
             {
                 accumulatedHeight += row.Height();
 
-                return accumulatedHeight < bounds.Height;
-            });
+                if (accumulatedHeight < bounds.Height) yield return row;
+            }
         }
 
         /// <summary>
@@ -59,12 +59,12 @@ namespace Access
         {
             int accumulatedWidth = 0;
 
-            return GetColumns().Where(column => column.VisibleIndex() >= 0).Where(column =>
+            foreach (GridColumn column in GetColumns().Where(column => column.VisibleIndex() >= 0))
             {
                 accumulatedWidth += column.Width();
 
-                return accumulatedWidth < bounds.Width;
-            });
+                if (accumulatedWidth < bounds.Width) yield return column;
+            }
         }
 
         public int? GetRowCursor()
