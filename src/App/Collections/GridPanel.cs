@@ -210,8 +210,8 @@ namespace App.Collections
 			try
 			{
 				// Every row gets as many cells as the widest row. Rows with 2 and 3 entries both
-				// get 3 cells. Max throws on an empty list.
-				int max = items.Max(x => x.GetCells().Length);
+				// get 3 cells. An empty list gives 0 cells per row.
+				int max = items.Select(x => x.GetCells().Length).DefaultIfEmpty(0).Max();
 				int index = 0;
 				dgvrs = new DataGridViewRow[items.Count()];
 				foreach (ListItem kvp in items)
@@ -364,7 +364,7 @@ namespace App.Collections
 			// Covers at most visibleRowCount rows. Eight 21-pixel rows give 1 + 168 = 169.
 			return 1
 			 + grid.Rows.Cast<DataGridViewRow>()
-			 .Where(x => x.State == DataGridViewElementStates.Visible)
+			 .Where(x => (x.State & DataGridViewElementStates.Visible) == DataGridViewElementStates.Visible)
 			 .Take(GetVisibleRowCount()).Sum(x => x.Height);
 		}
 
