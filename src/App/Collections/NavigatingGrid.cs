@@ -137,9 +137,10 @@ namespace App.Collections
                 return;
             }
 
-            // Shifts by the raw column-index distance, hidden columns included. Example: columns 5
-            // to 9 are displayed and the current column is 12, so the first scrolling column index
-            // grows by 3.
+            // Moving left scrolls straight to the current column. Moving right, the gap is counted
+            // among visible columns in display order so hidden columns do not skew the scroll.
+            // Example: columns 5 to 9 are displayed, none hidden, and the current column is 12, so
+            // the first scrolling column index grows by 3.
             if (cellColumn < firstColumn)
             {
                 var fix1 = firstColumn.Value - cellColumn;
@@ -147,8 +148,12 @@ namespace App.Collections
             }
             else if (cellColumn > lastColumn)
             {
-                var fix2 = cellColumn - lastColumn.Value;
-                FirstDisplayedScrollingColumnIndex += fix2;
+                var visibleColumns = Columns.Cast<DataGridViewColumn>().Where(e => e.Visible).OrderBy(e => e.DisplayIndex);
+                var firstIndex = SequenceExtensions.IndexOf(visibleColumns, Columns[firstColumn.Value]);
+                var fix2 = SequenceExtensions.IndexOf(visibleColumns, Columns[cellColumn]) - SequenceExtensions.IndexOf(visibleColumns, Columns[lastColumn.Value]);
+                var target = visibleColumns.ElementAtOrDefault(firstIndex + fix2)?.Index;
+                if (target != null)
+                    FirstDisplayedScrollingColumnIndex = target.Value;
             }
         }
         protected override void OnSizeChanged(EventArgs e)
@@ -279,6 +284,11 @@ namespace App.Collections
         {
             if (e == null)
             {
+                return;
+            }
+            if (e.ColumnIndex < 0 || e.RowIndex < 0)
+            {
+                base.OnCellMouseDown(e);
                 return;
             }
             var cell = GetGridCell(e.ColumnIndex, e.RowIndex);
@@ -517,42 +527,42 @@ namespace App.Collections
         Point GetCellUpward(int columnIndex, int rowIndex)
         {
             var cell = FindCellAbove(columnIndex, rowIndex) ?? FindCellBelow(columnIndex, rowIndex);
-            return new Point(cell.ColumnIndex, cell.RowIndex);
+            return cell == null ? Fallback_Point : new Point(cell.ColumnIndex, cell.RowIndex);
         }
         Point GetCellUpRight(int columnIndex, int rowIndex)
         {
             var cell = FindCellRightScanningUp(columnIndex, rowIndex) ?? FindCellLeftScanningDown(columnIndex, rowIndex);
-            return new Point(cell.ColumnIndex, cell.RowIndex);
+            return cell == null ? Fallback_Point : new Point(cell.ColumnIndex, cell.RowIndex);
         }
         Point GetCellRight(int columnIndex, int rowIndex)
         {
             var cell = FindCellRight(columnIndex, rowIndex) ?? FindCellLeft(columnIndex, rowIndex);
-            return new Point(cell.ColumnIndex, cell.RowIndex);
+            return cell == null ? Fallback_Point : new Point(cell.ColumnIndex, cell.RowIndex);
         }
         Point GetCellDownRight(int columnIndex, int rowIndex)
         {
             var cell = FindCellRightScanningDown(columnIndex, rowIndex) ?? FindCellLeftScanningUp(columnIndex, rowIndex);
-            return new Point(cell.ColumnIndex, cell.RowIndex);
+            return cell == null ? Fallback_Point : new Point(cell.ColumnIndex, cell.RowIndex);
         }
         Point GetCellDownward(int columnIndex, int rowIndex)
         {
             var cell = FindCellBelow(columnIndex, rowIndex) ?? FindCellAbove(columnIndex, rowIndex);
-            return new Point(cell.ColumnIndex, cell.RowIndex);
+            return cell == null ? Fallback_Point : new Point(cell.ColumnIndex, cell.RowIndex);
         }
         Point GetCellDownLeft(int columnIndex, int rowIndex)
         {
             var cell = FindCellLeftScanningDown(columnIndex, rowIndex) ?? FindCellRightScanningUp(columnIndex, rowIndex);
-            return new Point(cell.ColumnIndex, cell.RowIndex);
+            return cell == null ? Fallback_Point : new Point(cell.ColumnIndex, cell.RowIndex);
         }
         Point GetCellLeft(int columnIndex, int rowIndex)
         {
             var cell = FindCellLeft(columnIndex, rowIndex) ?? FindCellRight(columnIndex, rowIndex);
-            return new Point(cell.ColumnIndex, cell.RowIndex);
+            return cell == null ? Fallback_Point : new Point(cell.ColumnIndex, cell.RowIndex);
         }
         Point GetCellUpLeft(int columnIndex, int rowIndex)
         {
             var cell = FindCellLeftScanningUp(columnIndex, rowIndex) ?? FindCellRightScanningDown(columnIndex, rowIndex);
-            return new Point(cell.ColumnIndex, cell.RowIndex);
+            return cell == null ? Fallback_Point : new Point(cell.ColumnIndex, cell.RowIndex);
         }
         DecoratedTextCell FindCellAbove(int columnIndex, int rowIndex)
         {
