@@ -167,7 +167,7 @@ namespace App.StatusBars
         }
         public void SetEnabled(bool value)
         {
-            if (item.Visible != value)
+            if (item.Available != value)
             {
                 item.Visible = value;
             }
