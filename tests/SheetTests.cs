@@ -158,7 +158,7 @@ namespace Tests
             Assert.Null(converters.Find(CodeKind.Code67).Transform("x"));
             Assert.Null(converters.Find(CodeKind.Code56).Transform("12345"));
             Assert.Null(converters.Find(CodeKind.Code57).Transform("x"));
-            Assert.ThrowsAny<Exception>(() => converters.Find(CodeKind.Code10).Transform("x"));
+            Assert.Throws<ConversionException>(() => converters.Find(CodeKind.Code10).Transform("x"));
         }
 
         [Fact]

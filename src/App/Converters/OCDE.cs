@@ -906,6 +906,8 @@ namespace App.Converters
                 throw new ConversionException();
 
             var colon = str.IndexOf(Bindings.Messages2.TimeSeparator(), StringComparison.OrdinalIgnoreCase);
+            if (colon < 0)
+                throw new ConversionException();
 
             var hour = 0;
             // An empty hour part counts as 0, and an empty minute part likewise.
