@@ -131,6 +131,8 @@ namespace Tests
                 (CodeKind.Code11, (uint?)12300u),
                 (CodeKind.Code0, 1234),
                 (CodeKind.Code19, 12300),
+                (CodeKind.Code65, -12345670),
+                (CodeKind.Code65, -50),
                 (CodeKind.Code3, true),
                 (CodeKind.Code3, false),
             };

@@ -144,13 +144,13 @@ namespace App.Converters
         {
             int raw = (int) value;
             int whole = decimals == 0 ? raw : raw / (int) Math.Pow(10, decimals);
-            string wholeText = whole.ToString();
+            string wholeText = (raw < 0 && whole == 0 ? "-" : "") + whole.ToString();
             if (decimals == 0)
             {
                 return wholeText;
             }
 
-            int fraction = raw % (int) Math.Pow(10, decimals);
+            int fraction = Math.Abs(raw % (int) Math.Pow(10, decimals));
             string fractionText = fraction.ToString().PadLeft(decimals, '0');
             return wholeText + Messages2.fiu() + fractionText;
         }
@@ -181,12 +181,13 @@ namespace App.Converters
             }
 
             // Extra digits are rounded away from zero. For example, "1.235" with 2 decimals gives
-            // 235 / 10 = 23.5, which rounds to 24, so the result is 124. Parse or overflow
-            // failures become ConversionException.
+            // 235 / 10 = 23.5, which rounds to 24, so the result is 124. A minus sign on the whole
+            // part applies to the fraction too, so "-1.5" gives -150. Parse or overflow failures
+            // become ConversionException.
             try
             {
                 int fraction = int.Parse(fractionText);
-                return (int) (int.Parse(wholeText) * Math.Pow(10, decimals) + (fraction > 0
+                return (int) (int.Parse(wholeText) * Math.Pow(10, decimals) + (wholeText.TrimStart().StartsWith(Messages2.MinusSign(), StringComparison.Ordinal) ? -1 : 1) * (fraction > 0
                     ? Math.Round(fraction / Math.Pow(10, fractionText.Length - decimals), MidpointRounding.AwayFromZero)
                     : 0));
             }
@@ -224,7 +225,7 @@ namespace App.Converters
             ScaledIntConverter2 converter = inner;
             int raw = (int) value;
             int? divisor = factor;
-            return converter.Process(divisor == null ? null : (int?) raw / divisor);
+            return divisor == null ? null : converter.Process((int?) raw / divisor);
         }
 
         public object Transform(object value)
@@ -296,6 +297,7 @@ namespace App.Converters
             // over.
             if (entries.Any(entry => entry.code.Equals(value)))
             {
+                // Entries whose condition slot is set go last: the choice list hides them too.
                 (object code, string currencyUnit, CellReference weight, CellReference condition) match = entries
                     .OrderBy(entry => entry.condition != null && CellReference.Evaluate<bool>(entry.condition, parameters, registry))
                     .First(entry => entry.code.Equals(value));
