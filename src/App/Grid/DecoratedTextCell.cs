@@ -103,7 +103,7 @@ namespace App.Grid
 			// SetClip replaces the clip for the rest of this Graphics; the saved clip is restored
 			// after painting so cells painted later keep their own clip.
 			RectangleF previousClip = graphics.ClipBounds;
-			if (ownerCell.IsMergedCell())
+			if (ownerCell != null && ownerCell.IsMergedCell())
 			{
 				graphics.SetClip(ownerCell.GetMergedClipBounds());
 				cellBounds = ownerCell.GetMergedBounds();
@@ -118,7 +118,7 @@ namespace App.Grid
 				// painted may not be the first displayed column or row.
 				advancedBorderStyle = ownerCell.AdjustCellBorderStyle(ownerCell.GetOwnerGrid().AdvancedCellBorderStyle, new DataGridViewAdvancedBorderStyle(), singleVerticalBorderAdded: true, singleHorizontalBorderAdded: true, ownerCell.ColumnIndex == ownerCell.GetFirstDisplayedColumnIndex(), ownerCell.RowIndex == ownerCell.GetOwnerGrid().Rows.GetFirstRow(DataGridViewElementStates.Displayed));
 			}
-			ownerCell.PaintCell(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
+			(ownerCell ?? this).PaintCell(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
 			graphics.SetClip(previousClip);
 		}
 
@@ -664,6 +664,10 @@ namespace App.Grid
 			return lookupItems.ToArray();
 		}
 
+		/// <summary>
+		/// GetLookupItems gives the candidate keys; the keys set here are those whose slot is set,
+		/// which FilteredListCell.FillList hides.
+		/// </summary>
 		public void SetLookupItems(IEnumerable<FieldId> items)
 		{
 			itemList.Clear();
@@ -908,6 +912,11 @@ namespace App.Grid
 			cell.bottomBorderColor = bottomBorderColor;
 			cell.leftBorderColor = leftBorderColor;
 			cell.rightBorderColor = rightBorderColor;
+			cell.lookupTable = lookupTable;
+			cell.fallbackKey = fallbackKey;
+			cell.valueSuffix = valueSuffix;
+			cell.isCellLocked = isCellLocked;
+			cell.lookupItems.AddRange(lookupItems);
 			return cell;
 		}
 
