@@ -81,6 +81,7 @@ namespace App.Grid
             // The clone shares the items collection and filter by reference; they are not copied.
             clone.SetItems(GetItems());
             clone.SetItemFilter(GetItemFilter());
+            clone.SetActionProvider(GetActionProvider());
             return clone;
         }
 
