@@ -24,7 +24,7 @@ namespace App.Grid
             if (editor != null)
             {
                 // Text without a leading '-' or '+' gets Messages2.PlusSign() prepended.
-                if (!(editor.Text[0] == '-' || editor.Text[0] == '+'))
+                if (editor.Text.Length == 0 || !(editor.Text[0] == '-' || editor.Text[0] == '+'))
                 {
                     editor.Text = Messages2.PlusSign() + editor.Text;
                 }
