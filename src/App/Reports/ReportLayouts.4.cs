@@ -763,13 +763,13 @@ namespace App.Reports
                     );
 
                 if (row >= keyColumns)
-                    StyleExtensions.WithBorderStyle
+                    header = StyleExtensions.WithBorderStyle
                     (
                         header, 
                         Alignment.Center
                     );
                 else
-                    StyleExtensions.WithBorderStyle
+                    header = StyleExtensions.WithBorderStyle
                     (
                         header, 
                         Alignment.Left
