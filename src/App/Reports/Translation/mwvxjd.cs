@@ -52,7 +52,7 @@ namespace App.Reports.Translation
         [System.Runtime.CompilerServices.SpecialName]
         public bool IsFirstInstance()
         {
-            return !ownsMutex;
+            return ownsMutex;
         }
 
         public SingleInstanceGuard(string name)
