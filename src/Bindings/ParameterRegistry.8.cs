@@ -55,7 +55,7 @@ namespace Bindings
 					?? Accept(TryConvertText(label, VbStrConv.Narrow, StatusCode), toUpper)
 					?? Accept(TryConvertText(label, VbStrConv.Narrow, StatusCode), toLower)
 					?? Accept(TryConvertText(label, VbStrConv.Wide, StatusCode), toUpper)
-					?? Accept(TryConvertText(label, VbStrConv.Wide, StatusCode), asIs)
+					?? Accept(TryConvertText(label, VbStrConv.Wide, StatusCode), toLower)
 					?? Accept(TryConvertText(label, VbStrConv.Katakana, StatusCode), asIs)
 					?? Accept(TryConvertText(label, VbStrConv.Hiragana, StatusCode), asIs)
 					?? Accept(TryConvertText(TryConvertText(label, VbStrConv.Katakana, StatusCode).Item2, VbStrConv.Narrow, StatusCode), asIs)
