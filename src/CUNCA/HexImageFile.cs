@@ -206,7 +206,7 @@ namespace CUNCA
                     return ret;
                 }
             }
-            catch (IOException)
+            catch (Exception ex) when ((ex is IOException) || (ex is UnauthorizedAccessException))
             {
                 // FileNotFoundException and DirectoryNotFoundException derive from IOException and
                 // also end here.
