@@ -147,7 +147,7 @@ namespace Editors
 
         /// <summary>
         /// The first descendant becomes overwrite and dirty, and every other descendant is cleared.
-        /// Descendant order decides which editor that is. An empty tree makes ElementAt(0) throw.
+        /// Descendant order decides which editor that is. An empty tree leaves nothing to reset.
         /// </summary>
         private void ResetEditors()
         {
@@ -156,6 +156,10 @@ namespace Editors
                 return;
             }
             IEnumerable<IEditor> collection = pageTree.GetDescendants().Select(context => context.GetValue());
+            if (!collection.Any())
+            {
+                return;
+            }
             IEditor firstEditor = collection.ElementAt(0);
             IEnumerable<IEditor> otherEditors = collection.Skip(1);
             firstEditor.SetOverwrite(true);
