@@ -144,6 +144,7 @@ namespace MenuBars
                 if (oldModel != null)
                 {
                     oldModel.Dispose();
+                    this.menuStrip.Items.Clear();
                 }
 
                 this.menuModel = value;
