@@ -151,6 +151,7 @@ namespace Tree
         }
 
         public void AddRange2(IEnumerable<TreeNode2<T>> range) {
+            range = range.ToList();
             foreach (var node in range)
             {
                 node.SetParent(GetOwner());
