@@ -238,7 +238,7 @@ namespace Tests
                 public void SetBounds(Rectangle value) => bounds = value;
                 public int Spacing() => spacing;
                 public void SetSpacing(int value) => spacing = value;
-                public void Refresh()
+                public void Close()
                 {
                 }
             }

@@ -17,7 +17,7 @@ namespace WindowLayout
             this.splitContainer = splitContainer1;
         }
 
-        public void Refresh()
+        public void Close()
         {
             this.window.Close();
         }

@@ -33,6 +33,6 @@ namespace App.Shell
 		[SpecialName]
 		void SetSpacing(int spacing);
 
-		void Refresh();
+		void Close();
 	}
 }

@@ -88,7 +88,7 @@ namespace App.Shell
 
 		/// <summary>
 		/// Must run before any RefreshMessage message, close, or Code10 command, because UpdateTitle,
-		/// OnClosing and OnRefreshLayout dereference layout. It restores the bounds and limit that
+		/// OnClosing and OnExit dereference layout. It restores the bounds and limit that
 		/// OnClosing stores.
 		/// </summary>
 		public void BindTrayIcon(ILayout layout)
@@ -111,7 +111,7 @@ namespace App.Shell
 			this.GetCommands().Register(StatusCode.Code5, new ParameterlessHandler(new Action(this.OnOpenRecent1)));
 			this.GetCommands().Register(StatusCode.Code6, new ParameterlessHandler(new Action(this.OnOpenRecent2)));
 			this.GetCommands().Register(StatusCode.Code7, new ParameterlessHandler(new Action(this.OnOpenRecent3)));
-			this.GetCommands().Register(StatusCode.Code10, new ParameterlessHandler(new Action(this.OnRefreshLayout)));
+			this.GetCommands().Register(StatusCode.Code10, new ParameterlessHandler(new Action(this.OnExit)));
 			this.GetCommands().Register(StatusCode.Code11, new ParameterlessHandler(delegate()
 			{
 				// Toggling and then publishing RefreshMessage makes UpdateTitle apply the new visibility to
@@ -374,9 +374,9 @@ namespace App.Shell
 			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
-		private void OnRefreshLayout()
+		private void OnExit()
 		{
-			this.layout.Refresh();
+			this.layout.Close();
 		}
 
 		private void OnToggleStartupPrompt()
