@@ -65,9 +65,9 @@ namespace Editing {
             // With 5 definitions lastIndex is 4. With none it is -1.
             int lastIndex = parameters.EntriesFor(cell.Reference().Key).Count - 1;
             App.Configuration.FieldId[] linkedKeys = GetLinkedKeys(cell.Reference().Key, cell.Reference().ColumnIndex);
-            // Paste stays enabled only while every key linked at this column is disjoint from the
-            // loaded groups.
-            SetSinkActive(App.Reports.CommandKeys.PasteRange, rangeSync.IsDisjointFromGroups(linkedKeys));
+            // Paste stays enabled only while every key linked at this column is in every loaded
+            // group.
+            SetSinkActive(App.Reports.CommandKeys.PasteRange, rangeSync.IsInEveryGroup(linkedKeys));
             // Column 0 has nothing before it, so this command is off there.
             SetSinkActive(App.Reports.CommandKeys.ExtendSelection, cell.Reference().ColumnIndex != 0u);
             SetSinkActive(App.Reports.CommandKeys.ResetRange, cell.Reference().ColumnIndex != lastIndex);

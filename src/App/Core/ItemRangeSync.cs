@@ -33,7 +33,7 @@ namespace App.Core
             return Enumerable.Range(q.Start(), q.Length()).All((r) => q.Items().All((s) => this.registry.EntriesFor(s)[r].CheckSecondaryFlag()));
         }
 
-        public bool IsDisjointFromGroups(IEnumerable<FieldId> q)
+        public bool IsInEveryGroup(IEnumerable<FieldId> q)
         {
             if (this.groups == null)
             {
