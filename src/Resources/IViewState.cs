@@ -3,18 +3,12 @@ using System.Runtime.CompilerServices;
 namespace Resources
 {
 	/// <summary>
-	/// Enabled, visible and read-only are separate flags, each with its own getter and setter.
+	/// Visible, checked and enabled are separate flags, each with its own getter and setter.
 	/// </summary>
 	internal interface IViewState
 	{
 		[SpecialName]
 		string Caption();
-
-		[SpecialName]
-		bool IsEnabled();
-
-		[SpecialName]
-		void SetEnabled(bool enabled);
 
 		[SpecialName]
 		bool IsVisible();
@@ -23,10 +17,16 @@ namespace Resources
 		void SetVisible(bool visible);
 
 		[SpecialName]
-		bool IsReadOnly();
+		bool IsChecked();
 
 		[SpecialName]
-		void SetReadOnly(bool readOnly);
+		void SetChecked(bool isChecked);
+
+		[SpecialName]
+		bool IsEnabled();
+
+		[SpecialName]
+		void SetEnabled(bool enabled);
 
 		[SpecialName]
 		string Status();

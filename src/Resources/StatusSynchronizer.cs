@@ -55,29 +55,29 @@ namespace Resources
 			int? pageNumber = this.printJob?.GetStartPage() + 1;
 			this.SetItemStatus(text, pageNumber.ToString() ?? "");
 			this.SetItemStatus(MessageResources.MessageText18, Messages2.fqi() + this.jobState.GetPosition().ToString(CultureInfo.InvariantCulture));
-			this.SetItemVisible(MessageResources.MessageText33, AppData.GetStartPage() == ZoomTable.Presets[Stage.wkLgBwkLgB]);
-			this.SetItemVisible(MessageResources.MessageText34, AppData.GetStartPage() == ZoomTable.Presets[Stage.sKE51sKE51]);
-			this.SetItemVisible(MessageResources.MessageText35, AppData.GetStartPage() == ZoomTable.Presets[Stage.IvvJdIvvJd]);
-			this.SetItemVisible(MessageResources.MessageText36, AppData.GetStartPage() == ZoomTable.Presets[Stage.cBTyxcBTyx]);
-			this.SetItemVisible(MessageResources.MessageText37, AppData.GetStartPage() == ZoomTable.Presets[Stage.pWcrepWcre]);
-			// With no print job, null == value is false, so every range item is hidden.
-			this.SetItemVisible(MessageResources.MessageText24, this.printJob?.GetZoomMode() == PrintRange.dPYDodPYDo);
-			this.SetItemVisible(MessageResources.MessageText25, this.printJob?.GetZoomMode() == PrintRange.JSObJJSObJ);
-			this.SetItemVisible(MessageResources.MessageText26, this.printJob?.GetZoomMode() == PrintRange.GpZiKGpZiK);
-			this.SetItemVisible(MessageResources.MessageText27, this.printJob?.GetZoomMode() == PrintRange.fMjAefMjAe);
-			this.SetItemVisible(MessageResources.MessageText28, this.printJob?.GetZoomMode() == PrintRange.yB0adyB0ad);
-			this.SetItemVisible(MessageResources.MessageText29, this.printJob?.GetZoomMode() == PrintRange.nZfqrnZfqr);
-			this.SetItemVisible(MessageResources.MessageText30, this.printJob?.GetZoomMode() == PrintRange.Custom);
-			this.SetItemVisible(MessageResources.MessageText31, this.printJob?.GetZoomMode() == PrintRange.LLWL8LLWL8);
-			this.SetItemVisible(MessageResources.MessageText32, this.printJob?.GetZoomMode() == PrintRange.Reverse);
+			this.SetItemChecked(MessageResources.MessageText33, AppData.GetStartPage() == ZoomTable.Presets[Stage.wkLgBwkLgB]);
+			this.SetItemChecked(MessageResources.MessageText34, AppData.GetStartPage() == ZoomTable.Presets[Stage.sKE51sKE51]);
+			this.SetItemChecked(MessageResources.MessageText35, AppData.GetStartPage() == ZoomTable.Presets[Stage.IvvJdIvvJd]);
+			this.SetItemChecked(MessageResources.MessageText36, AppData.GetStartPage() == ZoomTable.Presets[Stage.cBTyxcBTyx]);
+			this.SetItemChecked(MessageResources.MessageText37, AppData.GetStartPage() == ZoomTable.Presets[Stage.pWcrepWcre]);
+			// With no print job, null == value is false, so every range item is unchecked.
+			this.SetItemChecked(MessageResources.MessageText24, this.printJob?.GetZoomMode() == PrintRange.dPYDodPYDo);
+			this.SetItemChecked(MessageResources.MessageText25, this.printJob?.GetZoomMode() == PrintRange.JSObJJSObJ);
+			this.SetItemChecked(MessageResources.MessageText26, this.printJob?.GetZoomMode() == PrintRange.GpZiKGpZiK);
+			this.SetItemChecked(MessageResources.MessageText27, this.printJob?.GetZoomMode() == PrintRange.fMjAefMjAe);
+			this.SetItemChecked(MessageResources.MessageText28, this.printJob?.GetZoomMode() == PrintRange.yB0adyB0ad);
+			this.SetItemChecked(MessageResources.MessageText29, this.printJob?.GetZoomMode() == PrintRange.nZfqrnZfqr);
+			this.SetItemChecked(MessageResources.MessageText30, this.printJob?.GetZoomMode() == PrintRange.Custom);
+			this.SetItemChecked(MessageResources.MessageText31, this.printJob?.GetZoomMode() == PrintRange.LLWL8LLWL8);
+			this.SetItemChecked(MessageResources.MessageText32, this.printJob?.GetZoomMode() == PrintRange.Reverse);
 			// The flag is true unless the start page is 0. With no print job, null != 0 is also
-			// true, so these items become read-only.
-			this.SetItemReadOnly(MessageResources.MessageText15, this.printJob?.GetStartPage() != 0);
-			this.SetItemReadOnly(MessageResources.MessageText16, this.printJob?.GetStartPage() != 0);
+			// true, so these items are enabled.
+			this.SetItemEnabled(MessageResources.MessageText15, this.printJob?.GetStartPage() != 0);
+			this.SetItemEnabled(MessageResources.MessageText16, this.printJob?.GetStartPage() != 0);
 			// The last page index is the position minus 1: position 5 means page 4. With no print
-			// job, the items are read-only.
-			this.SetItemReadOnly(MessageResources.MessageText19, this.printJob?.GetStartPage() != this.jobState.GetPosition() - 1);
-			this.SetItemReadOnly(MessageResources.MessageText20, this.printJob?.GetStartPage() != this.jobState.GetPosition() - 1);
+			// job, the items are enabled.
+			this.SetItemEnabled(MessageResources.MessageText19, this.printJob?.GetStartPage() != this.jobState.GetPosition() - 1);
+			this.SetItemEnabled(MessageResources.MessageText20, this.printJob?.GetStartPage() != this.jobState.GetPosition() - 1);
 		}
 
 		public void Submit(string message)
@@ -95,7 +95,7 @@ namespace Resources
 			this.items.Clear();
 		}
 
-		private void SetItemVisible(string caption, bool value)
+		private void SetItemChecked(string caption, bool value)
 		{
 			StatusSynchronizer.ItemNameMatcher matcher = new StatusSynchronizer.ItemNameMatcher();
 			matcher.ExpectedName = caption;
@@ -104,18 +104,18 @@ namespace Resources
 			IViewState item = this.items.FirstOrDefault(new Func<IViewState, bool>(matcher.MatchesName));
 			if (item != null)
 			{
-				item.SetVisible(value);
+				item.SetChecked(value);
 			}
 		}
 
-		private void SetItemReadOnly(string caption, bool value)
+		private void SetItemEnabled(string caption, bool value)
 		{
 			StatusSynchronizer.ItemFlagMatcher matcher = new StatusSynchronizer.ItemFlagMatcher();
 			matcher.ExpectedFlag = caption;
 			IViewState item = this.items.FirstOrDefault(new Func<IViewState, bool>(matcher.MatchesFlag));
 			if (item != null)
 			{
-				item.SetReadOnly(value);
+				item.SetEnabled(value);
 			}
 		}
 

@@ -17,17 +17,14 @@ class ToolStripItemAdapter : IViewState
     public ToolStripItem GetItem() => item;
 
     public string Caption() => GetItem().Name;
-    /// <summary>
-    /// Enabled state is mapped to the item's Visible property.
-    /// </summary>
-    public bool IsEnabled() => GetItem().Visible;
-    public void SetEnabled(bool value) => GetItem().Visible = value;
-    public bool IsVisible() => GetItem() is ToolStripMenuItem menuItem && menuItem.Checked;
+    public bool IsVisible() => GetItem().Visible;
+    public void SetVisible(bool value) => GetItem().Visible = value;
+    public bool IsChecked() => GetItem() is ToolStripMenuItem menuItem && menuItem.Checked;
 
     /// <summary>
     /// Only menu items have a check mark; other items ignore this call.
     /// </summary>
-    public void SetVisible(bool value)
+    public void SetChecked(bool value)
     {
         if (GetItem() is ToolStripMenuItem menuItem)
             menuItem.Checked = value;
@@ -36,11 +33,8 @@ class ToolStripItemAdapter : IViewState
     public string Status() => GetItem().Text;
     public void SetStatus(string value) => GetItem().Text = value;
 
-    /// <summary>
-    /// Returns Enabled directly, so true means the item is enabled.
-    /// </summary>
-    public bool IsReadOnly() => GetItem().Enabled;
-    public void SetReadOnly(bool value) => GetItem().Enabled = value;
+    public bool IsEnabled() => GetItem().Enabled;
+    public void SetEnabled(bool value) => GetItem().Enabled = value;
 
     public ToolStripItemAdapter(ToolStripItem item) => this.item = item;
 }
