@@ -234,15 +234,15 @@ namespace Layout
                             cell.Text(BuildText(registry, converters, style, resolved));
                             Color? color = resolved?.GetBackColor();
                             cell.ForeColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlText);
-                            color = style.GetForeColor();
+                            color = style.GetBackColor();
                             cell.BackColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.Window);
                             color = style.GetBorderColor();
                             cell.LeftBorderColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlDarkDark);
                             color = style.GetBorderColor();
                             cell.RightBorderColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlDarkDark);
-                            color = style.GetAltBackColor();
+                            color = style.GetHorizontalBorderColor();
                             cell.TopBorderColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlDarkDark);
-                            color = style.GetAltBackColor();
+                            color = style.GetHorizontalBorderColor();
                             cell.BottomBorderColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlDarkDark);
                             cell.Alignment(ToContentAlignment(resolved?.GetAlignment() ?? DataGridViewContentAlignment.NotSet));
                             // The icon follows the primary flag of the source state at Order; a

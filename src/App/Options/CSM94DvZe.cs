@@ -394,23 +394,23 @@ namespace App.Options
             {
                 cell.Style.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
             }
-            if (style.GetForeColor().HasValue)
-            {
-                cell.Style.BackColor = style.GetForeColor().Value;
-            }
             if (style.GetBackColor().HasValue)
             {
-                cell.Style.ForeColor = style.GetBackColor().Value;
+                cell.Style.BackColor = style.GetBackColor().Value;
+            }
+            if (style.GetForeColor().HasValue)
+            {
+                cell.Style.ForeColor = style.GetForeColor().Value;
             }
             if (style.GetBorderColor().HasValue)
             {
                 cell.SetLeftBorderColor(style.GetBorderColor().Value);
                 cell.SetRightBorderColor(style.GetBorderColor().Value);
             }
-            if (style.GetAltBackColor().HasValue)
+            if (style.GetHorizontalBorderColor().HasValue)
             {
-                cell.SetTopBorderColor(style.GetAltBackColor().Value);
-                cell.SetBottomBorderColor(style.GetAltBackColor().Value);
+                cell.SetTopBorderColor(style.GetHorizontalBorderColor().Value);
+                cell.SetBottomBorderColor(style.GetHorizontalBorderColor().Value);
             }
             cell.SetExtraText(style.GetTooltip());
             // The last cell always paints with ReadMode.Read0, whatever placement its style asks

@@ -167,17 +167,6 @@ namespace App.Options
 			return GetKind()==SelectionState.ResetTextOverridesMessage;
 		}
 
-		public System.Drawing.Color? GetForeColor()
-		{
-			return foreColor;
-		}
-
-		/// <see cref="GetForeColor"/>
-		internal void SetForeColor(System.Drawing.Color? e)
-		{
-			foreColor=e;
-		}
-
 		public System.Drawing.Color? GetBackColor()
 		{
 			return backColor;
@@ -187,6 +176,17 @@ namespace App.Options
 		internal void SetBackColor(System.Drawing.Color? e)
 		{
 			backColor=e;
+		}
+
+		public System.Drawing.Color? GetForeColor()
+		{
+			return foreColor;
+		}
+
+		/// <see cref="GetForeColor"/>
+		internal void SetForeColor(System.Drawing.Color? e)
+		{
+			foreColor=e;
 		}
 
 		public System.Drawing.Color? GetBorderColor()
@@ -200,15 +200,15 @@ namespace App.Options
 			borderColor=e;
 		}
 
-		public System.Drawing.Color? GetAltBackColor()
+		public System.Drawing.Color? GetHorizontalBorderColor()
 		{
-			return altBackColor;
+			return horizontalBorderColor;
 		}
 
-		/// <see cref="GetAltBackColor"/>
-		internal void SetAltBackColor(System.Drawing.Color? e)
+		/// <see cref="GetHorizontalBorderColor"/>
+		internal void SetHorizontalBorderColor(System.Drawing.Color? e)
 		{
-			altBackColor=e;
+			horizontalBorderColor=e;
 		}
 
 		public string GetTooltip()
@@ -335,8 +335,8 @@ namespace App.Options
 		}
 
 		/// <summary>
-		/// Bold green label with MediumEmphasis layout. Border and alternate background are both
-		/// SystemColors.Window, as in most label presets below.
+		/// Bold label on green with MediumEmphasis layout. Every border is SystemColors.Window, as in
+		/// most label presets below.
 		/// </summary>
 		public static TextStyle CreateHeading(string e)
 		{
@@ -344,9 +344,9 @@ namespace App.Options
 			style.SetKind(SelectionState.LabelMessage);
 			style.SetName(e);
 			style.SetFontStyle(System.Drawing.FontStyle.Bold);
-			style.SetForeColor(System.Drawing.Color.Green);
+			style.SetBackColor(System.Drawing.Color.Green);
 			style.SetLayout(Alignment.MediumEmphasis);
-			style.SetAltBackColor(System.Drawing.SystemColors.Window);
+			style.SetHorizontalBorderColor(System.Drawing.SystemColors.Window);
 			style.SetBorderColor(System.Drawing.SystemColors.Window);
 			style.SetEnabled(true);
 			return style;
@@ -360,9 +360,9 @@ namespace App.Options
 			style.SetFontStyle(System.Drawing.FontStyle.Regular);
 			// Explicit nulls equal a fresh instance's values. They are written out so this preset
 			// reads as fully specified.
-			style.SetForeColor(null);
+			style.SetBackColor(null);
 			style.SetLayout(Alignment.Normal);
-			style.SetAltBackColor(null);
+			style.SetHorizontalBorderColor(null);
 			style.SetBorderColor(null);
 			style.SetEnabled(true);
 			return style;
@@ -374,9 +374,9 @@ namespace App.Options
 			style.SetKind(SelectionState.LabelMessage);
 			style.SetName(e);
 			style.SetFontStyle(System.Drawing.FontStyle.Bold);
-			style.SetForeColor(System.Drawing.Color.Gray);
+			style.SetBackColor(System.Drawing.Color.Gray);
 			style.SetLayout(Alignment.HighEmphasis);
-			style.SetAltBackColor(System.Drawing.SystemColors.Window);
+			style.SetHorizontalBorderColor(System.Drawing.SystemColors.Window);
 			style.SetBorderColor(System.Drawing.SystemColors.Window);
 			style.SetEnabled(true);
 			return style;
@@ -388,9 +388,9 @@ namespace App.Options
 			style.SetKind(SelectionState.LabelMessage);
 			style.SetName(e);
 			style.SetFontStyle(System.Drawing.FontStyle.Bold);
-			style.SetForeColor(System.Drawing.Color.Gray);
+			style.SetBackColor(System.Drawing.Color.Gray);
 			style.SetLayout(Alignment.MediumEmphasis);
-			style.SetAltBackColor(System.Drawing.SystemColors.Window);
+			style.SetHorizontalBorderColor(System.Drawing.SystemColors.Window);
 			style.SetBorderColor(System.Drawing.SystemColors.Window);
 			style.SetEnabled(true);
 			return style;
@@ -402,9 +402,9 @@ namespace App.Options
 			style.SetKind(SelectionState.LabelMessage);
 			style.SetName(e);
 			style.SetFontStyle(System.Drawing.FontStyle.Bold);
-			style.SetForeColor(System.Drawing.Color.Olive);
+			style.SetBackColor(System.Drawing.Color.Olive);
 			style.SetLayout(Alignment.MediumEmphasis);
-			style.SetAltBackColor(System.Drawing.SystemColors.Window);
+			style.SetHorizontalBorderColor(System.Drawing.SystemColors.Window);
 			style.SetBorderColor(System.Drawing.SystemColors.Window);
 			style.SetEnabled(true);
 			return style;
@@ -417,8 +417,8 @@ namespace App.Options
 			style.SetKind(SelectionState.LabelMessage);
 			// Scales the base font to 1 percent through ResolveFont, so a 10pt base becomes 0.1pt.
 			style.SetSizePercent(1);
-			style.SetForeColor(System.Drawing.Color.Green);
-			style.SetAltBackColor(System.Drawing.SystemColors.Window);
+			style.SetBackColor(System.Drawing.Color.Green);
+			style.SetHorizontalBorderColor(System.Drawing.SystemColors.Window);
 			style.SetBorderColor(System.Drawing.SystemColors.Window);
 			style.SetEnabled(true);
 			return style;
@@ -495,8 +495,8 @@ namespace App.Options
 			style.SetLayout(Alignment.Normal);
 			style.SetScope(Alignment.Strong);
 			StyleExtensions.WithValueType(style, Alignment.Fixed);
-			StyleExtensions.WithLeftBorder(style, StatusCode.Code39);
-			StyleExtensions.WithRightBorder(style, StatusCode.Code40);
+			StyleExtensions.WithSpaceCommand(style, StatusCode.Code39);
+			StyleExtensions.WithBackSpaceCommand(style, StatusCode.Code40);
 			return style;
 		}
 
@@ -509,8 +509,8 @@ namespace App.Options
 			style.SetLayout(Alignment.Normal);
 			style.SetScope(Alignment.Strong);
 			StyleExtensions.WithValueType(style, Alignment.Fixed);
-			StyleExtensions.WithInnerBorder(style, StatusCode.Code39);
-			StyleExtensions.WithOuterBorder(style, StatusCode.Code40);
+			StyleExtensions.WithRightKeyCommand(style, StatusCode.Code39);
+			StyleExtensions.WithLeftKeyCommand(style, StatusCode.Code40);
 			return style;
 		}
 
@@ -527,8 +527,8 @@ namespace App.Options
 			style.SetScope(Alignment.Normal);
 			style.SetEnabled(true);
 			StyleExtensions.WithValueType(style, Alignment.Fixed);
-			StyleExtensions.WithInnerBorder(style, StatusCode.Code39);
-			StyleExtensions.WithOuterBorder(style, StatusCode.Code40);
+			StyleExtensions.WithRightKeyCommand(style, StatusCode.Code39);
+			StyleExtensions.WithLeftKeyCommand(style, StatusCode.Code40);
 			return style;
 		}
 
@@ -585,8 +585,8 @@ namespace App.Options
 			style.SetLayout(Alignment.Normal);
 			style.SetScope(Alignment.Strong);
 			StyleExtensions.WithValueType(style, Alignment.Fixed);
-			StyleExtensions.WithLeftBorder(style, StatusCode.Code41);
-			StyleExtensions.WithRightBorder(style, StatusCode.Code42);
+			StyleExtensions.WithSpaceCommand(style, StatusCode.Code41);
+			StyleExtensions.WithBackSpaceCommand(style, StatusCode.Code42);
 			return style;
 		}
 
@@ -600,9 +600,9 @@ namespace App.Options
 			style.SetLayout(Alignment.Normal);
 			style.SetScope(Alignment.Strong);
 			StyleExtensions.WithValueType(style, Alignment.Fixed);
-			StyleExtensions.WithLeftBorder(style, StatusCode.Code43);
+			StyleExtensions.WithSpaceCommand(style, StatusCode.Code43);
 			// The same status code is used on both sides, unlike CreateBound.
-			StyleExtensions.WithRightBorder(style, StatusCode.Code43);
+			StyleExtensions.WithBackSpaceCommand(style, StatusCode.Code43);
 			return style;
 		}
 
@@ -616,8 +616,8 @@ namespace App.Options
 			style.SetLayout(Alignment.Normal);
 			style.SetScope(Alignment.Strong);
 			StyleExtensions.WithValueType(style, Alignment.Fixed);
-			StyleExtensions.WithInnerBorder(style, StatusCode.Code41);
-			StyleExtensions.WithOuterBorder(style, StatusCode.Code42);
+			StyleExtensions.WithRightKeyCommand(style, StatusCode.Code41);
+			StyleExtensions.WithLeftKeyCommand(style, StatusCode.Code42);
 			return style;
 		}
 
@@ -627,7 +627,7 @@ namespace App.Options
 			style.SetKind(SelectionState.ResetTextOverridesMessage);
 			// Halves the base font through ResolveFont, so a 12pt base becomes 6pt.
 			style.SetSizePercent(50);
-			style.SetAltBackColor(System.Drawing.SystemColors.Window);
+			style.SetHorizontalBorderColor(System.Drawing.SystemColors.Window);
 			style.SetBorderColor(System.Drawing.SystemColors.Window);
 			style.SetEnabled(true);
 			return style;
@@ -640,7 +640,7 @@ namespace App.Options
 			style.SetName(e);
 			style.SetLayout(a);
 			style.SetBorderColor(System.Drawing.SystemColors.Window);
-			style.SetAltBackColor(System.Drawing.SystemColors.Window);
+			style.SetHorizontalBorderColor(System.Drawing.SystemColors.Window);
 			style.SetEnabled(true);
 			return style;
 		}
@@ -651,9 +651,9 @@ namespace App.Options
 			style.SetKind(SelectionState.LabelMessage);
 			// Scales the base font to 5 percent, so a 10pt base becomes 0.5pt.
 			style.SetSizePercent(5);
-			style.SetForeColor(System.Drawing.Color.Red);
+			style.SetBackColor(System.Drawing.Color.Red);
 			style.SetBorderColor(System.Drawing.SystemColors.Window);
-			style.SetAltBackColor(System.Drawing.SystemColors.Window);
+			style.SetHorizontalBorderColor(System.Drawing.SystemColors.Window);
 			style.SetEnabled(true);
 			return style;
 		}
@@ -663,10 +663,10 @@ namespace App.Options
 			var style=new TextStyle();
 			style.SetKind(SelectionState.LabelMessage);
 			style.SetName(e);
-			style.SetForeColor(System.Drawing.Color.Teal);
+			style.SetBackColor(System.Drawing.Color.Teal);
 			style.SetFontStyle(System.Drawing.FontStyle.Bold);
 			style.SetLayout(Alignment.MediumEmphasis);
-			style.SetAltBackColor(System.Drawing.SystemColors.Window);
+			style.SetHorizontalBorderColor(System.Drawing.SystemColors.Window);
 			style.SetBorderColor(System.Drawing.SystemColors.Window);
 			style.SetEnabled(true);
 			return style;
@@ -679,9 +679,9 @@ namespace App.Options
 			style.SetName(e);
 
 			style.SetBorderColor(System.Drawing.SystemColors.Window);
-			style.SetAltBackColor(System.Drawing.SystemColors.ControlDark);
+			style.SetHorizontalBorderColor(System.Drawing.SystemColors.ControlDark);
 
-			style.SetForeColor(System.Drawing.Color.White);
+			style.SetBackColor(System.Drawing.Color.White);
 			style.SetFontStyle(System.Drawing.FontStyle.Bold);
 			// Inverse layout pairs white bold text with a ControlDark background.
 			style.SetLayout(Alignment.Inverse);
@@ -739,13 +739,13 @@ namespace App.Options
 		/// <see cref="GetHighlighted"/>
 		private bool highlighted = false;
 
-		private System.Drawing.Color? foreColor;
-
 		private System.Drawing.Color? backColor;
+
+		private System.Drawing.Color? foreColor;
 
 		private System.Drawing.Color? borderColor;
 
-		private System.Drawing.Color? altBackColor;
+		private System.Drawing.Color? horizontalBorderColor;
 
 		private string tooltip;
 

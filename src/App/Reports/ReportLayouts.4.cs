@@ -746,7 +746,7 @@ namespace App.Reports
                 // Header cell read from headerField, placed at this row's display order, bold on
                 // olive with white as the selection colour.
                 var header = 
-                    StyleExtensions.WithSelectionBackColor(
+                    StyleExtensions.WithHorizontalBorderColor(
                         StyleExtensions.WithFontStyle(
                             StyleExtensions.WithBackColor(
                                 StyleExtensions.WithDisplayOrder(

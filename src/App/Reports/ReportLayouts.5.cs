@@ -287,35 +287,35 @@ namespace App.Reports {
             // own code, not its neighbour's.
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel01()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithFormat(StyleExtensions.WithAllBorders(TextStyle.CreateBoundThird(FieldId.Field727,CodeKind.Code73),StatusCode.Code72),Messages2.DetailLabel01Format())});
+                StyleExtensions.WithFormat(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateBoundThird(FieldId.Field727,CodeKind.Code73),StatusCode.Code72),Messages2.DetailLabel01Format())});
 
              // This is a four-cell row. A flagged Field728 cell carries its own status code and
              // wrap mode, Field735 follows as an item cell with its own format string, and a
              // wide-count cell fills the last column.
              rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel02()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithAlignment(StyleExtensions.WithWrapMode(StyleExtensions.WithAllBorders(TextStyle.CreateFlagged(FieldId.Field728),StatusCode.Code73), CodeKind.Code78),ReadMode.Read0),
+                StyleExtensions.WithAlignment(StyleExtensions.WithWrapMode(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateFlagged(FieldId.Field728),StatusCode.Code73), CodeKind.Code78),ReadMode.Read0),
                 StyleExtensions.WithFormat(StyleExtensions.WithAlignment(TextStyle.CreateForItem(FieldId.Field735), ReadMode.Read0), Messages2.DetailLabel02Format()),TextStyle.CreateWideCount()});
 
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel03()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithAllBorders(TextStyle.CreateBoundThird(FieldId.Field736,CodeKind.Code74),StatusCode.Code74)});
+                StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateBoundThird(FieldId.Field736,CodeKind.Code74),StatusCode.Code74)});
 
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel04()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithAllBorders(TextStyle.CreateBoundThird(FieldId.Field737,CodeKind.Code75),StatusCode.Code75)});
+                StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateBoundThird(FieldId.Field737,CodeKind.Code75),StatusCode.Code75)});
 
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel05()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithAllBorders(TextStyle.CreateBoundThird(FieldId.Field738,CodeKind.Code76),StatusCode.Code76)});
+                StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateBoundThird(FieldId.Field738,CodeKind.Code76),StatusCode.Code76)});
 
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel06()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithAllBorders(TextStyle.CreateBoundThird(FieldId.Field739,CodeKind.Code77),StatusCode.Code77)});
+                StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateBoundThird(FieldId.Field739,CodeKind.Code77),StatusCode.Code77)});
 
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel07()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithAllBorders(TextStyle.CreateBoundThird(FieldId.Field740,CodeKind.Code3),StatusCode.Code78)});
+                StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateBoundThird(FieldId.Field740,CodeKind.Code3),StatusCode.Code78)});
 
             rd.GetRules().AddStyles(new TextStyle[] {TextStyle.CreateWideCount()});
 
@@ -332,18 +332,18 @@ namespace App.Reports {
             // own StatusCode and a left border style.
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel08()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithAllBorders(TextStyle.CreateSpannedAlt(FieldId.Field741),StatusCode.Code79),ReadMode.Read0),
+                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateSpannedAlt(FieldId.Field741),StatusCode.Code79),ReadMode.Read0),
                 Alignment.Left),
                 TextStyle.CreateWrapped(FieldId.Field742)});
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel09()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithAllBorders(TextStyle.CreateSpannedAlt(FieldId.Field743),StatusCode.Code80),ReadMode.Read0),
+                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateSpannedAlt(FieldId.Field743),StatusCode.Code80),ReadMode.Read0),
                 Alignment.Left),
                 TextStyle.CreateWrapped(FieldId.Field744)});
 
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel10()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithAllBorders(TextStyle.CreateSpannedAlt(FieldId.Field745),StatusCode.Code81),ReadMode.Read0),
+                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateSpannedAlt(FieldId.Field745),StatusCode.Code81),ReadMode.Read0),
                 Alignment.Left),
                 TextStyle.CreateWrapped(FieldId.Field746)});
             // Placeholder rows from CreateThreeCellPlaceholderRow separate groups of value/note
@@ -352,38 +352,38 @@ namespace App.Reports {
 
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel11()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithAllBorders(TextStyle.CreateSpannedAlt(FieldId.Field747),StatusCode.Code82),ReadMode.Read0),
+                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateSpannedAlt(FieldId.Field747),StatusCode.Code82),ReadMode.Read0),
                 Alignment.Left),
                 TextStyle.CreateWrapped(FieldId.Field748)});
             rd.GetRules().AddRanges(new CellSequence[] {CreateThreeCellPlaceholderRow()});
 
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel12()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithAllBorders(TextStyle.CreateSpannedAlt(FieldId.Field749),StatusCode.Code83),ReadMode.Read0),
+                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateSpannedAlt(FieldId.Field749),StatusCode.Code83),ReadMode.Read0),
                 Alignment.Left),
                 TextStyle.CreateWrapped(FieldId.Field750)});
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel13()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithAllBorders(TextStyle.CreateSpannedAlt(FieldId.Field751),StatusCode.Code84),ReadMode.Read0),
+                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateSpannedAlt(FieldId.Field751),StatusCode.Code84),ReadMode.Read0),
                 Alignment.Left),
                 TextStyle.CreateWrapped(FieldId.Field752)});
             rd.GetRules().AddRanges(new CellSequence[] {CreateThreeCellPlaceholderRow()});
 
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel14()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithAllBorders(TextStyle.CreateSpannedAlt(FieldId.Field753),StatusCode.Code85),ReadMode.Read0),
+                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateSpannedAlt(FieldId.Field753),StatusCode.Code85),ReadMode.Read0),
                 Alignment.Left),
                 TextStyle.CreateWrapped(FieldId.Field754)});
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel15()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithAllBorders(TextStyle.CreateSpannedAlt(FieldId.Field755),StatusCode.Code86),ReadMode.Read0),
+                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateSpannedAlt(FieldId.Field755),StatusCode.Code86),ReadMode.Read0),
                 Alignment.Left),
                 TextStyle.CreateWrapped(FieldId.Field756)});
             rd.GetRules().AddRanges(new CellSequence[] {CreateThreeCellPlaceholderRow()});
 
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel16()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithAllBorders(TextStyle.CreateSpannedAlt(FieldId.Field757),StatusCode.Code87),ReadMode.Read0),
+                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateSpannedAlt(FieldId.Field757),StatusCode.Code87),ReadMode.Read0),
                 Alignment.Left),
                 TextStyle.CreateWrapped(FieldId.Field758)});
             rd.GetRules().AddRanges(new CellSequence[] {CreateThreeCellPlaceholderRow()});
@@ -393,13 +393,13 @@ namespace App.Reports {
             // cell.
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel17()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithBottomBorder(StyleExtensions.WithAllBorders(TextStyle.CreateSpannedAlt(FieldId.Field759),StatusCode.Code88),StatusCode.Code89),ReadMode.Read0),
+                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithEnterCommand(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateSpannedAlt(FieldId.Field759),StatusCode.Code88),StatusCode.Code89),ReadMode.Read0),
                 Alignment.Left),
                 StyleExtensions.WithAlignment(TextStyle.CreateWrapped(FieldId.Field760),ReadMode.Read0),
                 TextStyle.CreateRegular(Messages2.DetailUnitText())});
             rd.GetRules().AddStyles(new TextStyle[] {
                 StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateGrayBold(Messages2.DetailLabel18()), Alignment.Right), Color.Olive),
-                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithBottomBorder(StyleExtensions.WithAllBorders(TextStyle.CreateSpannedAlt(FieldId.Field761),StatusCode.Code90),StatusCode.Code91),ReadMode.Read0),
+                StyleExtensions.WithBorderStyle(StyleExtensions.WithAlignment(StyleExtensions.WithEnterCommand(StyleExtensions.WithChangeAndArrowCommands(TextStyle.CreateSpannedAlt(FieldId.Field761),StatusCode.Code90),StatusCode.Code91),ReadMode.Read0),
                 Alignment.Left),
                 StyleExtensions.WithAlignment(TextStyle.CreateWrapped(FieldId.Field762),ReadMode.Read0),
                 TextStyle.CreateRegular(Messages2.DetailUnitText())});

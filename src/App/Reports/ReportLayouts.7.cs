@@ -48,8 +48,8 @@ namespace App.Reports
             // SummaryFormat.
             rule.GetRules().AddStyles(new TextStyle[]
             {
-                StyleExtensions.WithSelectionBackColor(TextStyle.CreateControlDark(Messages2.SummaryLabel4()), Color.White),
-                StyleExtensions.WithSelectionBackColor(StyleExtensions.WithFormat(TextStyle.CreateForItem(FieldId.Field1004), Messages2.SummaryFormat()), Color.White),
+                StyleExtensions.WithHorizontalBorderColor(TextStyle.CreateControlDark(Messages2.SummaryLabel4()), Color.White),
+                StyleExtensions.WithHorizontalBorderColor(StyleExtensions.WithFormat(TextStyle.CreateForItem(FieldId.Field1004), Messages2.SummaryFormat()), Color.White),
             });
             rule.GetRules().AddStyles(new TextStyle[]
             {
@@ -72,8 +72,8 @@ namespace App.Reports
         {
             return new CellSequence(new CellReference(field, null, null), new TextStyle[]
             {
-                StyleExtensions.WithSelectionBackColor(StyleExtensions.WithBorderStyle(StyleExtensions.WithBackColor(TextStyle.CreateControlDark(Messages2.WarningLabel()), Color.Red), Alignment.Right), Color.White),
-                StyleExtensions.WithForeColor(StyleExtensions.WithFontStyle(StyleExtensions.WithSelectionBackColor(StyleExtensions.WithFormat(TextStyle.CreateRegular(text), text), Color.White), FontStyle.Bold), Color.Red),
+                StyleExtensions.WithHorizontalBorderColor(StyleExtensions.WithBorderStyle(StyleExtensions.WithBackColor(TextStyle.CreateControlDark(Messages2.WarningLabel()), Color.Red), Alignment.Right), Color.White),
+                StyleExtensions.WithForeColor(StyleExtensions.WithFontStyle(StyleExtensions.WithHorizontalBorderColor(StyleExtensions.WithFormat(TextStyle.CreateRegular(text), text), Color.White), FontStyle.Bold), Color.Red),
             });
         }
 

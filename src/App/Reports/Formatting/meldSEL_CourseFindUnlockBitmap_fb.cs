@@ -29,19 +29,15 @@ namespace App.Reports.Formatting
             return style;
         }
 
-        /// <summary>
-        /// The colour is stored through SetForeColor, and StyleCell reads GetForeColor into the
-        /// cell's BackColor, so both ends must change together.
-        /// </summary>
         public static TextStyle WithBackColor(this TextStyle style, Color color)
         {
-            style.SetForeColor(new Color?(color));
+            style.SetBackColor(new Color?(color));
             return style;
         }
 
         public static TextStyle WithForeColor(this TextStyle style, Color color)
         {
-            style.SetBackColor(new Color?(color));
+            style.SetForeColor(new Color?(color));
             return style;
         }
 
@@ -70,13 +66,9 @@ namespace App.Reports.Formatting
             return style;
         }
 
-        /// <summary>
-        /// Stored through SetAltBackColor, which StyleCell uses for the top and bottom border
-        /// colours.
-        /// </summary>
-        public static TextStyle WithSelectionBackColor(this TextStyle style, Color color)
+        public static TextStyle WithHorizontalBorderColor(this TextStyle style, Color color)
         {
-            style.SetAltBackColor(new Color?(color));
+            style.SetHorizontalBorderColor(new Color?(color));
             return style;
         }
 
@@ -174,48 +166,51 @@ namespace App.Reports.Formatting
             return style;
         }
 
-        public static TextStyle WithTopBorder(this TextStyle style, StatusCode border)
+        public static TextStyle WithChangeCommand(this TextStyle style, StatusCode command)
         {
-            style.AddValidator(ChoiceKind.Option1, border);
+            style.AddValidator(ChoiceKind.Option1, command);
             return style;
         }
 
-        public static TextStyle WithBottomBorder(this TextStyle style, StatusCode border)
+        /// <summary>
+        /// Enter runs the command instead of starting an edit.
+        /// </summary>
+        public static TextStyle WithEnterCommand(this TextStyle style, StatusCode command)
         {
-            style.AddValidator(ChoiceKind.Option2, border);
+            style.AddValidator(ChoiceKind.Option2, command);
             style.SetVisible(false);
             return style;
         }
 
-        public static TextStyle WithLeftBorder(this TextStyle style, StatusCode border)
+        public static TextStyle WithSpaceCommand(this TextStyle style, StatusCode command)
         {
-            style.AddValidator(ChoiceKind.Option3, border);
+            style.AddValidator(ChoiceKind.Option3, command);
             return style;
         }
 
-        public static TextStyle WithRightBorder(this TextStyle style, StatusCode border)
+        public static TextStyle WithBackSpaceCommand(this TextStyle style, StatusCode command)
         {
-            style.AddValidator(ChoiceKind.Option4, border);
+            style.AddValidator(ChoiceKind.Option4, command);
             return style;
         }
 
-        public static TextStyle WithInnerBorder(this TextStyle style, StatusCode border)
+        public static TextStyle WithRightKeyCommand(this TextStyle style, StatusCode command)
         {
-            style.AddValidator(ChoiceKind.Option5, border);
+            style.AddValidator(ChoiceKind.Option5, command);
             return style;
         }
 
-        public static TextStyle WithOuterBorder(this TextStyle style, StatusCode border)
+        public static TextStyle WithLeftKeyCommand(this TextStyle style, StatusCode command)
         {
-            style.AddValidator(ChoiceKind.Option6, border);
+            style.AddValidator(ChoiceKind.Option6, command);
             return style;
         }
 
-        public static TextStyle WithAllBorders(this TextStyle style, StatusCode border)
+        public static TextStyle WithChangeAndArrowCommands(this TextStyle style, StatusCode command)
         {
-            WithInnerBorder(style, border);
-            WithOuterBorder(style, border);
-            WithTopBorder(style, border);
+            WithRightKeyCommand(style, command);
+            WithLeftKeyCommand(style, command);
+            WithChangeCommand(style, command);
             return style;
         }
 
