@@ -71,8 +71,8 @@ namespace Tests
 
         private static Priority LoadAsDocuments(string path, byte[] image)
         {
-            var file = new HexImageFile(ColumnSet.oWaKyZoWaKyZ, ColumnSet.__nb72b18e66c2691b69372e3ed, ColumnSet.SGqfQZSGqfQZ);
-            return file.Load(path, image, new[] { new SizePair(ColumnSet.__n4c8062b9ee6c68fe282c25ec, ColumnSet.gNFv5gNFv5) });
+            var file = new HexImageFile(ColumnSet.oWaKyZoWaKyZ, ColumnSet.RecordLength, ColumnSet.SGqfQZSGqfQZ);
+            return file.Load(path, image, new[] { new SizePair(ColumnSet.SavedRangeStart, ColumnSet.gNFv5gNFv5) });
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace Tests
 
             Assert.Equal(path, this.documents.GetFilePath());
             Assert.Equal(before, this.registers.ReadRegisterBytes(ViewMode.Active));
-            return LoadAsDocuments(damaged, new byte[ColumnSet.__n57788828507d074f246b1ef5]);
+            return LoadAsDocuments(damaged, new byte[ColumnSet.MemoryImageSize]);
         }
 
         [Fact]
@@ -138,7 +138,7 @@ namespace Tests
 
             this.documents.SwitchSlot(slot, true);
 
-            var preset = new byte[ColumnSet.__n57788828507d074f246b1ef5];
+            var preset = new byte[ColumnSet.MemoryImageSize];
             Assert.Equal(Priority.None, LoadAsDocuments(BesideTests(presetText), preset));
             Assert.Equal(slot, AppData.GetExportOptions().GetCopies());
             Assert.Equal((ColumnKind)slot, this.registers.GetRegisterStatus(ViewMode.Active));

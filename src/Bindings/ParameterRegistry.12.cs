@@ -486,7 +486,7 @@ namespace Bindings
 		/// </summary>
 		private bool IsNotExpired()
 		{
-			return SettingAccessors.__n78f0c01314e84769ae111cc5() > 0;
+			return SettingAccessors.GetField47() > 0;
 		}
 
 		/// <summary>
@@ -499,7 +499,7 @@ namespace Bindings
 
 		private bool IsRuleSatisfied(uint e)
 		{
-			return ShouldApplyRule(SettingAccessors.__n5e08fe418b493c8ca433f053(e));
+			return ShouldApplyRule(SettingAccessors.GetCategoryEntry(e));
 		}
 
 		private bool CanAccess()

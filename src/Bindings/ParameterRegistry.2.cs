@@ -17,56 +17,56 @@ namespace Bindings
         private void RegisterIntSettings()
         {
 
-            AddEntry<int>(App.Configuration.FieldId.sOWltsOWlt, SettingAccessors.__n162877b202ed1d0a82668d92,
+            AddEntry<int>(App.Configuration.FieldId.sOWltsOWlt, SettingAccessors.GetSummaryValue01,
                 SettingAccessors.kEmhpZ,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.JftTaJftTa, SettingAccessors.__n218e8458eddf71cc2aeee1fe,
-                SettingAccessors.__n21c5b63d1b0620bd85c17124,
+            AddEntry<int>(App.Configuration.FieldId.JftTaJftTa, SettingAccessors.GetSummaryValue02,
+                SettingAccessors.SetSummaryValue02,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.Fv2zQFv2zQ, SettingAccessors.__ne0f6639923502ed955e65442,
+            AddEntry<int>(App.Configuration.FieldId.Fv2zQFv2zQ, SettingAccessors.GetSummaryValue03,
                 SettingAccessors.C5eb7Z,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.NswfENswfE, SettingAccessors.XeC9G,
-                SettingAccessors.__na433e2b3e647547c513f94e9,
+                SettingAccessors.SetSummaryValue04,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.K3W4boK3W4bo, SettingAccessors.er1i4Z,
-                SettingAccessors.__n4b9d2ce7823b2f7dc3dfabe5,
+                SettingAccessors.SetSummaryValue05,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.vT9uWvT9uW, SettingAccessors.twFmX,
-                SettingAccessors.__n47c8239912c5895303585075,
+                SettingAccessors.SetSummaryValue06,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.DXhyaDXhya, SettingAccessors.hz4hqZ,
-                SettingAccessors.__n3b6dc0f12cd7b744e2998d2b,
+                SettingAccessors.SetSummaryValue07,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.qdxOkqdxOk, SettingAccessors.s3RtNZ,
                 SettingAccessors.W8Hx7,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.CptWuCptWu, SettingAccessors.KfhDm,
-                SettingAccessors.__n0a379f2026782d3f71e2cb21,
+                SettingAccessors.SetSummaryValue09,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.yVGaMyVGaM, SettingAccessors.MpdmgZ,
                 SettingAccessors.RxzdwZ,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.jsxopjsxop, SettingAccessors.__n9d552b0c7eca10db0b400d98,
-                SettingAccessors.__n33afd6ef55d1070c3843a9f6,
+            AddEntry<int>(App.Configuration.FieldId.jsxopjsxop, SettingAccessors.GetSummaryValue11,
+                SettingAccessors.SetSummaryValue11,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.i6il6i6il6, SettingAccessors.__n5c1c96f76407f81a35160784,
+            AddEntry<int>(App.Configuration.FieldId.i6il6i6il6, SettingAccessors.GetSummaryValue12,
                 SettingAccessors.nMpWUZ,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.aq9Lsaq9Ls, SettingAccessors.__nee51ada8f8e4e6a9e8f7ae65,
-                SettingAccessors.__n292ae71b9de1f2f66aaa41e0,
+            AddEntry<int>(App.Configuration.FieldId.aq9Lsaq9Ls, SettingAccessors.GetSummaryValue13,
+                SettingAccessors.SetSummaryValue13,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.BFfiTZBFfiTZ, SettingAccessors.__nb33200f17c377f7808de7578,
-                SettingAccessors.__ne9ec72c8cf23a138653696d9,
+            AddEntry<int>(App.Configuration.FieldId.BFfiTZBFfiTZ, SettingAccessors.GetSummaryValue14,
+                SettingAccessors.SetSummaryValue14,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.Y0RLkY0RLk, SettingAccessors.__n34cc2340f747037004944c67,
-                SettingAccessors.__n34f90da29a854f7e19064ffa,
+            AddEntry<int>(App.Configuration.FieldId.Y0RLkY0RLk, SettingAccessors.GetSummaryValue15,
+                SettingAccessors.SetSummaryValue15,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.x4H3vx4H3v, SettingAccessors.__n155e52f56745413f33519455,
+            AddEntry<int>(App.Configuration.FieldId.x4H3vx4H3v, SettingAccessors.GetSummaryValue16,
                 SettingAccessors.oOzuO,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.sJFyh, SettingAccessors.__na793fc752e2e0e8ce0eafa4a,
-                SettingAccessors.__n230a24e80d88e956b21ed280,
+            AddEntry<int>(App.Configuration.FieldId.sJFyh, SettingAccessors.GetSummaryValue17,
+                SettingAccessors.SetSummaryValue17,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.XRXRDXRXRD, SettingAccessors.Jq9MJZ,
                 SettingAccessors.ZJztSZ,
@@ -79,69 +79,69 @@ namespace Bindings
         private void RegisterMixedSettings()
         {
             AddEntry<Constants2.OptionValueA>(
-                App.Configuration.FieldId.gz2HFgz2HF, SettingAccessors.__n1e7cac71a95880feda130f3e,
+                App.Configuration.FieldId.gz2HFgz2HF, SettingAccessors.GetField97,
                 SettingAccessors.GAi7lZ);
             AddEntry<Constants2.OptionValueB>(
                 App.Configuration.FieldId.BokAHBokAH, SettingAccessors.WbuQKZ,
-                SettingAccessors.__n66c761950a4947a0d252d06b);
-            AddEntry<bool>(App.Configuration.FieldId.GTtWvGTtWv, SettingAccessors.__nf275ef7e9ff35776a659f384,
-                SettingAccessors.__n01f7d163812c9e4f7e2e25b2);
-            AddEntry<bool>(App.Configuration.FieldId.lZaTtlZaTt, SettingAccessors.__naccacba0226703d18baeb12f,
+                SettingAccessors.SetField98);
+            AddEntry<bool>(App.Configuration.FieldId.GTtWvGTtWv, SettingAccessors.GetField99,
+                SettingAccessors.SetField99);
+            AddEntry<bool>(App.Configuration.FieldId.lZaTtlZaTt, SettingAccessors.GetField100,
                 SettingAccessors.HecpG);
-            AddEntry<bool>(App.Configuration.FieldId.ZpVoCZpVoC, SettingAccessors.__nc941fea106e282f64e9e6aa1,
-                SettingAccessors.__n2596a6cb51ee387a3b2a0525);
-            AddEntry<bool>(App.Configuration.FieldId.IHK6RIHK6R, SettingAccessors.__n578787ba711da0dcec01e520,
-                SettingAccessors.__n448a73f9f8e3dd01da1b5665);
+            AddEntry<bool>(App.Configuration.FieldId.ZpVoCZpVoC, SettingAccessors.GetField101,
+                SettingAccessors.SetField101);
+            AddEntry<bool>(App.Configuration.FieldId.IHK6RIHK6R, SettingAccessors.GetField102,
+                SettingAccessors.SetField102);
             AddEntry<bool>(App.Configuration.FieldId.ExtraFlag, SettingAccessors.vJHNSZ,
-                SettingAccessors.__nd43f19b652a8ba0b5fc6a314);
+                SettingAccessors.SetExtraFlag);
             AddEntry<int>(App.Configuration.FieldId.I8RwJI8RwJ, SettingAccessors.gV9yp,
-                SettingAccessors.__nd9da9b089c093c7aeac87060,
+                SettingAccessors.SetField104,
                 Constants2.ColumnSet.
-                    __n6e4963749ad352f902c1af9f,
+                    Field104Minimum,
                 Constants2.ColumnSet.
-                    __nf8b56ead8b28898852838636, 1);
+                    Field104Maximum, 1);
             AddEntry<int>(App.Configuration.FieldId.RHkRbRHkRb, SettingAccessors.sJFyh,
                 SettingAccessors.vXfEmZ,
                 Constants2.ColumnSet.
                     ghf9iZghf9iZ,
                 Constants2.ColumnSet.
                     sK1yqZsK1yqZ, 1);
-            AddEntry<bool>(App.Configuration.FieldId.N7UTGZN7UTGZ, SettingAccessors.__n4d42510df21a7c0872a8be2c,
+            AddEntry<bool>(App.Configuration.FieldId.N7UTGZN7UTGZ, SettingAccessors.GetField106,
                 SettingAccessors.mafmH);
             AddEntry<int>(App.Configuration.FieldId.xj5RNxj5RN, SettingAccessors.cGedk,
-                SettingAccessors.__n8581a73c0d5207d00fd44424,
+                SettingAccessors.SetField107,
                 Constants2.ColumnSet.
-                    __n3b35d9bf9105fad993c9043d,
+                    Field107Minimum,
                 Constants2.ColumnSet.
                     ObPmWObPmW, 1);
             AddEntry<Constants2.OptionValueC>(
                 App.Configuration.FieldId.IBKmgIBKmg,
-                SettingAccessors.__n38909ba3f0917a2dd9bba6c8,
+                SettingAccessors.GetField108,
                 SettingAccessors.rVF2l);
-            AddEntry<bool>(App.Configuration.FieldId.bGeQEZbGeQEZ, SettingAccessors.__necd156f126885c3230295246,
+            AddEntry<bool>(App.Configuration.FieldId.bGeQEZbGeQEZ, SettingAccessors.GetField109,
                 SettingAccessors.vdTfEZ);
             AddEntry<int>(App.Configuration.FieldId.Ce4XACe4XA, SettingAccessors.FU5JGZ,
                 SettingAccessors.ISD3OZ,
                 Constants2.ColumnSet.
-                     __n2014cf58e991b1c80bd2e6a2,
+                     Field110Minimum,
                 Constants2.ColumnSet.
-                     __ne6c99ec494a73815842f07e5, 1);
-            AddEntry<bool>(App.Configuration.FieldId.tmJKZZtmJKZZ, SettingAccessors.__nd76ce3ee6dae3b2ac048fb83,
-                SettingAccessors.__ndb9d58bec947b7dacd489d6b);
-            AddEntry<int>(App.Configuration.FieldId.ohQ6pohQ6p, SettingAccessors.__n55f447dc33fde22ba5c2f06f,
-                SettingAccessors.__n98dad704f1dd39d9c325a6bd,
+                     Field110Maximum, 1);
+            AddEntry<bool>(App.Configuration.FieldId.tmJKZZtmJKZZ, SettingAccessors.GetField111,
+                SettingAccessors.SetField111);
+            AddEntry<int>(App.Configuration.FieldId.ohQ6pohQ6p, SettingAccessors.GetField112,
+                SettingAccessors.SetField112,
                 Constants2.ColumnSet.
-                    __n4fd27d8093306c42920599dc,
+                    Field112Minimum,
                 Constants2.ColumnSet.
-                    __ndb6c404e3df55f6563ca9e1e, 1);
+                    Field112Maximum, 1);
             AddEntry<bool>(App.Configuration.FieldId.h66Iwh66Iw, SettingAccessors.AnMmu,
-                SettingAccessors.__ncf8e79f5889086cc08b5a429);
-            AddEntry<int>(App.Configuration.FieldId.wGktUwGktU, SettingAccessors.__n0d9d1c081ddd72dbde71e485,
+                SettingAccessors.SetField113);
+            AddEntry<int>(App.Configuration.FieldId.wGktUwGktU, SettingAccessors.GetField114,
                 SettingAccessors.jbmXBZ,
                 Constants2.ColumnSet.
-                     __n9ecc9edef511c6e49411e99c,
+                     Field114Minimum,
                 Constants2.ColumnSet.
-                     __nc27c07d906e22e137e8b186a, 1);
+                     Field114Maximum, 1);
         }
         /// <summary>
         /// Registers settings that need a nullable value, a check delegate or a readiness delegate.
@@ -149,8 +149,8 @@ namespace Bindings
         private void RegisterNullableSettings()
         {
 
-            AddEntry<long?>(App.Configuration.FieldId.N4O836N4O836, SettingAccessors.__n3598f4b802295d55a846b4be,
-                SettingAccessors.__n2114e78e0b08c09e57890877);
+            AddEntry<long?>(App.Configuration.FieldId.N4O836N4O836, SettingAccessors.GetDetailsKey,
+                SettingAccessors.SetDetailsKey);
             // The three nulls leave the range arguments unset, so the check delegate lands in its
             // own parameter position.
             AddEntry<bool>(App.Configuration.FieldId.rYdhrYdh, SettingAccessors.IJAMe,
@@ -158,11 +158,11 @@ namespace Bindings
                 null, null, null, CheckAllWithFlag);
             // TDbge is passed two slots after the check delegate, with null in between, so the
             // position order must be kept.
-            AddEntry<bool>(App.Configuration.FieldId.v6DbWv6DbW, SettingAccessors.__n886545e31af12a7982df8190,
-                SettingAccessors.__n76693bc946e70f47859dd4b5,
+            AddEntry<bool>(App.Configuration.FieldId.v6DbWv6DbW, SettingAccessors.GetDetailsValue2,
+                SettingAccessors.SetDetailsValue2,
                 null, null, null, CheckAllWithFlagIfReady, null, IsNotReadyD);
             AddEntry<bool>(App.Configuration.FieldId.giZ90giZ90, SettingAccessors.gmxZ1Z,
-                SettingAccessors.__n7cf1c715725bcf24234ad413,
+                SettingAccessors.SetDetailsValue3,
                 null, null, null, CheckAllWithFlagIfStateB,
                 null, IsNotReadyE);
             AddEntry<bool>(App.Configuration.FieldId.SpecialItem, IsSpecialItem,
@@ -231,7 +231,7 @@ namespace Bindings
                 .Cast<int>()
             .ToArray();
             long limit = keyValues.Length * Constants2.ColumnSet.
-                __n126a47c935d443a1bdbf3e2d;
+                KeysPerCode;
             // The key is widened to long so the comparison with the int-based limit stays
             // unsigned-correct.
             return (long)key >= limit ? extendedLabel(key - Constants2.

@@ -161,15 +161,15 @@ namespace Bindings
 		/// </summary>
 		private bool IsFullyAvailable()
 		{
-			if (SettingAccessors.__nc6dd8849572631944a1ea31d())
+			if (SettingAccessors.IsBlockedA())
 			{
 				return false;
 			}
-			if (SettingAccessors.__n791c0613e9321922cbb3c071() && SettingAccessors.__n9eabdc4a47dba23303cbf25b())
+			if (SettingAccessors.IsBlockedB() && SettingAccessors.IsBlockedC())
 			{
 				return false;
 			}
-			if (SettingAccessors.__n971c4d2d5cba17d7a17ee3d5() && SettingAccessors.__n2009c7e3a1aea23dfe5ed925())
+			if (SettingAccessors.IsBlockedD() && SettingAccessors.IsBlockedE())
 			{
 				return false;
 			}
@@ -217,15 +217,15 @@ namespace Bindings
 		}
 
 		[SpecialName]
-		public Constants2.__nf7d56ff04612aca7e6dad20a CurrentMode()
+		public Constants2.CurrentMode CurrentMode()
 		{
-			return SettingAccessors.__n5a3eec0b5d6dfc50d6ea3801();
+			return SettingAccessors.GetCurrentMode();
 		}
 
 		[SpecialName]
-		public void SetCurrentMode(Constants2.__nf7d56ff04612aca7e6dad20a mode)
+		public void SetCurrentMode(Constants2.CurrentMode mode)
 		{
-			SettingAccessors.__n31dcc427cacdd44784390429(mode);
+			SettingAccessors.SetCurrentMode(mode);
 		}
 
 		[SpecialName]
@@ -237,7 +237,7 @@ namespace Bindings
 		[SpecialName]
 		public void SetPolicy(Constants2.Vj5S0 policy)
 		{
-			SettingAccessors.__n3ca80b53690f9d0cea9cedb0(policy);
+			SettingAccessors.SetPolicyMode(policy);
 		}
 
 		[SpecialName]
@@ -248,24 +248,24 @@ namespace Bindings
 
 		private void RegisterHandlers()
 		{
-			AddEntry<Constants2.Palette>((FieldId)45, SettingAccessors.qprca, SettingAccessors.__n069289b462760f08b828499f, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<bool>((FieldId)46, SettingAccessors.__nfdfe2fb64e81e2f5903cd2d0, SettingAccessors.__n16f79380970ca9cefb25287f, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<int>((FieldId)47, SettingAccessors.__n78f0c01314e84769ae111cc5, SettingAccessors.VmBsV, null, null, ClampToRange, null, null, null, null, null, null, null);
-			AddEntry<bool>(FieldId.GQknuZGQknuZ, SettingAccessors.__n375fc22712bcce7aea78a3bd, SettingAccessors.IgqdgZ, null, null, null, null, null, NeedsAttention, null, null, null, null);
-			AddEntry<Constants2.Bands>(FieldId.TTAGOZTTAGOZ, SettingAccessors.__na19e5fbea662e90bd859f181, SettingAccessors.__nfe58ec54a203eeabe8bcf6f9, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Palette>((FieldId)45, SettingAccessors.qprca, SettingAccessors.SetField45, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<bool>((FieldId)46, SettingAccessors.GetField46, SettingAccessors.SetField46, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<int>((FieldId)47, SettingAccessors.GetField47, SettingAccessors.VmBsV, null, null, ClampToRange, null, null, null, null, null, null, null);
+			AddEntry<bool>(FieldId.GQknuZGQknuZ, SettingAccessors.GetField48, SettingAccessors.IgqdgZ, null, null, null, null, null, NeedsAttention, null, null, null, null);
+			AddEntry<Constants2.Bands>(FieldId.TTAGOZTTAGOZ, SettingAccessors.GetField49, SettingAccessors.SetField49, null, null, null, null, null, null, null, null, null, null);
 			AddEntry<int>((FieldId)50, SettingAccessors.fWLCv, SettingAccessors.DnZ2g, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<Constants2.Index16>((FieldId)51, SettingAccessors.IrP2IZ, SettingAccessors.__n2e915d5ff4ce1eb61b1e6070, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<Constants2.Index16>((FieldId)52, SettingAccessors.__n8fb1a3451aeb315f6205dff3, SettingAccessors.__n21efa43fea32e2c592d66fe7, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<Constants2.Index16>((FieldId)53, SettingAccessors.__n8e2ceaf7f86c49439d4b63cd, SettingAccessors.mZjtV, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<Constants2.Index12>(FieldId.DASe6ZDASe6Z, SettingAccessors.__na14153cdcea9fe732e8b0db7, SettingAccessors.__n183ab4fcbe379da460989dde, null, null, null, null, null, IsNotExpired, null, null, null, null);
-			AddEntry<Constants2.Level>((FieldId)55, SettingAccessors.__nffd3ac1a23b9f7aaf21a5a3d, SettingAccessors.ucGKy, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<Constants2.Phase>(FieldId.hwvikhwvik, SettingAccessors.__na4dafeaa4a9c9968c57ac9e6, SettingAccessors.ucGKx, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<bool>(FieldId.nVd6bnVd6b, SettingAccessors.__n8ab0d38f1fa76c6099482c49, SettingAccessors.__n261c5c1f4473d7f473ead03f, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<Constants2.Quadrant>((FieldId)58, SettingAccessors.mHFmf, SettingAccessors.__n74adaacd46f7102adac9a22a, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<Constants2.Stage>(FieldId.M7PBrM7PBr, SettingAccessors.__neda693ec91ada8d0e6584f4b, SettingAccessors.aNGJn, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<bool>((FieldId)60, SettingAccessors.__ndd18e3054b256daa24c9812a, SettingAccessors.Kc3FCZ, null, null, null, null, null, null, null, null, null, null);
-			AddIndexedEntries<Constants2.Category>(FieldId.cXu1McXu1M, Constants2.ColumnSet.idphPidphP, SettingAccessors.__n5e08fe418b493c8ca433f053, SettingAccessors.__nc450de0dd62fa8e93d98edd5, null, null, null, MatchesRule, IsRuleSatisfied, null, null, null, null, null);
-			AddEntry<Constants2.Group>((FieldId)62, SettingAccessors.__nf70091ddebd53ad6d47919bb, SettingAccessors.__n04f50bedad4db62bb4c04e88, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Index16>((FieldId)51, SettingAccessors.IrP2IZ, SettingAccessors.SetField51, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Index16>((FieldId)52, SettingAccessors.GetField52, SettingAccessors.SetField52, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Index16>((FieldId)53, SettingAccessors.GetField53, SettingAccessors.mZjtV, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Index12>(FieldId.DASe6ZDASe6Z, SettingAccessors.GetField54, SettingAccessors.SetField54, null, null, null, null, null, IsNotExpired, null, null, null, null);
+			AddEntry<Constants2.Level>((FieldId)55, SettingAccessors.GetField55, SettingAccessors.ucGKy, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Phase>(FieldId.hwvikhwvik, SettingAccessors.GetField56, SettingAccessors.ucGKx, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<bool>(FieldId.nVd6bnVd6b, SettingAccessors.GetField57, SettingAccessors.SetField57, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Quadrant>((FieldId)58, SettingAccessors.mHFmf, SettingAccessors.SetField58, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Stage>(FieldId.M7PBrM7PBr, SettingAccessors.GetField59, SettingAccessors.aNGJn, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<bool>((FieldId)60, SettingAccessors.GetField60, SettingAccessors.Kc3FCZ, null, null, null, null, null, null, null, null, null, null);
+			AddIndexedEntries<Constants2.Category>(FieldId.cXu1McXu1M, Constants2.ColumnSet.idphPidphP, SettingAccessors.GetCategoryEntry, SettingAccessors.SetCategoryEntry, null, null, null, MatchesRule, IsRuleSatisfied, null, null, null, null, null);
+			AddEntry<Constants2.Group>((FieldId)62, SettingAccessors.GetField62, SettingAccessors.SetField62, null, null, null, null, null, null, null, null, null, null);
 			AddEntry<bool>(FieldId.wL5ezZwL5ezZ, IsNotEmptyCell, DelegateCache.DelegateTargets.SetToggle19, null, null, null, null, null, null, null, null, null, null);
 			AddEntry<bool>((FieldId)64, IsEmptyCell, DelegateCache.DelegateTargets.SetToggle20, null, null, null, null, null, null, null, null, null, null);
 		}

@@ -43,7 +43,7 @@ namespace Bindings
 
 		public byte[] ReadRegisterBytes(ViewMode mode)
 		{
-			return this.registers[mode].ReadBytes(ColumnSet.__n57788828507d074f246b1ef5);
+			return this.registers[mode].ReadBytes(ColumnSet.MemoryImageSize);
 		}
 
 		public void WriteRegisterBytes(ViewMode mode, byte[] data)

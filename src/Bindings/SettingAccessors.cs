@@ -260,86 +260,86 @@ namespace Bindings
 			this.policy = new PolicyRegisters(source);
 		}
 
-		public int __n162877b202ed1d0a82668d92() { return this.source.ReadInt(sOWltsOWltOffset); }
+		public int GetSummaryValue01() { return this.source.ReadInt(sOWltsOWltOffset); }
 		public void kEmhpZ(int value) { this.source.WriteInt(sOWltsOWltOffset, value); }
-		public int __n218e8458eddf71cc2aeee1fe() { return this.source.ReadInt(JftTaJftTaOffset); }
-		public void __n21c5b63d1b0620bd85c17124(int value) { this.source.WriteInt(JftTaJftTaOffset, value); }
-		public int __ne0f6639923502ed955e65442() { return this.source.ReadInt(Fv2zQFv2zQOffset); }
+		public int GetSummaryValue02() { return this.source.ReadInt(JftTaJftTaOffset); }
+		public void SetSummaryValue02(int value) { this.source.WriteInt(JftTaJftTaOffset, value); }
+		public int GetSummaryValue03() { return this.source.ReadInt(Fv2zQFv2zQOffset); }
 		public void C5eb7Z(int value) { this.source.WriteInt(Fv2zQFv2zQOffset, value); }
 		public int XeC9G() { return this.source.ReadInt(NswfENswfEOffset); }
-		public void __na433e2b3e647547c513f94e9(int value) { this.source.WriteInt(NswfENswfEOffset, value); }
+		public void SetSummaryValue04(int value) { this.source.WriteInt(NswfENswfEOffset, value); }
 		public int er1i4Z() { return this.source.ReadInt(K3W4boK3W4boOffset); }
-		public void __n4b9d2ce7823b2f7dc3dfabe5(int value) { this.source.WriteInt(K3W4boK3W4boOffset, value); }
+		public void SetSummaryValue05(int value) { this.source.WriteInt(K3W4boK3W4boOffset, value); }
 		public int twFmX() { return this.source.ReadInt(vT9uWvT9uWOffset); }
-		public void __n47c8239912c5895303585075(int value) { this.source.WriteInt(vT9uWvT9uWOffset, value); }
+		public void SetSummaryValue06(int value) { this.source.WriteInt(vT9uWvT9uWOffset, value); }
 		public int hz4hqZ() { return this.source.ReadInt(DXhyaDXhyaOffset); }
-		public void __n3b6dc0f12cd7b744e2998d2b(int value) { this.source.WriteInt(DXhyaDXhyaOffset, value); }
+		public void SetSummaryValue07(int value) { this.source.WriteInt(DXhyaDXhyaOffset, value); }
 		public int s3RtNZ() { return this.source.ReadInt(qdxOkqdxOkOffset); }
 		public void W8Hx7(int value) { this.source.WriteInt(qdxOkqdxOkOffset, value); }
 		public int KfhDm() { return this.source.ReadInt(CptWuCptWuOffset); }
-		public void __n0a379f2026782d3f71e2cb21(int value) { this.source.WriteInt(CptWuCptWuOffset, value); }
+		public void SetSummaryValue09(int value) { this.source.WriteInt(CptWuCptWuOffset, value); }
 		public int MpdmgZ() { return this.source.ReadInt(yVGaMyVGaMOffset); }
 		public void RxzdwZ(int value) { this.source.WriteInt(yVGaMyVGaMOffset, value); }
-		public int __n9d552b0c7eca10db0b400d98() { return this.source.ReadInt(jsxopjsxopOffset); }
-		public void __n33afd6ef55d1070c3843a9f6(int value) { this.source.WriteInt(jsxopjsxopOffset, value); }
-		public int __n5c1c96f76407f81a35160784() { return this.source.ReadInt(i6il6i6il6Offset); }
+		public int GetSummaryValue11() { return this.source.ReadInt(jsxopjsxopOffset); }
+		public void SetSummaryValue11(int value) { this.source.WriteInt(jsxopjsxopOffset, value); }
+		public int GetSummaryValue12() { return this.source.ReadInt(i6il6i6il6Offset); }
 		public void nMpWUZ(int value) { this.source.WriteInt(i6il6i6il6Offset, value); }
-		public int __nee51ada8f8e4e6a9e8f7ae65() { return this.source.ReadInt(aq9Lsaq9LsOffset); }
-		public void __n292ae71b9de1f2f66aaa41e0(int value) { this.source.WriteInt(aq9Lsaq9LsOffset, value); }
-		public int __nb33200f17c377f7808de7578() { return this.source.ReadInt(BFfiTZBFfiTZOffset); }
-		public void __ne9ec72c8cf23a138653696d9(int value) { this.source.WriteInt(BFfiTZBFfiTZOffset, value); }
-		public int __n34cc2340f747037004944c67() { return this.source.ReadInt(Y0RLkY0RLkOffset); }
-		public void __n34f90da29a854f7e19064ffa(int value) { this.source.WriteInt(Y0RLkY0RLkOffset, value); }
-		public int __n155e52f56745413f33519455() { return this.source.ReadInt(x4H3vx4H3vOffset); }
+		public int GetSummaryValue13() { return this.source.ReadInt(aq9Lsaq9LsOffset); }
+		public void SetSummaryValue13(int value) { this.source.WriteInt(aq9Lsaq9LsOffset, value); }
+		public int GetSummaryValue14() { return this.source.ReadInt(BFfiTZBFfiTZOffset); }
+		public void SetSummaryValue14(int value) { this.source.WriteInt(BFfiTZBFfiTZOffset, value); }
+		public int GetSummaryValue15() { return this.source.ReadInt(Y0RLkY0RLkOffset); }
+		public void SetSummaryValue15(int value) { this.source.WriteInt(Y0RLkY0RLkOffset, value); }
+		public int GetSummaryValue16() { return this.source.ReadInt(x4H3vx4H3vOffset); }
 		public void oOzuO(int value) { this.source.WriteInt(x4H3vx4H3vOffset, value); }
-		public int __na793fc752e2e0e8ce0eafa4a() { return this.source.ReadInt(sJFyhOffset); }
-		public void __n230a24e80d88e956b21ed280(int value) { this.source.WriteInt(sJFyhOffset, value); }
+		public int GetSummaryValue17() { return this.source.ReadInt(sJFyhOffset); }
+		public void SetSummaryValue17(int value) { this.source.WriteInt(sJFyhOffset, value); }
 		public int Jq9MJZ() { return this.source.ReadInt(XRXRDXRXRDOffset); }
 		public void ZJztSZ(int value) { this.source.WriteInt(XRXRDXRXRDOffset, value); }
-		public OptionValueA __n1e7cac71a95880feda130f3e() { return this.source.ReadEnum<OptionValueA>(gz2HFgz2HFOffset); }
+		public OptionValueA GetField97() { return this.source.ReadEnum<OptionValueA>(gz2HFgz2HFOffset); }
 		public void GAi7lZ(OptionValueA value) { this.source.WriteEnum(gz2HFgz2HFOffset, value); }
 		public OptionValueB WbuQKZ() { return this.source.ReadEnum<OptionValueB>(BokAHBokAHOffset); }
-		public void __n66c761950a4947a0d252d06b(OptionValueB value) { this.source.WriteEnum(BokAHBokAHOffset, value); }
-		public bool __nf275ef7e9ff35776a659f384() { return this.source.ReadFlag(GTtWvGTtWvOffset); }
-		public void __n01f7d163812c9e4f7e2e25b2(bool value) { this.source.WriteFlag(GTtWvGTtWvOffset, value); }
-		public bool __naccacba0226703d18baeb12f() { return this.source.ReadFlag(lZaTtlZaTtOffset); }
+		public void SetField98(OptionValueB value) { this.source.WriteEnum(BokAHBokAHOffset, value); }
+		public bool GetField99() { return this.source.ReadFlag(GTtWvGTtWvOffset); }
+		public void SetField99(bool value) { this.source.WriteFlag(GTtWvGTtWvOffset, value); }
+		public bool GetField100() { return this.source.ReadFlag(lZaTtlZaTtOffset); }
 		public void HecpG(bool value) { this.source.WriteFlag(lZaTtlZaTtOffset, value); }
-		public bool __nc941fea106e282f64e9e6aa1() { return this.source.ReadFlag(ZpVoCZpVoCOffset); }
-		public void __n2596a6cb51ee387a3b2a0525(bool value) { this.source.WriteFlag(ZpVoCZpVoCOffset, value); }
-		public bool __n578787ba711da0dcec01e520() { return this.source.ReadFlag(IHK6RIHK6ROffset); }
-		public void __n448a73f9f8e3dd01da1b5665(bool value) { this.source.WriteFlag(IHK6RIHK6ROffset, value); }
+		public bool GetField101() { return this.source.ReadFlag(ZpVoCZpVoCOffset); }
+		public void SetField101(bool value) { this.source.WriteFlag(ZpVoCZpVoCOffset, value); }
+		public bool GetField102() { return this.source.ReadFlag(IHK6RIHK6ROffset); }
+		public void SetField102(bool value) { this.source.WriteFlag(IHK6RIHK6ROffset, value); }
 		public bool vJHNSZ() { return this.source.ReadFlag(ExtraFlagOffset); }
-		public void __nd43f19b652a8ba0b5fc6a314(bool value) { this.source.WriteFlag(ExtraFlagOffset, value); }
+		public void SetExtraFlag(bool value) { this.source.WriteFlag(ExtraFlagOffset, value); }
 		public int gV9yp() { return this.source.ReadInt(I8RwJI8RwJOffset); }
-		public void __nd9da9b089c093c7aeac87060(int value) { this.source.WriteInt(I8RwJI8RwJOffset, value); }
+		public void SetField104(int value) { this.source.WriteInt(I8RwJI8RwJOffset, value); }
 		public int sJFyh() { return this.source.ReadInt(RHkRbRHkRbOffset); }
 		public void vXfEmZ(int value) { this.source.WriteInt(RHkRbRHkRbOffset, value); }
-		public bool __n4d42510df21a7c0872a8be2c() { return this.source.ReadFlag(N7UTGZN7UTGZOffset); }
+		public bool GetField106() { return this.source.ReadFlag(N7UTGZN7UTGZOffset); }
 		public void mafmH(bool value) { this.source.WriteFlag(N7UTGZN7UTGZOffset, value); }
 		public int cGedk() { return this.source.ReadInt(xj5RNxj5RNOffset); }
-		public void __n8581a73c0d5207d00fd44424(int value) { this.source.WriteInt(xj5RNxj5RNOffset, value); }
-		public OptionValueC __n38909ba3f0917a2dd9bba6c8() { return this.source.ReadEnum<OptionValueC>(IBKmgIBKmgOffset); }
+		public void SetField107(int value) { this.source.WriteInt(xj5RNxj5RNOffset, value); }
+		public OptionValueC GetField108() { return this.source.ReadEnum<OptionValueC>(IBKmgIBKmgOffset); }
 		public void rVF2l(OptionValueC value) { this.source.WriteEnum(IBKmgIBKmgOffset, value); }
-		public bool __necd156f126885c3230295246() { return this.source.ReadFlag(bGeQEZbGeQEZOffset); }
+		public bool GetField109() { return this.source.ReadFlag(bGeQEZbGeQEZOffset); }
 		public void vdTfEZ(bool value) { this.source.WriteFlag(bGeQEZbGeQEZOffset, value); }
 		public int FU5JGZ() { return this.source.ReadInt(Ce4XACe4XAOffset); }
 		public void ISD3OZ(int value) { this.source.WriteInt(Ce4XACe4XAOffset, value); }
-		public bool __nd76ce3ee6dae3b2ac048fb83() { return this.source.ReadFlag(tmJKZZtmJKZZOffset); }
-		public void __ndb9d58bec947b7dacd489d6b(bool value) { this.source.WriteFlag(tmJKZZtmJKZZOffset, value); }
-		public int __n55f447dc33fde22ba5c2f06f() { return this.source.ReadInt(ohQ6pohQ6pOffset); }
-		public void __n98dad704f1dd39d9c325a6bd(int value) { this.source.WriteInt(ohQ6pohQ6pOffset, value); }
+		public bool GetField111() { return this.source.ReadFlag(tmJKZZtmJKZZOffset); }
+		public void SetField111(bool value) { this.source.WriteFlag(tmJKZZtmJKZZOffset, value); }
+		public int GetField112() { return this.source.ReadInt(ohQ6pohQ6pOffset); }
+		public void SetField112(int value) { this.source.WriteInt(ohQ6pohQ6pOffset, value); }
 		public bool AnMmu() { return this.source.ReadFlag(h66Iwh66IwOffset); }
-		public void __ncf8e79f5889086cc08b5a429(bool value) { this.source.WriteFlag(h66Iwh66IwOffset, value); }
-		public int __n0d9d1c081ddd72dbde71e485() { return this.source.ReadInt(wGktUwGktUOffset); }
+		public void SetField113(bool value) { this.source.WriteFlag(h66Iwh66IwOffset, value); }
+		public int GetField114() { return this.source.ReadInt(wGktUwGktUOffset); }
 		public void jbmXBZ(int value) { this.source.WriteInt(wGktUwGktUOffset, value); }
-		public long? __n3598f4b802295d55a846b4be() { return this.source.ReadOptionalLong(N4O836N4O836Offset); }
-		public void __n2114e78e0b08c09e57890877(long? value) { this.source.WriteOptionalLong(N4O836N4O836Offset, value); }
+		public long? GetDetailsKey() { return this.source.ReadOptionalLong(N4O836N4O836Offset); }
+		public void SetDetailsKey(long? value) { this.source.WriteOptionalLong(N4O836N4O836Offset, value); }
 		public bool IJAMe() { return this.source.ReadFlag(rYdhrYdhOffset); }
 		public void mTMXmZ(bool value) { this.source.WriteFlag(rYdhrYdhOffset, value); }
-		public bool __n886545e31af12a7982df8190() { return this.source.ReadFlag(v6DbWv6DbWOffset); }
-		public void __n76693bc946e70f47859dd4b5(bool value) { this.source.WriteFlag(v6DbWv6DbWOffset, value); }
+		public bool GetDetailsValue2() { return this.source.ReadFlag(v6DbWv6DbWOffset); }
+		public void SetDetailsValue2(bool value) { this.source.WriteFlag(v6DbWv6DbWOffset, value); }
 		public bool gmxZ1Z() { return this.source.ReadFlag(giZ90giZ90Offset); }
-		public void __n7cf1c715725bcf24234ad413(bool value) { this.source.WriteFlag(giZ90giZ90Offset, value); }
+		public void SetDetailsValue3(bool value) { this.source.WriteFlag(giZ90giZ90Offset, value); }
 		public Sequence GetSequence() { return this.source.ReadEnum<Sequence>(SequenceOffset); }
 		public void SetSequence(Sequence value) { this.source.WriteEnum(SequenceOffset, value); }
 		public bool GetToggleA() { return this.source.ReadFlag(ToggleAOffset); }
@@ -603,41 +603,41 @@ namespace Bindings
 		public string GetSetting695(uint index) { return this.source.ReadString(Setting695Offset + (int)index * RegisterSource.NameLength, RegisterSource.NameLength); }
 		public void SetSetting695(uint index, string value) { this.source.WriteString(Setting695Offset + (int)index * RegisterSource.NameLength, RegisterSource.NameLength, value); }
 		public Palette qprca() { return this.source.ReadEnum<Palette>(Field45Offset); }
-		public void __n069289b462760f08b828499f(Palette value) { this.source.WriteEnum(Field45Offset, value); }
-		public bool __nfdfe2fb64e81e2f5903cd2d0() { return this.source.ReadFlag(Field46Offset); }
-		public void __n16f79380970ca9cefb25287f(bool value) { this.source.WriteFlag(Field46Offset, value); }
-		public int __n78f0c01314e84769ae111cc5() { return this.source.ReadInt(Field47Offset); }
+		public void SetField45(Palette value) { this.source.WriteEnum(Field45Offset, value); }
+		public bool GetField46() { return this.source.ReadFlag(Field46Offset); }
+		public void SetField46(bool value) { this.source.WriteFlag(Field46Offset, value); }
+		public int GetField47() { return this.source.ReadInt(Field47Offset); }
 		public void VmBsV(int value) { this.source.WriteInt(Field47Offset, value); }
-		public bool __n375fc22712bcce7aea78a3bd() { return this.source.ReadFlag(GQknuZGQknuZOffset); }
+		public bool GetField48() { return this.source.ReadFlag(GQknuZGQknuZOffset); }
 		public void IgqdgZ(bool value) { this.source.WriteFlag(GQknuZGQknuZOffset, value); }
-		public Bands __na19e5fbea662e90bd859f181() { return this.source.ReadEnum<Bands>(TTAGOZTTAGOZOffset); }
-		public void __nfe58ec54a203eeabe8bcf6f9(Bands value) { this.source.WriteEnum(TTAGOZTTAGOZOffset, value); }
+		public Bands GetField49() { return this.source.ReadEnum<Bands>(TTAGOZTTAGOZOffset); }
+		public void SetField49(Bands value) { this.source.WriteEnum(TTAGOZTTAGOZOffset, value); }
 		public int fWLCv() { return this.source.ReadInt(Field50Offset); }
 		public void DnZ2g(int value) { this.source.WriteInt(Field50Offset, value); }
 		public Index16 IrP2IZ() { return this.source.ReadEnum<Index16>(Field51Offset); }
-		public void __n2e915d5ff4ce1eb61b1e6070(Index16 value) { this.source.WriteEnum(Field51Offset, value); }
-		public Index16 __n8fb1a3451aeb315f6205dff3() { return this.source.ReadEnum<Index16>(Field52Offset); }
-		public void __n21efa43fea32e2c592d66fe7(Index16 value) { this.source.WriteEnum(Field52Offset, value); }
-		public Index16 __n8e2ceaf7f86c49439d4b63cd() { return this.source.ReadEnum<Index16>(Field53Offset); }
+		public void SetField51(Index16 value) { this.source.WriteEnum(Field51Offset, value); }
+		public Index16 GetField52() { return this.source.ReadEnum<Index16>(Field52Offset); }
+		public void SetField52(Index16 value) { this.source.WriteEnum(Field52Offset, value); }
+		public Index16 GetField53() { return this.source.ReadEnum<Index16>(Field53Offset); }
 		public void mZjtV(Index16 value) { this.source.WriteEnum(Field53Offset, value); }
-		public Index12 __na14153cdcea9fe732e8b0db7() { return this.source.ReadEnum<Index12>(DASe6ZDASe6ZOffset); }
-		public void __n183ab4fcbe379da460989dde(Index12 value) { this.source.WriteEnum(DASe6ZDASe6ZOffset, value); }
-		public Level __nffd3ac1a23b9f7aaf21a5a3d() { return this.source.ReadEnum<Level>(Field55Offset); }
+		public Index12 GetField54() { return this.source.ReadEnum<Index12>(DASe6ZDASe6ZOffset); }
+		public void SetField54(Index12 value) { this.source.WriteEnum(DASe6ZDASe6ZOffset, value); }
+		public Level GetField55() { return this.source.ReadEnum<Level>(Field55Offset); }
 		public void ucGKy(Level value) { this.source.WriteEnum(Field55Offset, value); }
-		public Phase __na4dafeaa4a9c9968c57ac9e6() { return this.source.ReadEnum<Phase>(hwvikhwvikOffset); }
+		public Phase GetField56() { return this.source.ReadEnum<Phase>(hwvikhwvikOffset); }
 		public void ucGKx(Phase value) { this.source.WriteEnum(hwvikhwvikOffset, value); }
-		public bool __n8ab0d38f1fa76c6099482c49() { return this.source.ReadFlag(nVd6bnVd6bOffset); }
-		public void __n261c5c1f4473d7f473ead03f(bool value) { this.source.WriteFlag(nVd6bnVd6bOffset, value); }
+		public bool GetField57() { return this.source.ReadFlag(nVd6bnVd6bOffset); }
+		public void SetField57(bool value) { this.source.WriteFlag(nVd6bnVd6bOffset, value); }
 		public Quadrant mHFmf() { return this.source.ReadEnum<Quadrant>(Field58Offset); }
-		public void __n74adaacd46f7102adac9a22a(Quadrant value) { this.source.WriteEnum(Field58Offset, value); }
-		public Stage __neda693ec91ada8d0e6584f4b() { return this.source.ReadEnum<Stage>(M7PBrM7PBrOffset); }
+		public void SetField58(Quadrant value) { this.source.WriteEnum(Field58Offset, value); }
+		public Stage GetField59() { return this.source.ReadEnum<Stage>(M7PBrM7PBrOffset); }
 		public void aNGJn(Stage value) { this.source.WriteEnum(M7PBrM7PBrOffset, value); }
-		public bool __ndd18e3054b256daa24c9812a() { return this.source.ReadFlag(Field60Offset); }
+		public bool GetField60() { return this.source.ReadFlag(Field60Offset); }
 		public void Kc3FCZ(bool value) { this.source.WriteFlag(Field60Offset, value); }
-		public Category __n5e08fe418b493c8ca433f053(uint index) { return this.source.ReadEnum<Category>(cXu1McXu1MOffset + (int)index * RegisterSource.NumberWidth); }
-		public void __nc450de0dd62fa8e93d98edd5(uint index, Category value) { this.source.WriteEnum(cXu1McXu1MOffset + (int)index * RegisterSource.NumberWidth, value); }
-		public Group __nf70091ddebd53ad6d47919bb() { return this.source.ReadEnum<Group>(Field62Offset); }
-		public void __n04f50bedad4db62bb4c04e88(Group value) { this.source.WriteEnum(Field62Offset, value); }
+		public Category GetCategoryEntry(uint index) { return this.source.ReadEnum<Category>(cXu1McXu1MOffset + (int)index * RegisterSource.NumberWidth); }
+		public void SetCategoryEntry(uint index, Category value) { this.source.WriteEnum(cXu1McXu1MOffset + (int)index * RegisterSource.NumberWidth, value); }
+		public Group GetField62() { return this.source.ReadEnum<Group>(Field62Offset); }
+		public void SetField62(Group value) { this.source.WriteEnum(Field62Offset, value); }
 
 		/// <summary>
 		/// Status registers: the device sets these, the readiness and rule checks read them.
@@ -655,11 +655,11 @@ namespace Bindings
 		public bool rRjcA() { return this.source.ReadFlag(AttentionOffset); }
 		public bool uGb7KZ() { return this.source.ReadFlag(AttentionOffset + 1); }
 		public bool sQ28h() { return this.source.ReadFlag(AttentionOffset + 2); }
-		public bool __nc6dd8849572631944a1ea31d() { return this.source.ReadFlag(BlockOffset); }
-		public bool __n791c0613e9321922cbb3c071() { return this.source.ReadFlag(BlockOffset + 1); }
-		public bool __n9eabdc4a47dba23303cbf25b() { return this.source.ReadFlag(BlockOffset + 2); }
-		public bool __n971c4d2d5cba17d7a17ee3d5() { return this.source.ReadFlag(BlockOffset + 3); }
-		public bool __n2009c7e3a1aea23dfe5ed925() { return this.source.ReadFlag(BlockOffset + 4); }
+		public bool IsBlockedA() { return this.source.ReadFlag(BlockOffset); }
+		public bool IsBlockedB() { return this.source.ReadFlag(BlockOffset + 1); }
+		public bool IsBlockedC() { return this.source.ReadFlag(BlockOffset + 2); }
+		public bool IsBlockedD() { return this.source.ReadFlag(BlockOffset + 3); }
+		public bool IsBlockedE() { return this.source.ReadFlag(BlockOffset + 4); }
 		public bool IsAccessAllowed() { return this.source.ReadFlag(PermissionOffset); }
 		public bool IsEditAllowed() { return this.source.ReadFlag(PermissionOffset + 1); }
 		public bool IsExportAllowed() { return this.source.ReadFlag(PermissionOffset + 2); }
@@ -700,10 +700,10 @@ namespace Bindings
 		public bool IsSlotLocked(uint slot) { return this.source.ReadFlag(SlotLockedOffset + (int)slot); }
 		public bool IsSlotBlocked(uint slot) { return this.source.ReadFlag(SlotBlockedOffset + (int)slot); }
 
-		public __nf7d56ff04612aca7e6dad20a __n5a3eec0b5d6dfc50d6ea3801() { return this.source.ReadEnum<__nf7d56ff04612aca7e6dad20a>(CurrentModeOffset); }
-		public void __n31dcc427cacdd44784390429(__nf7d56ff04612aca7e6dad20a value) { this.source.WriteEnum(CurrentModeOffset, value); }
+		public CurrentMode GetCurrentMode() { return this.source.ReadEnum<CurrentMode>(CurrentModeOffset); }
+		public void SetCurrentMode(CurrentMode value) { this.source.WriteEnum(CurrentModeOffset, value); }
 		public Vj5S0 vpS9S() { return this.source.ReadEnum<Vj5S0>(PolicyModeOffset); }
-		public void __n3ca80b53690f9d0cea9cedb0(Vj5S0 value) { this.source.WriteEnum(PolicyModeOffset, value); }
+		public void SetPolicyMode(Vj5S0 value) { this.source.WriteEnum(PolicyModeOffset, value); }
 
 		public CounterRegisters Counters()
 		{

@@ -25,7 +25,7 @@ namespace CUNCA
         /// </summary>
         internal static readonly IReadOnlyList<SizePair> Blocks = new List<SizePair>()
         {
-            new SizePair(Constants2.ColumnSet.__n4c8062b9ee6c68fe282c25ec, Constants2.ColumnSet.gNFv5gNFv5),
+            new SizePair(Constants2.ColumnSet.SavedRangeStart, Constants2.ColumnSet.gNFv5gNFv5),
         };
 
         private readonly KeyedTextLookup<Constants2.ColumnKind> dee;
@@ -285,9 +285,9 @@ namespace CUNCA
         {
             // A key without an entry yields an empty path, which Load rejects as IoError.
             var file = this.dee.GetText((Constants2.ColumnKind)index);
-            var exp = new HexImageFile(Constants2.ColumnSet.oWaKyZoWaKyZ, Constants2.ColumnSet.__nb72b18e66c2691b69372e3ed, Constants2.ColumnSet.SGqfQZSGqfQZ);
+            var exp = new HexImageFile(Constants2.ColumnSet.oWaKyZoWaKyZ, Constants2.ColumnSet.RecordLength, Constants2.ColumnSet.SGqfQZSGqfQZ);
             // Zero-filled, so addresses the file does not supply stay 0.
-            var data = Enumerable.Repeat((byte)0, Constants2.ColumnSet.__n57788828507d074f246b1ef5).ToArray();
+            var data = Enumerable.Repeat((byte)0, Constants2.ColumnSet.MemoryImageSize).ToArray();
 
             Priority error;
             error = exp.Load(file, data, Blocks);
@@ -428,8 +428,8 @@ namespace CUNCA
 
         private Priority ReadFile(string fileName)
         {
-            var exp = new HexImageFile(Constants2.ColumnSet.oWaKyZoWaKyZ, Constants2.ColumnSet.__nb72b18e66c2691b69372e3ed, Constants2.ColumnSet.SGqfQZSGqfQZ);
-            var data = Enumerable.Repeat((byte)0, Constants2.ColumnSet.__n57788828507d074f246b1ef5).ToArray();
+            var exp = new HexImageFile(Constants2.ColumnSet.oWaKyZoWaKyZ, Constants2.ColumnSet.RecordLength, Constants2.ColumnSet.SGqfQZSGqfQZ);
+            var data = Enumerable.Repeat((byte)0, Constants2.ColumnSet.MemoryImageSize).ToArray();
 
             var result = exp.Load(fileName, data, Blocks);
             if (result != Priority.None)
@@ -494,7 +494,7 @@ namespace CUNCA
             // it.
             this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.IxnsD.Save, this.startupPrompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies());
 
-            var exp = new HexImageFile(Constants2.ColumnSet.oWaKyZoWaKyZ, Constants2.ColumnSet.__nb72b18e66c2691b69372e3ed, Constants2.ColumnSet.SGqfQZSGqfQZ);
+            var exp = new HexImageFile(Constants2.ColumnSet.oWaKyZoWaKyZ, Constants2.ColumnSet.RecordLength, Constants2.ColumnSet.SGqfQZSGqfQZ);
             var device = this.registers.GetPrimaryRegister();
             // The title comes from the first entry of that field on the primary register.
             exp.SetTitle((string)device.EntriesFor(FieldId.YByQcZYByQcZ)[0].GetInnerValue());

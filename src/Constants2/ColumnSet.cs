@@ -8,26 +8,25 @@ namespace Constants2
     {
         // The device memory image. FirmwareUploader reads two address bytes per E4 block and
         // HexImageFile four hex digits per record address, so an address is 0x0000 to 0xFFFF.
-        public const int __n57788828507d074f246b1ef5 = 0x10000;
+        public const int MemoryImageSize = 0x10000;
 
         // DocumentController.Blocks: the one range Save writes and Load expects, the whole image.
-        public const int __n4c8062b9ee6c68fe282c25ec = 0x0000;
-        public const int gNFv5gNFv5 = __n57788828507d074f246b1ef5 - 1;
+        public const int SavedRangeStart = 0x0000;
+        public const int gNFv5gNFv5 = MemoryImageSize - 1;
 
         // HexImageFile header: four hex digits each for the process id and the record length; the
         // values are the ones ReadHeader's comment gives (00120040).
         public const int oWaKyZoWaKyZ = 0x12;
-        public const int __nb72b18e66c2691b69372e3ed = 0x40;
+        public const int RecordLength = 0x40;
 
         // HexImageFile ROM size line: the size of the image the file holds.
-        public const int SGqfQZSGqfQZ = __n57788828507d074f246b1ef5;
+        public const int SGqfQZSGqfQZ = MemoryImageSize;
 
         // Key ids: KeysPerCode keys for each KeyCodes value, then ExtraCount extended ids from
         // BaseOffset on (FormatValue, FormatKeyLabel, ModeTextConverter). The group tables show
         // KeyCodes x KeyRepeat + ExtraRows rows, one per id the registry holds (LimitSum), and
         // Presenter.SendIndex sends an extended id as one byte, so ExtraCount is at most 256.
         public const uint KeysPerCode = 100u;
-        public const uint __n126a47c935d443a1bdbf3e2d = KeysPerCode;
         public const uint KeyRepeat = KeysPerCode;
         public const uint BaseOffset = 3u * KeysPerCode;
         public const uint dqnzGdqnzG = BaseOffset;
@@ -67,8 +66,8 @@ namespace Constants2
         public const uint SlotColumn = 10u;
         public const uint LinkedSlotColumn = 10u;
         public const uint ewllFewllF = 10u;
-        public const uint __n55aa7d661cbfaa532918fe55 = 10u;
-        public const uint __ndb41ab8dba51dc333b75d10a = 10u;
+        public const uint CountedGridRows = 10u;
+        public const uint ScoreSheetRows = 10u;
         public const uint tak5ZZtak5ZZ = 10u;
         public const uint CounterRows = 10u;
 
@@ -90,18 +89,18 @@ namespace Constants2
         public const int Maximum = 255;
         public const int MinLevel = 0;
         public const int MaxLevel = 255;
-        public const int __n6e4963749ad352f902c1af9f = 0;
-        public const int __nf8b56ead8b28898852838636 = 255;
+        public const int Field104Minimum = 0;
+        public const int Field104Maximum = 255;
         public const int ghf9iZghf9iZ = 0;
         public const int sK1yqZsK1yqZ = 255;
-        public const int __n3b35d9bf9105fad993c9043d = 0;
+        public const int Field107Minimum = 0;
         public const int ObPmWObPmW = 255;
-        public const int __n2014cf58e991b1c80bd2e6a2 = 0;
-        public const int __ne6c99ec494a73815842f07e5 = 255;
-        public const int __n4fd27d8093306c42920599dc = 0;
-        public const int __ndb6c404e3df55f6563ca9e1e = 255;
-        public const int __n9ecc9edef511c6e49411e99c = 0;
-        public const int __nc27c07d906e22e137e8b186a = 255;
+        public const int Field110Minimum = 0;
+        public const int Field110Maximum = 255;
+        public const int Field112Minimum = 0;
+        public const int Field112Maximum = 255;
+        public const int Field114Minimum = 0;
+        public const int Field114Maximum = 255;
 
         // IsStateA/B/C: the state value that counts as active. IsCounterBReached: the total at
         // which the counter is full, the top of a register byte.

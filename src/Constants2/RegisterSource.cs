@@ -16,7 +16,7 @@ namespace Constants2
 		/// first, then SettingAccessors'. The first one is the start of the saved range, so every
 		/// parameter lies inside the bytes a document keeps.
 		/// </summary>
-		private static int nextOffset = ColumnSet.__n4c8062b9ee6c68fe282c25ec;
+		private static int nextOffset = ColumnSet.SavedRangeStart;
 
 		internal static int Allocate(int size)
 		{
@@ -55,7 +55,7 @@ namespace Constants2
 		private static readonly SlotGroupLayout Secondary = new SlotGroupLayout();
 		private static readonly SlotGroupLayout Tertiary = new SlotGroupLayout();
 
-		private readonly byte[] image = new byte[ColumnSet.__n57788828507d074f246b1ef5];
+		private readonly byte[] image = new byte[ColumnSet.MemoryImageSize];
 
 		private readonly RegisterState state;
 
@@ -251,7 +251,7 @@ namespace Constants2
 		private ushort ComputeCheck()
 		{
 			ushort crc = 0xFFFF;
-			for (int address = ColumnSet.__n4c8062b9ee6c68fe282c25ec; address <= ColumnSet.gNFv5gNFv5 && address < this.image.Length; address++)
+			for (int address = ColumnSet.SavedRangeStart; address <= ColumnSet.gNFv5gNFv5 && address < this.image.Length; address++)
 			{
 				if (address == CheckOffset || address == CheckOffset + 1)
 				{

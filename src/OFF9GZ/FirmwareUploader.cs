@@ -16,7 +16,7 @@ namespace OFF9GZ
     /// </summary>
     internal sealed class FirmwareUploader : QuerySession
     {
-        public FirmwareUploader(int type, int version, int portNo, int baud, bool echo) : base(type, version, portNo, baud, echo) { memorySize = Constants2.ColumnSet.__n57788828507d074f246b1ef5; }
+        public FirmwareUploader(int type, int version, int portNo, int baud, bool echo) : base(type, version, portNo, baud, echo) { memorySize = Constants2.ColumnSet.MemoryImageSize; }
         private int totalBytes;
         private int receivedBytes;
         private int blockCount;

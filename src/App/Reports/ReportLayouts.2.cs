@@ -300,9 +300,9 @@ namespace App.Reports
                 
             });
             // This loop mirrors the one in CreateNumberedGrid. Only the bound
-            // (ColumnSet.__n55aa7d661cbfaa532918fe55) and the field (Field116 instead of Field115)
+            // (ColumnSet.CountedGridRows) and the field (Field116 instead of Field115)
             // differ, so a layout change in one usually belongs in the other as well.
-            for (uint num = 0u; num < (Constants2.ColumnSet.__n55aa7d661cbfaa532918fe55); num += 1u)
+            for (uint num = 0u; num < (Constants2.ColumnSet.CountedGridRows); num += 1u)
             {
                 dataView.GetRules().AddStyles(new TextStyle[]
                 {

@@ -735,7 +735,7 @@ namespace App.Reports
 			});
 			// This makes one row per entry, with num running from 0 up to, but not including, the
 			// ColumnSet count. A count of 0 leaves only the header row.
-			for (uint num = 0u; num < Constants2.ColumnSet.__ndb41ab8dba51dc333b75d10a; num += 1u)
+			for (uint num = 0u; num < Constants2.ColumnSet.ScoreSheetRows; num += 1u)
 			{
 				// The visible row number is num + 1, so the first row reads 1 while its display
 				// order is 0. Both field cells use the same num, so they point at the same entry.

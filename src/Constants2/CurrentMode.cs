@@ -1,0 +1,6 @@
+namespace Constants2
+{
+    public enum CurrentMode
+    {
+    }
+}
