@@ -66,13 +66,13 @@ namespace Tests
 
         private ISessionState Title()
         {
-            return this.registers.GetPrimaryRegister().EntriesFor(FieldId.YByQcZYByQcZ)[0];
+            return this.registers.GetPrimaryRegister().EntriesFor(FieldId.Text01)[0];
         }
 
         private static Priority LoadAsDocuments(string path, byte[] image)
         {
-            var file = new HexImageFile(ColumnSet.oWaKyZoWaKyZ, ColumnSet.RecordLength, ColumnSet.SGqfQZSGqfQZ);
-            return file.Load(path, image, new[] { new SizePair(ColumnSet.SavedRangeStart, ColumnSet.gNFv5gNFv5) });
+            var file = new HexImageFile(ColumnSet.ProcessId, ColumnSet.RecordLength, ColumnSet.RomSize);
+            return file.Load(path, image, new[] { new SizePair(ColumnSet.SavedRangeStart, ColumnSet.ImageLastAddress) });
         }
 
         /// <summary>

@@ -66,7 +66,7 @@ namespace Tests
         {
             RegisterBank bank = NewBank();
             ParameterRegistry registry = bank.GetPrimaryRegister();
-            registry.EntriesFor(FieldId.YByQcZYByQcZ)[0].ExecuteWithArgument("Title");
+            registry.EntriesFor(FieldId.Text01)[0].ExecuteWithArgument("Title");
             registry.EntriesFor(FieldId.PrimaryName)[5].ExecuteWithArgument("Slot5");
             registry.EntriesFor(FieldId.Mode39)[0].ExecuteWithArgument(DisplayMode.Third);
             registry.EntriesFor(FieldId.Row11Col17)[0].ExecuteWithArgument(-1234);

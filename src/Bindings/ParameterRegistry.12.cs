@@ -15,18 +15,18 @@ namespace Bindings
 		/// </summary>
 		private void RegisterDeviceEntries()
 		{
-			this.AddDeviceNumber(FieldId.Eddd7Eddd7, 0);
-			this.AddDeviceFlag(FieldId.KfSrzKfSrz, 1);
+			this.AddDeviceNumber(FieldId.DeviceNumber0, 0);
+			this.AddDeviceFlag(FieldId.DeviceFlag1, 1);
 			this.AddDeviceNumber((FieldId)67, 2);
 			this.AddDeviceNumber((FieldId)68, 3);
-			this.AddDeviceFlag(FieldId.kZO5pkZO5p, 4);
-			this.AddDeviceFlag(FieldId.kUNWrkUNWr, 5);
+			this.AddDeviceFlag(FieldId.DeviceFlag4, 4);
+			this.AddDeviceFlag(FieldId.DeviceFlag5, 5);
 			this.AddDeviceFlag((FieldId)71, 6);
 			this.AddDeviceNumber((FieldId)72, 7);
 			this.AddDeviceNumber((FieldId)73, 8);
-			this.AddDeviceNumber(FieldId.p9ttgp9ttg, 9);
+			this.AddDeviceNumber(FieldId.DeviceNumber9, 9);
 			this.AddDeviceFlag((FieldId)75, 10);
-			this.AddDeviceFlag(FieldId.GFaKBGFaKB, 11);
+			this.AddDeviceFlag(FieldId.DeviceFlag11, 11);
 			this.AddDeviceFlag((FieldId)77, 12);
 		}
 

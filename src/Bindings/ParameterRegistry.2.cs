@@ -17,58 +17,58 @@ namespace Bindings
         private void RegisterIntSettings()
         {
 
-            AddEntry<int>(App.Configuration.FieldId.sOWltsOWlt, SettingAccessors.GetSummaryValue01,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue01, SettingAccessors.GetSummaryValue01,
                 SettingAccessors.kEmhpZ,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.JftTaJftTa, SettingAccessors.GetSummaryValue02,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue02, SettingAccessors.GetSummaryValue02,
                 SettingAccessors.SetSummaryValue02,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.Fv2zQFv2zQ, SettingAccessors.GetSummaryValue03,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue03, SettingAccessors.GetSummaryValue03,
                 SettingAccessors.C5eb7Z,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.NswfENswfE, SettingAccessors.XeC9G,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue04, SettingAccessors.XeC9G,
                 SettingAccessors.SetSummaryValue04,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.K3W4boK3W4bo, SettingAccessors.er1i4Z,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue05, SettingAccessors.er1i4Z,
                 SettingAccessors.SetSummaryValue05,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.vT9uWvT9uW, SettingAccessors.twFmX,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue06, SettingAccessors.twFmX,
                 SettingAccessors.SetSummaryValue06,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.DXhyaDXhya, SettingAccessors.hz4hqZ,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue07, SettingAccessors.hz4hqZ,
                 SettingAccessors.SetSummaryValue07,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.qdxOkqdxOk, SettingAccessors.s3RtNZ,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue08, SettingAccessors.s3RtNZ,
                 SettingAccessors.W8Hx7,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.CptWuCptWu, SettingAccessors.KfhDm,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue09, SettingAccessors.KfhDm,
                 SettingAccessors.SetSummaryValue09,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.yVGaMyVGaM, SettingAccessors.MpdmgZ,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue10, SettingAccessors.MpdmgZ,
                 SettingAccessors.RxzdwZ,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.jsxopjsxop, SettingAccessors.GetSummaryValue11,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue11, SettingAccessors.GetSummaryValue11,
                 SettingAccessors.SetSummaryValue11,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.i6il6i6il6, SettingAccessors.GetSummaryValue12,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue12, SettingAccessors.GetSummaryValue12,
                 SettingAccessors.nMpWUZ,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.aq9Lsaq9Ls, SettingAccessors.GetSummaryValue13,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue13, SettingAccessors.GetSummaryValue13,
                 SettingAccessors.SetSummaryValue13,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.BFfiTZBFfiTZ, SettingAccessors.GetSummaryValue14,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue14, SettingAccessors.GetSummaryValue14,
                 SettingAccessors.SetSummaryValue14,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.Y0RLkY0RLk, SettingAccessors.GetSummaryValue15,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue15, SettingAccessors.GetSummaryValue15,
                 SettingAccessors.SetSummaryValue15,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.x4H3vx4H3v, SettingAccessors.GetSummaryValue16,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue16, SettingAccessors.GetSummaryValue16,
                 SettingAccessors.oOzuO,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.sJFyh, SettingAccessors.GetSummaryValue17,
                 SettingAccessors.SetSummaryValue17,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.XRXRDXRXRD, SettingAccessors.Jq9MJZ,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue18, SettingAccessors.Jq9MJZ,
                 SettingAccessors.ZJztSZ,
                 NameWidth, SecondsPerHour, 1);
         }
@@ -79,64 +79,64 @@ namespace Bindings
         private void RegisterMixedSettings()
         {
             AddEntry<Constants2.OptionValueA>(
-                App.Configuration.FieldId.gz2HFgz2HF, SettingAccessors.GetField97,
+                App.Configuration.FieldId.Field97, SettingAccessors.GetField97,
                 SettingAccessors.GAi7lZ);
             AddEntry<Constants2.OptionValueB>(
-                App.Configuration.FieldId.BokAHBokAH, SettingAccessors.WbuQKZ,
+                App.Configuration.FieldId.Field98, SettingAccessors.WbuQKZ,
                 SettingAccessors.SetField98);
-            AddEntry<bool>(App.Configuration.FieldId.GTtWvGTtWv, SettingAccessors.GetField99,
+            AddEntry<bool>(App.Configuration.FieldId.Field99, SettingAccessors.GetField99,
                 SettingAccessors.SetField99);
-            AddEntry<bool>(App.Configuration.FieldId.lZaTtlZaTt, SettingAccessors.GetField100,
+            AddEntry<bool>(App.Configuration.FieldId.Field100, SettingAccessors.GetField100,
                 SettingAccessors.HecpG);
-            AddEntry<bool>(App.Configuration.FieldId.ZpVoCZpVoC, SettingAccessors.GetField101,
+            AddEntry<bool>(App.Configuration.FieldId.Field101, SettingAccessors.GetField101,
                 SettingAccessors.SetField101);
-            AddEntry<bool>(App.Configuration.FieldId.IHK6RIHK6R, SettingAccessors.GetField102,
+            AddEntry<bool>(App.Configuration.FieldId.Field102, SettingAccessors.GetField102,
                 SettingAccessors.SetField102);
             AddEntry<bool>(App.Configuration.FieldId.ExtraFlag, SettingAccessors.vJHNSZ,
                 SettingAccessors.SetExtraFlag);
-            AddEntry<int>(App.Configuration.FieldId.I8RwJI8RwJ, SettingAccessors.gV9yp,
+            AddEntry<int>(App.Configuration.FieldId.Field104, SettingAccessors.gV9yp,
                 SettingAccessors.SetField104,
                 Constants2.ColumnSet.
                     Field104Minimum,
                 Constants2.ColumnSet.
                     Field104Maximum, 1);
-            AddEntry<int>(App.Configuration.FieldId.RHkRbRHkRb, SettingAccessors.sJFyh,
+            AddEntry<int>(App.Configuration.FieldId.Field105, SettingAccessors.sJFyh,
                 SettingAccessors.vXfEmZ,
                 Constants2.ColumnSet.
-                    ghf9iZghf9iZ,
+                    Field105Minimum,
                 Constants2.ColumnSet.
-                    sK1yqZsK1yqZ, 1);
-            AddEntry<bool>(App.Configuration.FieldId.N7UTGZN7UTGZ, SettingAccessors.GetField106,
+                    Field105Maximum, 1);
+            AddEntry<bool>(App.Configuration.FieldId.Field106, SettingAccessors.GetField106,
                 SettingAccessors.mafmH);
-            AddEntry<int>(App.Configuration.FieldId.xj5RNxj5RN, SettingAccessors.cGedk,
+            AddEntry<int>(App.Configuration.FieldId.Field107, SettingAccessors.cGedk,
                 SettingAccessors.SetField107,
                 Constants2.ColumnSet.
                     Field107Minimum,
                 Constants2.ColumnSet.
-                    ObPmWObPmW, 1);
+                    Field107Maximum, 1);
             AddEntry<Constants2.OptionValueC>(
-                App.Configuration.FieldId.IBKmgIBKmg,
+                App.Configuration.FieldId.Field108,
                 SettingAccessors.GetField108,
                 SettingAccessors.rVF2l);
-            AddEntry<bool>(App.Configuration.FieldId.bGeQEZbGeQEZ, SettingAccessors.GetField109,
+            AddEntry<bool>(App.Configuration.FieldId.Field109, SettingAccessors.GetField109,
                 SettingAccessors.vdTfEZ);
-            AddEntry<int>(App.Configuration.FieldId.Ce4XACe4XA, SettingAccessors.FU5JGZ,
+            AddEntry<int>(App.Configuration.FieldId.Field110, SettingAccessors.FU5JGZ,
                 SettingAccessors.ISD3OZ,
                 Constants2.ColumnSet.
                      Field110Minimum,
                 Constants2.ColumnSet.
                      Field110Maximum, 1);
-            AddEntry<bool>(App.Configuration.FieldId.tmJKZZtmJKZZ, SettingAccessors.GetField111,
+            AddEntry<bool>(App.Configuration.FieldId.Field111, SettingAccessors.GetField111,
                 SettingAccessors.SetField111);
-            AddEntry<int>(App.Configuration.FieldId.ohQ6pohQ6p, SettingAccessors.GetField112,
+            AddEntry<int>(App.Configuration.FieldId.Field112, SettingAccessors.GetField112,
                 SettingAccessors.SetField112,
                 Constants2.ColumnSet.
                     Field112Minimum,
                 Constants2.ColumnSet.
                     Field112Maximum, 1);
-            AddEntry<bool>(App.Configuration.FieldId.h66Iwh66Iw, SettingAccessors.AnMmu,
+            AddEntry<bool>(App.Configuration.FieldId.Field113, SettingAccessors.AnMmu,
                 SettingAccessors.SetField113);
-            AddEntry<int>(App.Configuration.FieldId.wGktUwGktU, SettingAccessors.GetField114,
+            AddEntry<int>(App.Configuration.FieldId.Field114, SettingAccessors.GetField114,
                 SettingAccessors.jbmXBZ,
                 Constants2.ColumnSet.
                      Field114Minimum,
@@ -149,19 +149,19 @@ namespace Bindings
         private void RegisterNullableSettings()
         {
 
-            AddEntry<long?>(App.Configuration.FieldId.N4O836N4O836, SettingAccessors.GetDetailsKey,
+            AddEntry<long?>(App.Configuration.FieldId.DetailsKey, SettingAccessors.GetDetailsKey,
                 SettingAccessors.SetDetailsKey);
             // The three nulls leave the range arguments unset, so the check delegate lands in its
             // own parameter position.
-            AddEntry<bool>(App.Configuration.FieldId.rYdhrYdh, SettingAccessors.IJAMe,
+            AddEntry<bool>(App.Configuration.FieldId.DetailsValue1, SettingAccessors.IJAMe,
                 SettingAccessors.mTMXmZ,
                 null, null, null, CheckAllWithFlag);
             // TDbge is passed two slots after the check delegate, with null in between, so the
             // position order must be kept.
-            AddEntry<bool>(App.Configuration.FieldId.v6DbWv6DbW, SettingAccessors.GetDetailsValue2,
+            AddEntry<bool>(App.Configuration.FieldId.DetailsValue2, SettingAccessors.GetDetailsValue2,
                 SettingAccessors.SetDetailsValue2,
                 null, null, null, CheckAllWithFlagIfReady, null, IsNotReadyD);
-            AddEntry<bool>(App.Configuration.FieldId.giZ90giZ90, SettingAccessors.gmxZ1Z,
+            AddEntry<bool>(App.Configuration.FieldId.DetailsValue3, SettingAccessors.gmxZ1Z,
                 SettingAccessors.SetDetailsValue3,
                 null, null, null, CheckAllWithFlagIfStateB,
                 null, IsNotReadyE);
@@ -175,7 +175,7 @@ namespace Bindings
         private bool IsExtendedKey(uint key)
         {
             return key >= Constants2.ColumnSet.
-                    dqnzGdqnzG;
+                    BaseOffset;
         }
         private bool IsBlankLabel(uint key)
         {
@@ -184,7 +184,7 @@ namespace Bindings
             return IsExtendedKey(key) &&
                 string.IsNullOrWhiteSpace(SettingAccessors.GetCustomName(
                     key - Constants2.
-                        ColumnSet.dqnzGdqnzG));
+                        ColumnSet.BaseOffset));
         }
 
         /// <summary>
@@ -212,7 +212,7 @@ namespace Bindings
             // enabled and requested)".
             return !blockedA && !blockedB &&
                 (key < Constants2.ColumnSet.
-                    dqnzGdqnzG ?
+                    BaseOffset ?
                     exportEnabled && requested :
                     IsBlankLabel(key) || exportEnabled && requested);
         }
@@ -235,8 +235,8 @@ namespace Bindings
             // The key is widened to long so the comparison with the int-based limit stays
             // unsigned-correct.
             return (long)key >= limit ? extendedLabel(key - Constants2.
-                        ColumnSet.dqnzGdqnzG) :
-                mode() == Constants2.ColumnSet.ApvbTApvbT ?
+                        ColumnSet.BaseOffset) :
+                mode() == Constants2.ColumnSet.SuffixMode ?
                 string.Format(CultureInfo.InvariantCulture, Messages2.fji(),
                     key / keyValues.Length, suffixes[key % keyValues.Length]) :
                 string.Format(CultureInfo.InvariantCulture, Messages2.fjj(),
@@ -248,9 +248,9 @@ namespace Bindings
         /// </summary>
         private void RegisterColorSettings()
         {
-            AddEntry<bool>(App.Configuration.FieldId.LlMLpLlMLp, DelegateCache.DelegateTargets.IsSessionIdle,
+            AddEntry<bool>(App.Configuration.FieldId.SessionIdle, DelegateCache.DelegateTargets.IsSessionIdle,
                 DelegateCache.DelegateTargets.BDxFI);
-            AddEntry<bool>(App.Configuration.FieldId.iCmhSZiCmhSZ, DelegateCache.DelegateTargets.IsSessionBusy,
+            AddEntry<bool>(App.Configuration.FieldId.SessionBusy, DelegateCache.DelegateTargets.IsSessionBusy,
                 DelegateCache.DelegateTargets.ext);
             AddEntry<System.Drawing.Color>(App.Configuration.FieldId.SessionStateColor, DelegateCache.DelegateTargets.SessionStateColor,
                 DelegateCache.DelegateTargets.exu);

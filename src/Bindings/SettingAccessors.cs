@@ -207,7 +207,7 @@ namespace Bindings
 		private static readonly int Field58Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int M7PBrM7PBrOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int Field60Offset = RegisterSource.Allocate(1);
-		private static readonly int cXu1McXu1MOffset = RegisterSource.Allocate((int)ColumnSet.idphPidphP * RegisterSource.NumberWidth);
+		private static readonly int cXu1McXu1MOffset = RegisterSource.Allocate((int)ColumnSet.CategoryCount * RegisterSource.NumberWidth);
 		private static readonly int Field62Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int ReadyOffset = RegisterSource.Allocate(3);
 		private static readonly int ItemReadyOffset = RegisterSource.Allocate(3);

@@ -25,7 +25,7 @@ namespace CUNCA
         /// </summary>
         internal static readonly IReadOnlyList<SizePair> Blocks = new List<SizePair>()
         {
-            new SizePair(Constants2.ColumnSet.SavedRangeStart, Constants2.ColumnSet.gNFv5gNFv5),
+            new SizePair(Constants2.ColumnSet.SavedRangeStart, Constants2.ColumnSet.ImageLastAddress),
         };
 
         private readonly KeyedTextLookup<Constants2.ColumnKind> dee;
@@ -285,7 +285,7 @@ namespace CUNCA
         {
             // A key without an entry yields an empty path, which Load rejects as IoError.
             var file = this.dee.GetText((Constants2.ColumnKind)index);
-            var exp = new HexImageFile(Constants2.ColumnSet.oWaKyZoWaKyZ, Constants2.ColumnSet.RecordLength, Constants2.ColumnSet.SGqfQZSGqfQZ);
+            var exp = new HexImageFile(Constants2.ColumnSet.ProcessId, Constants2.ColumnSet.RecordLength, Constants2.ColumnSet.RomSize);
             // Zero-filled, so addresses the file does not supply stay 0.
             var data = Enumerable.Repeat((byte)0, Constants2.ColumnSet.MemoryImageSize).ToArray();
 
@@ -428,7 +428,7 @@ namespace CUNCA
 
         private Priority ReadFile(string fileName)
         {
-            var exp = new HexImageFile(Constants2.ColumnSet.oWaKyZoWaKyZ, Constants2.ColumnSet.RecordLength, Constants2.ColumnSet.SGqfQZSGqfQZ);
+            var exp = new HexImageFile(Constants2.ColumnSet.ProcessId, Constants2.ColumnSet.RecordLength, Constants2.ColumnSet.RomSize);
             var data = Enumerable.Repeat((byte)0, Constants2.ColumnSet.MemoryImageSize).ToArray();
 
             var result = exp.Load(fileName, data, Blocks);
@@ -494,10 +494,10 @@ namespace CUNCA
             // it.
             this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.IxnsD.Save, this.startupPrompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies());
 
-            var exp = new HexImageFile(Constants2.ColumnSet.oWaKyZoWaKyZ, Constants2.ColumnSet.RecordLength, Constants2.ColumnSet.SGqfQZSGqfQZ);
+            var exp = new HexImageFile(Constants2.ColumnSet.ProcessId, Constants2.ColumnSet.RecordLength, Constants2.ColumnSet.RomSize);
             var device = this.registers.GetPrimaryRegister();
             // The title comes from the first entry of that field on the primary register.
-            exp.SetTitle((string)device.EntriesFor(FieldId.YByQcZYByQcZ)[0].GetInnerValue());
+            exp.SetTitle((string)device.EntriesFor(FieldId.Text01)[0].GetInnerValue());
 
             var data = this.registers.ReadRegisterBytes(ViewMode.Active);
             var dureyi = exp.Save(fileName, data, Blocks);

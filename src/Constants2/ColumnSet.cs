@@ -12,15 +12,15 @@ namespace Constants2
 
         // DocumentController.Blocks: the one range Save writes and Load expects, the whole image.
         public const int SavedRangeStart = 0x0000;
-        public const int gNFv5gNFv5 = MemoryImageSize - 1;
+        public const int ImageLastAddress = MemoryImageSize - 1;
 
         // HexImageFile header: four hex digits each for the process id and the record length; the
         // values are the ones ReadHeader's comment gives (00120040).
-        public const int oWaKyZoWaKyZ = 0x12;
+        public const int ProcessId = 0x12;
         public const int RecordLength = 0x40;
 
         // HexImageFile ROM size line: the size of the image the file holds.
-        public const int SGqfQZSGqfQZ = MemoryImageSize;
+        public const int RomSize = MemoryImageSize;
 
         // Key ids: KeysPerCode keys for each KeyCodes value, then ExtraCount extended ids from
         // BaseOffset on (FormatValue, FormatKeyLabel, ModeTextConverter). The group tables show
@@ -29,7 +29,6 @@ namespace Constants2
         public const uint KeysPerCode = 100u;
         public const uint KeyRepeat = KeysPerCode;
         public const uint BaseOffset = 3u * KeysPerCode;
-        public const uint dqnzGdqnzG = BaseOffset;
         public const uint CustomNameBase = BaseOffset;
         public const uint SpecialBase = BaseOffset;
         public const uint ExtraCount = 100u;
@@ -38,7 +37,7 @@ namespace Constants2
 
         // The mode value that makes FormatKeyLabel use the suffix form (no code fixes it), and the
         // three-suffix group that SendIndex regroups by (ModeTextConverter cycles three suffixes).
-        public const int ApvbTApvbT = 1;
+        public const int SuffixMode = 1;
         public const int GroupSize = 3;
 
         // Level 0 is the primary group, 1 the secondary, 2 the tertiary (StoreCurrentValue).
@@ -50,25 +49,24 @@ namespace Constants2
         // 1 to 1000, the range IsSlotOutOfRange accepts. MaskLow needs more than 31.
         public const uint PerTypeCount = 100u;
 
-        // Category entries (cXu1McXu1M); the index sheet shows those from PlaD1ZPlaD1Z on. Every
+        // Category entries (Categories); the index sheet shows those from FirstShownCategory on. Every
         // entry the registry holds is checked (IsLowValue) and only that sheet shows them, so the
-        // sheet starts at entry 0; its label counts from 1 through PlaD1ZPlaD1Z - 1, which wraps
+        // sheet starts at entry 0; its label counts from 1 through FirstShownCategory - 1, which wraps
         // only at run time (not const). No code fixes the count.
-        public static readonly uint PlaD1ZPlaD1Z = 0u;
-        public const uint idphPidphP = 11u;
+        public static readonly uint FirstShownCategory = 0u;
+        public const uint CategoryCount = 11u;
 
         // Table sizes no code fixes. Each sheet loop and the registry entries it reads use one of
         // these; all are 10, the size the registry gives its own file table (BaseCount).
         public const uint RowCount = 10u;
-        public const uint fd4mnZfd4mnZ = RowCount;
         public const uint ColumnCount = 10u;
         public const uint LinkedColumnCount = 10u;
         public const uint SlotColumn = 10u;
         public const uint LinkedSlotColumn = 10u;
-        public const uint ewllFewllF = 10u;
+        public const uint NumberedGridRows = 10u;
         public const uint CountedGridRows = 10u;
         public const uint ScoreSheetRows = 10u;
-        public const uint tak5ZZtak5ZZ = 10u;
+        public const uint RankedSheetRows = 10u;
         public const uint CounterRows = 10u;
 
         // Schedule passes over SlotCodes (multiples of 1000): 60 values per code, so the skip of
@@ -91,10 +89,10 @@ namespace Constants2
         public const int MaxLevel = 255;
         public const int Field104Minimum = 0;
         public const int Field104Maximum = 255;
-        public const int ghf9iZghf9iZ = 0;
-        public const int sK1yqZsK1yqZ = 255;
+        public const int Field105Minimum = 0;
+        public const int Field105Maximum = 255;
         public const int Field107Minimum = 0;
-        public const int ObPmWObPmW = 255;
+        public const int Field107Maximum = 255;
         public const int Field110Minimum = 0;
         public const int Field110Maximum = 255;
         public const int Field112Minimum = 0;

@@ -251,7 +251,7 @@ namespace Constants2
 		private ushort ComputeCheck()
 		{
 			ushort crc = 0xFFFF;
-			for (int address = ColumnSet.SavedRangeStart; address <= ColumnSet.gNFv5gNFv5 && address < this.image.Length; address++)
+			for (int address = ColumnSet.SavedRangeStart; address <= ColumnSet.ImageLastAddress && address < this.image.Length; address++)
 			{
 				if (address == CheckOffset || address == CheckOffset + 1)
 				{

@@ -55,20 +55,20 @@ namespace Resources
 			int? pageNumber = this.printJob?.GetStartPage() + 1;
 			this.SetItemStatus(text, pageNumber.ToString() ?? "");
 			this.SetItemStatus(MessageResources.MessageText18, Messages2.fqi() + this.jobState.GetPosition().ToString(CultureInfo.InvariantCulture));
-			this.SetItemChecked(MessageResources.MessageText33, AppData.GetStartPage() == ZoomTable.Presets[Stage.wkLgBwkLgB]);
-			this.SetItemChecked(MessageResources.MessageText34, AppData.GetStartPage() == ZoomTable.Presets[Stage.sKE51sKE51]);
-			this.SetItemChecked(MessageResources.MessageText35, AppData.GetStartPage() == ZoomTable.Presets[Stage.IvvJdIvvJd]);
-			this.SetItemChecked(MessageResources.MessageText36, AppData.GetStartPage() == ZoomTable.Presets[Stage.cBTyxcBTyx]);
-			this.SetItemChecked(MessageResources.MessageText37, AppData.GetStartPage() == ZoomTable.Presets[Stage.pWcrepWcre]);
+			this.SetItemChecked(MessageResources.MessageText33, AppData.GetStartPage() == ZoomTable.Presets[Stage.Percent60]);
+			this.SetItemChecked(MessageResources.MessageText34, AppData.GetStartPage() == ZoomTable.Presets[Stage.Percent80]);
+			this.SetItemChecked(MessageResources.MessageText35, AppData.GetStartPage() == ZoomTable.Presets[Stage.Percent100]);
+			this.SetItemChecked(MessageResources.MessageText36, AppData.GetStartPage() == ZoomTable.Presets[Stage.Percent120]);
+			this.SetItemChecked(MessageResources.MessageText37, AppData.GetStartPage() == ZoomTable.Presets[Stage.Percent150]);
 			// With no print job, null == value is false, so every range item is unchecked.
-			this.SetItemChecked(MessageResources.MessageText24, this.printJob?.GetZoomMode() == PrintRange.dPYDodPYDo);
-			this.SetItemChecked(MessageResources.MessageText25, this.printJob?.GetZoomMode() == PrintRange.JSObJJSObJ);
-			this.SetItemChecked(MessageResources.MessageText26, this.printJob?.GetZoomMode() == PrintRange.GpZiKGpZiK);
-			this.SetItemChecked(MessageResources.MessageText27, this.printJob?.GetZoomMode() == PrintRange.fMjAefMjAe);
-			this.SetItemChecked(MessageResources.MessageText28, this.printJob?.GetZoomMode() == PrintRange.yB0adyB0ad);
-			this.SetItemChecked(MessageResources.MessageText29, this.printJob?.GetZoomMode() == PrintRange.nZfqrnZfqr);
+			this.SetItemChecked(MessageResources.MessageText24, this.printJob?.GetZoomMode() == PrintRange.Auto);
+			this.SetItemChecked(MessageResources.MessageText25, this.printJob?.GetZoomMode() == PrintRange.Zoom500);
+			this.SetItemChecked(MessageResources.MessageText26, this.printJob?.GetZoomMode() == PrintRange.Zoom250);
+			this.SetItemChecked(MessageResources.MessageText27, this.printJob?.GetZoomMode() == PrintRange.Zoom150);
+			this.SetItemChecked(MessageResources.MessageText28, this.printJob?.GetZoomMode() == PrintRange.Zoom100);
+			this.SetItemChecked(MessageResources.MessageText29, this.printJob?.GetZoomMode() == PrintRange.Zoom75);
 			this.SetItemChecked(MessageResources.MessageText30, this.printJob?.GetZoomMode() == PrintRange.Custom);
-			this.SetItemChecked(MessageResources.MessageText31, this.printJob?.GetZoomMode() == PrintRange.LLWL8LLWL8);
+			this.SetItemChecked(MessageResources.MessageText31, this.printJob?.GetZoomMode() == PrintRange.Zoom25);
 			this.SetItemChecked(MessageResources.MessageText32, this.printJob?.GetZoomMode() == PrintRange.Reverse);
 			// The flag is true unless the start page is 0. With no print job, null != 0 is also
 			// true, so these items are enabled.

@@ -14,12 +14,5 @@ namespace App.Printing
         Custom,
         Zoom25,
         Reverse,
-        dPYDodPYDo = Auto,
-        JSObJJSObJ = Zoom500,
-        GpZiKGpZiK = Zoom250,
-        fMjAefMjAe = Zoom150,
-        yB0adyB0ad = Zoom100,
-        nZfqrnZfqr = Zoom75,
-        LLWL8LLWL8 = Zoom25
     }
 }

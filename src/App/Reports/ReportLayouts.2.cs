@@ -229,7 +229,7 @@ namespace App.Reports
 
         /// <summary>
         /// Builds a grid with a two-cell header and one numbered row per count of
-        /// ColumnSet.ewllFewllF, each row showing Field115. A new FormatRule is returned on every
+        /// ColumnSet.NumberedGridRows, each row showing Field115. A new FormatRule is returned on every
         /// call.
         /// </summary>
         private static FormatRule CreateNumberedGrid()
@@ -257,9 +257,9 @@ namespace App.Reports
             // Each row pairs a label cell with a Field115 cell placed at display order num, giving
             // two cells to match the two header cells. The label is formatted with the invariant
             // culture from num + 1, so the row with num 0 receives 1 and the row with num 4
-            // receives 5, whatever the user's regional settings. If ColumnSet.ewllFewllF is 0,
+            // receives 5, whatever the user's regional settings. If ColumnSet.NumberedGridRows is 0,
             // only the header row is produced.
-            for (uint num = 0u; num < (Constants2.ColumnSet.ewllFewllF); num += 1u)
+            for (uint num = 0u; num < (Constants2.ColumnSet.NumberedGridRows); num += 1u)
             {
                 dataView.GetRules().AddStyles(new TextStyle[]
                 {
@@ -358,7 +358,7 @@ namespace App.Reports
 
         /// <summary>
         /// Builds a grid with a four-cell colored header and one row per count of
-        /// ColumnSet.fd4mnZfd4mnZ. Two cells in each row carry click handlers.
+        /// ColumnSet.RowCount. Two cells in each row carry click handlers.
         /// </summary>
         private static FormatRule CreateColoredGrid()
         {
@@ -388,8 +388,8 @@ namespace App.Reports
             });
             // Every row built here has four cells (label, Field119, Field120, Field121), matching
             // the four header cells above. Keep the two counts equal when adding or removing a
-            // column. If ColumnSet.fd4mnZfd4mnZ is 0, the grid has only the header row.
-            for (uint num = 0u; num < (Constants2.ColumnSet.fd4mnZfd4mnZ); num += 1u)
+            // column. If ColumnSet.RowCount is 0, the grid has only the header row.
+            for (uint num = 0u; num < (Constants2.ColumnSet.RowCount); num += 1u)
             {
                 // Both click handlers are created with Field119 and this row's num. That is the
                 // same field and index as the plain cell just before them, even though the cells

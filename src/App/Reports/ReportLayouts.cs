@@ -65,14 +65,14 @@ namespace App.Reports
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
-				StyleExtensions.WithFontStyle(StyleExtensions.WithIndent(TextStyle.CreateWithLayout(ResourceStrings.ResourceText004, Alignment.Qh1YcZQh1YcZ), 200), FontStyle.Bold)
+				StyleExtensions.WithFontStyle(StyleExtensions.WithIndent(TextStyle.CreateWithLayout(ResourceStrings.ResourceText004, Alignment.TitleBanner), 200), FontStyle.Bold)
 			});
 			// The version line comes from AssemblyInfo.FormatVersion applied to a resource string,
 			// so the shown version follows the running assembly rather than the resource text
 			// alone.
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
-				StyleExtensions.WithFontStyle(StyleExtensions.WithIndent(TextStyle.CreateWithLayout(AssemblyInfo.FormatVersion(ResourceStrings.ResourceText014), Alignment.KHd1LZKHd1LZ), 80), FontStyle.Bold)
+				StyleExtensions.WithFontStyle(StyleExtensions.WithIndent(TextStyle.CreateWithLayout(AssemblyInfo.FormatVersion(ResourceStrings.ResourceText014), Alignment.VersionBanner), 80), FontStyle.Bold)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -88,7 +88,7 @@ namespace App.Reports
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
-				StyleExtensions.WithFormat(StyleExtensions.WithFontStyle(StyleExtensions.WithIndent(TextStyle.CreateWithLayout(Messages2.glj(), Alignment.a7hZBZa7hZBZ), 120), FontStyle.Bold), Messages2.glk())
+				StyleExtensions.WithFormat(StyleExtensions.WithFontStyle(StyleExtensions.WithIndent(TextStyle.CreateWithLayout(Messages2.glj(), Alignment.Top), 120), FontStyle.Bold), Messages2.glk())
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -124,7 +124,7 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gkm()),
-				StyleExtensions.WithFormat(TextStyle.CreateDefault(FieldId.YByQcZYByQcZ), Messages2.fvz())
+				StyleExtensions.WithFormat(TextStyle.CreateDefault(FieldId.Text01), Messages2.fvz())
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -137,7 +137,7 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gko()),
-				TextStyle.CreateBound(FieldId.Bbr7sBbr7s, (CodeKind)3)
+				TextStyle.CreateBound(FieldId.Flag02, (CodeKind)3)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -154,8 +154,8 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateHeading(Messages2.gkq()),
-				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.gkr()), Alignment.IZkiPZIZkiPZ), Messages2.gks()),
-				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.ә()), Alignment.IZkiPZIZkiPZ), Messages2.gkt()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.gkr()), Alignment.Center), Messages2.gks()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.ә()), Alignment.Center), Messages2.gkt()),
 				TextStyle.CreateHeading(Messages2.gba()),
 				TextStyle.CreateHeading(Messages2.gku()),
 				TextStyle.CreateHeading(Messages2.gkv())
@@ -166,17 +166,17 @@ namespace App.Reports
 				TextStyle.CreateBound((FieldId)4, (CodeKind)3),
 				TextStyle.CreateBound((FieldId)8, CodeKind.Code13),
 				TextStyle.CreateBound((FieldId)14, (CodeKind)3),
-				TextStyle.CreateBound(FieldId.cuRCjZcuRCjZ, (CodeKind)3),
+				TextStyle.CreateBound(FieldId.Flag18, (CodeKind)3),
 				TextStyle.CreateBound((FieldId)22, (CodeKind)3)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjt()),
 				TextStyle.CreateBound((FieldId)5, (CodeKind)3),
-				TextStyle.CreateBound(FieldId.xjDFGxjDFG, (CodeKind)14),
+				TextStyle.CreateBound(FieldId.Text09, (CodeKind)14),
 				TextStyle.CreateBound((FieldId)15, (CodeKind)3),
-				TextStyle.CreateBound(FieldId.QIYGyZQIYGyZ, (CodeKind)3),
-				TextStyle.CreateBound(FieldId.J2i7ZZJ2i7ZZ, (CodeKind)3)
+				TextStyle.CreateBound(FieldId.Flag19, (CodeKind)3),
+				TextStyle.CreateBound(FieldId.Flag23, (CodeKind)3)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -184,22 +184,22 @@ namespace App.Reports
 				TextStyle.CreateBound((FieldId)6, (CodeKind)3),
 				TextStyle.CreateBound((FieldId)10, (CodeKind)15),
 				TextStyle.CreateBound((FieldId)16, (CodeKind)3),
-				TextStyle.CreateBound(FieldId.GLgPAGLgPA, (CodeKind)3),
-				TextStyle.CreateBound(FieldId.qZIvaqZIva, (CodeKind)3)
+				TextStyle.CreateBound(FieldId.Flag20, (CodeKind)3),
+				TextStyle.CreateBound(FieldId.Flag24, (CodeKind)3)
 			});
-			// A grouped row keyed on the m5Xhbm5Xhb field through a CellReference. Its cells keep
+			// A grouped row keyed on the Flag11 field through a CellReference. Its cells keep
 			// the six-column shape of the heading row above. Its last three values are given value
 			// type (Alignment)13, which the rows above do not use.
 			rule.GetRules().AddRanges(new CellSequence[]
 			{
-				new CellSequence(new CellReference(FieldId.m5Xhbm5Xhb, null, null), new TextStyle[]
+				new CellSequence(new CellReference(FieldId.Flag11, null, null), new TextStyle[]
 				{
 					TextStyle.CreateGrayBold(Messages2.gkw()),
-					TextStyle.CreateBound(FieldId.iMWpRiMWpR, (CodeKind)3),
-					TextStyle.CreateBound(FieldId.ZKn7MZKn7M, (CodeKind)16),
+					TextStyle.CreateBound(FieldId.Flag07, (CodeKind)3),
+					TextStyle.CreateBound(FieldId.Flag13, (CodeKind)16),
 					StyleExtensions.WithValueType(TextStyle.CreateBound((FieldId)17, (CodeKind)3), (Alignment)13),
 					StyleExtensions.WithValueType(TextStyle.CreateBound((FieldId)21, (CodeKind)3), (Alignment)13),
-					StyleExtensions.WithValueType(TextStyle.CreateBound(FieldId.ZuHyNZuHyN, (CodeKind)3), (Alignment)13)
+					StyleExtensions.WithValueType(TextStyle.CreateBound(FieldId.Flag25, (CodeKind)3), (Alignment)13)
 				})
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
@@ -223,7 +223,7 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gkz()),
-				TextStyle.CreateBound(FieldId.HtMrqZHtMrqZ, (CodeKind)17)
+				TextStyle.CreateBound(FieldId.Flag28, (CodeKind)17)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -250,7 +250,7 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glb()),
-				StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.fkWIvZfkWIvZ), Messages2.gax())
+				StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.Value30), Messages2.gax())
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -278,12 +278,12 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glc()),
-				StyleExtensions.WithTitle(StyleExtensions.WithWrapMode(TextStyle.CreateSpanned(FieldId.eeRPPeeRPP), CodeKind.Code19), Messages2.gau())
+				StyleExtensions.WithTitle(StyleExtensions.WithWrapMode(TextStyle.CreateSpanned(FieldId.Value34), CodeKind.Code19), Messages2.gau())
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gld()),
-				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.b3WDJZb3WDJZ), Messages2.gau()), DisplayStrings.labelText04, Alignment.ywpo1Zywpo1Z)
+				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.Value35), Messages2.gau()), DisplayStrings.labelText04, Alignment.Trailing)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -299,12 +299,12 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gdx()),
-				TextStyle.CreateBound(FieldId.l2Su1Zl2Su1Z, CodeKind.Code18)
+				TextStyle.CreateBound(FieldId.Mode36, CodeKind.Code18)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glf()),
-				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.P3f0DZP3f0DZ), Messages2.gau()), DisplayStrings.labelText04, Alignment.ywpo1Zywpo1Z)
+				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned(FieldId.Value37), Messages2.gau()), DisplayStrings.labelText04, Alignment.Trailing)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -327,7 +327,7 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glf()),
-				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned((FieldId)40), Messages2.gau()), DisplayStrings.labelText04, Alignment.ywpo1Zywpo1Z)
+				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned((FieldId)40), Messages2.gau()), DisplayStrings.labelText04, Alignment.Trailing)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -345,17 +345,17 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gdx()),
-				TextStyle.CreateBound(FieldId.V9mcJZV9mcJZ, CodeKind.Code18)
+				TextStyle.CreateBound(FieldId.Mode42, CodeKind.Code18)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glf()),
-				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned((FieldId)43), Messages2.gau()), DisplayStrings.labelText04, Alignment.ywpo1Zywpo1Z)
+				StyleExtensions.WithKeyedValue(StyleExtensions.WithTitle(TextStyle.CreateSpanned((FieldId)43), Messages2.gau()), DisplayStrings.labelText04, Alignment.Trailing)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.glg()),
-				TextStyle.CreateBound(FieldId.R43gKR43gK, (CodeKind)3)
+				TextStyle.CreateBound(FieldId.Flag44, (CodeKind)3)
 			});
 			return rule;
 		}
@@ -388,7 +388,7 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gbd()),
-				TextStyle.CreateBound(FieldId.GQknuZGQknuZ, (CodeKind)3)
+				TextStyle.CreateBound(FieldId.Flag48, (CodeKind)3)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -401,7 +401,7 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.ggn()),
-				TextStyle.CreateBound(FieldId.TTAGOZTTAGOZ, CodeKind.Code28)
+				TextStyle.CreateBound(FieldId.Band49, CodeKind.Code28)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -434,7 +434,7 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gke()),
-				TextStyle.CreateBound(FieldId.DASe6ZDASe6Z, CodeKind.Code31)
+				TextStyle.CreateBound(FieldId.Index54, CodeKind.Code31)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -452,7 +452,7 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gcc()),
-				TextStyle.CreateBound(FieldId.hwvikhwvik, (CodeKind)25)
+				TextStyle.CreateBound(FieldId.Phase56, (CodeKind)25)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -465,7 +465,7 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gak()),
-				TextStyle.CreateBound(FieldId.nVd6bnVd6b, (CodeKind)3)
+				TextStyle.CreateBound(FieldId.Flag57, (CodeKind)3)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -475,7 +475,7 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gki()),
-				TextStyle.CreateBound(FieldId.M7PBrM7PBr, (CodeKind)33)
+				TextStyle.CreateBound(FieldId.Stage59, (CodeKind)33)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -490,21 +490,21 @@ namespace App.Reports
 			{
 				StyleExtensions.WithWrapping(TextStyle.CreateHeading(Messages2.gkj()))
 			});
-			// The upper bound is exclusive. If idphPidphP is not above PlaD1ZPlaD1Z, no numbered
+			// The upper bound is exclusive. If CategoryCount is not above FirstShownCategory, no numbered
 			// rows are added and the heading stands alone.
-			for (uint num = Constants2.ColumnSet.PlaD1ZPlaD1Z; num < Constants2.ColumnSet.idphPidphP; num += 1u)
+			for (uint num = Constants2.ColumnSet.FirstShownCategory; num < Constants2.ColumnSet.CategoryCount; num += 1u)
 			{
-				// The label counts from 1 however the range starts: when num equals PlaD1ZPlaD1Z,
-				// num - (PlaD1ZPlaD1Z - 1) gives 1, and the next pass gives 2. The display order
+				// The label counts from 1 however the range starts: when num equals FirstShownCategory,
+				// num - (FirstShownCategory - 1) gives 1, and the next pass gives 2. The display order
 				// takes num itself, not the label number. FormattableString.Invariant keeps the
 				// number's formatting independent of the current culture.
 				rule.GetRules().AddStyles(new TextStyle[]
 				{
 					TextStyle.CreateGrayBold(FormattableString.Invariant(FormattableStringFactory.Create(Messages2.ª(), new object[]
 					{
-						num - (Constants2.ColumnSet.PlaD1ZPlaD1Z - 1u)
+						num - (Constants2.ColumnSet.FirstShownCategory - 1u)
 					}))),
-					StyleExtensions.WithDisplayOrder(TextStyle.CreateBound(FieldId.cXu1McXu1M, CodeKind.Code34), num)
+					StyleExtensions.WithDisplayOrder(TextStyle.CreateBound(FieldId.Categories, CodeKind.Code34), num)
 				});
 			}
 			rule.GetRules().AddStyles(new TextStyle[]
@@ -537,23 +537,23 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gji()),
-				TextStyle.CreateBound(FieldId.Eddd7Eddd7, (CodeKind)20)
+				TextStyle.CreateBound(FieldId.DeviceNumber0, (CodeKind)20)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjj()),
-				TextStyle.CreateBound(FieldId.KfSrzKfSrz, (CodeKind)3)
+				TextStyle.CreateBound(FieldId.DeviceFlag1, (CodeKind)3)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjk()),
 				TextStyle.CreateBound((FieldId)67, (CodeKind)21)
 			});
-			// A grouped row keyed on kZO5pkZO5p. It sits between ordinary rows, so the rows before
+			// A grouped row keyed on DeviceFlag4. It sits between ordinary rows, so the rows before
 			// and after it keep their positions.
 			rule.GetRules().AddRanges(new CellSequence[]
 			{
-				new CellSequence(new CellReference(FieldId.kZO5pkZO5p, null, null), new TextStyle[]
+				new CellSequence(new CellReference(FieldId.DeviceFlag4, null, null), new TextStyle[]
 				{
 					TextStyle.CreateGrayBold(Messages2.gjl()),
 					TextStyle.CreateBound((FieldId)68, (CodeKind)22)
@@ -562,7 +562,7 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gjm()),
-				TextStyle.CreateBound(FieldId.kUNWrkUNWr, (CodeKind)23)
+				TextStyle.CreateBound(FieldId.DeviceFlag5, (CodeKind)23)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -578,8 +578,8 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateHeading(Messages2.gjo()),
-				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.gjp()), Alignment.IZkiPZIZkiPZ), Messages2.gjq()),
-				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.gjr()), Alignment.IZkiPZIZkiPZ), Messages2.gjr())
+				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.gjp()), Alignment.Center), Messages2.gjq()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBorderStyle(TextStyle.CreateHeading(Messages2.gjr()), Alignment.Center), Messages2.gjr())
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -591,12 +591,12 @@ namespace App.Reports
 			{
 				TextStyle.CreateGrayBold(Messages2.gjt()),
 				TextStyle.CreateBound((FieldId)73, (CodeKind)26),
-				TextStyle.CreateBound(FieldId.GFaKBGFaKB, (CodeKind)3)
+				TextStyle.CreateBound(FieldId.DeviceFlag11, (CodeKind)3)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gju()),
-				TextStyle.CreateBound(FieldId.p9ttgp9ttg, (CodeKind)26),
+				TextStyle.CreateBound(FieldId.DeviceNumber9, (CodeKind)26),
 				TextStyle.CreateBound((FieldId)77, (CodeKind)3)
 			});
 			return rule;
@@ -643,12 +643,12 @@ namespace App.Reports
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.gix()),
-				TextStyle.CreateBound(FieldId.lbkNPlbkNP, (CodeKind)43)
+				TextStyle.CreateBound(FieldId.GroupTwoValue, (CodeKind)43)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
 				TextStyle.CreateGrayBold(Messages2.giy()),
-				TextStyle.CreateBound(FieldId.MOzwmMOzwm, (CodeKind)44)
+				TextStyle.CreateBound(FieldId.GroupThreeValue, (CodeKind)44)
 			});
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
@@ -729,9 +729,9 @@ namespace App.Reports
 			// row the loop adds.
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
-				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghi()), Alignment.IZkiPZIZkiPZ), Color.Olive), Messages2.ghi()),
-				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghv()), Alignment.IZkiPZIZkiPZ), Color.Gray), Messages2.gio()),
-				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.gbz()), Alignment.IZkiPZIZkiPZ), Color.Gray), Messages2.gip())
+				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghi()), Alignment.Center), Color.Olive), Messages2.ghi()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghv()), Alignment.Center), Color.Gray), Messages2.gio()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.gbz()), Alignment.Center), Color.Gray), Messages2.gip())
 			});
 			// This makes one row per entry, with num running from 0 up to, but not including, the
 			// ColumnSet count. A count of 0 leaves only the header row.
@@ -747,7 +747,7 @@ namespace App.Reports
 					StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(FormattableString.Invariant(FormattableStringFactory.Create(Messages2.ª(), new object[]
 					{
 						num + 1u
-					}))), Alignment.IZkiPZIZkiPZ), Color.Olive),
+					}))), Alignment.Center), Color.Olive),
 					StyleExtensions.WithFormat(StyleExtensions.WithWrapMode(StyleExtensions.WithDisplayOrder(TextStyle.CreateNamedFive((FieldId)93, Messages2.ghc()), num), CodeKind.Code19), Messages2.fvz()),
 					StyleExtensions.WithClickHandler(StyleExtensions.WithFormat(StyleExtensions.WithDisplayOrder(TextStyle.CreateDefault((FieldId)94), num), Messages2.fvz()), RowEventBinder.CreateRowHandler((FieldId)93, num, EmptyValuePredicates.Instance.HasNullValue))
 				});
@@ -770,20 +770,20 @@ namespace App.Reports
 			rule.GetRules().SetStopIfTrue(true);
 			rule.GetRules().AddStyles(new TextStyle[]
 			{
-				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghi()), Alignment.IZkiPZIZkiPZ), Color.Olive), Messages2.ghi()),
-				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghv()), Alignment.IZkiPZIZkiPZ), Color.Gray), Messages2.gio()),
-				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.gbz()), Alignment.IZkiPZIZkiPZ), Color.Gray), Messages2.gip())
+				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghi()), Alignment.Center), Color.Olive), Messages2.ghi()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.ghv()), Alignment.Center), Color.Gray), Messages2.gio()),
+				StyleExtensions.WithFormat(StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(Messages2.gbz()), Alignment.Center), Color.Gray), Messages2.gip())
 			});
 			// A count of 0 leaves only the header row. Labels run from 1 while display orders run
 			// from 0, as in BuildScoreSheet.
-			for (uint num = 0u; num < Constants2.ColumnSet.tak5ZZtak5ZZ; num += 1u)
+			for (uint num = 0u; num < Constants2.ColumnSet.RankedSheetRows; num += 1u)
 			{
 				rule.GetRules().AddStyles(new TextStyle[]
 				{
 					StyleExtensions.WithBackColor(StyleExtensions.WithBorderStyle(TextStyle.CreateMutedBold(FormattableString.Invariant(FormattableStringFactory.Create(Messages2.ª(), new object[]
 					{
 						num + 1u
-					}))), Alignment.IZkiPZIZkiPZ), Color.Olive),
+					}))), Alignment.Center), Color.Olive),
 					StyleExtensions.WithFormat(StyleExtensions.WithWrapMode(StyleExtensions.WithDisplayOrder(TextStyle.CreateNamedFive((FieldId)95, Messages2.ghc()), num), CodeKind.Code19), Messages2.fvz()),
 					StyleExtensions.WithClickHandler(StyleExtensions.WithFormat(StyleExtensions.WithDisplayOrder(TextStyle.CreateDefault((FieldId)96), num), Messages2.fvz()), RowEventBinder.CreateRowHandler((FieldId)95, num, EmptyValuePredicates.Instance.IsValueNull))
 				});

@@ -537,31 +537,31 @@ namespace App.Shell
 
 		private void OnZoom1()
 		{
-			this.ApplyZoom(Stage.pvcrpvcr);
+			this.ApplyZoom(Stage.Percent60);
 			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnZoom2()
 		{
-			this.ApplyZoom(Stage.chLyjchLyj);
+			this.ApplyZoom(Stage.Percent80);
 			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnZoom3()
 		{
-			this.ApplyZoom(Stage.vbDIWvbDIW);
+			this.ApplyZoom(Stage.Percent100);
 			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnZoom4()
 		{
-			this.ApplyZoom(Stage.ETJSAETJSA);
+			this.ApplyZoom(Stage.Percent120);
 			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 
 		private void OnZoom5()
 		{
-			this.ApplyZoom(Stage.pWcrepWcre);
+			this.ApplyZoom(Stage.Percent150);
 			MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
 		}
 

@@ -11,14 +11,5 @@ namespace App.Stages
         Percent120,
         Percent150,
         Current,
-        pvcrpvcr = Percent60,
-        wkLgBwkLgB = Percent60,
-        chLyjchLyj = Percent80,
-        sKE51sKE51 = Percent80,
-        vbDIWvbDIW = Percent100,
-        IvvJdIvvJd = Percent100,
-        ETJSAETJSA = Percent120,
-        cBTyxcBTyx = Percent120,
-        pWcrepWcre = Percent150
     }
 }
