@@ -91,7 +91,7 @@ namespace Tests
             RegisterBank bank = NewBank();
             Assert.False(bank.ValidateRegister(ViewMode.Active, false));
 
-            bank.ApplyRegisterUpdate(ViewMode.Active, IxnsD.Save, false, (int)ColumnKind.Column9);
+            bank.ApplyRegisterUpdate(ViewMode.Active, CheckValueUpdate.Save, false, (int)ColumnKind.Column9);
 
             Assert.Equal(ColumnKind.Column9, bank.GetRegisterStatus(ViewMode.Active));
             Assert.True(bank.ValidateRegister(ViewMode.Active, true));

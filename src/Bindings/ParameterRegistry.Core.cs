@@ -108,12 +108,12 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
         PrimaryController.Reset();
     }
 
-    public void SetLevel(ParameterRegistry other, IxnsD channel, bool enabled, int kind)
+    public void SetLevel(ParameterRegistry other, CheckValueUpdate channel, bool enabled, int kind)
     {
         PrimaryController.ApplyLevel(other.PrimaryController, channel, enabled, (ColumnKind)kind);
     }
 
-    public void SendCommand(IxnsD channel, bool force)
+    public void SendCommand(CheckValueUpdate channel, bool force)
     {
         PrimaryController.SendCommand(channel, force);
     }

@@ -229,13 +229,13 @@ namespace Bindings
 		}
 
 		[SpecialName]
-		public Constants2.Vj5S0 Policy()
+		public Constants2.PolicyMode Policy()
 		{
 			return SettingAccessors.vpS9S();
 		}
 
 		[SpecialName]
-		public void SetPolicy(Constants2.Vj5S0 policy)
+		public void SetPolicy(Constants2.PolicyMode policy)
 		{
 			SettingAccessors.SetPolicyMode(policy);
 		}

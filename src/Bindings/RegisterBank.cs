@@ -78,7 +78,7 @@ namespace Bindings
 		/// <summary>
 		/// Stores the slot in the image and updates its check value (see RegisterSource).
 		/// </summary>
-		public void ApplyRegisterUpdate(ViewMode mode, IxnsD kind, bool enabled, int slot)
+		public void ApplyRegisterUpdate(ViewMode mode, CheckValueUpdate kind, bool enabled, int slot)
 		{
 			this.registers[mode].SetLevel(this.registers[ViewMode.Visible], kind, enabled, slot);
 		}

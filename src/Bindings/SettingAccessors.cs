@@ -702,8 +702,8 @@ namespace Bindings
 
 		public CurrentMode GetCurrentMode() { return this.source.ReadEnum<CurrentMode>(CurrentModeOffset); }
 		public void SetCurrentMode(CurrentMode value) { this.source.WriteEnum(CurrentModeOffset, value); }
-		public Vj5S0 vpS9S() { return this.source.ReadEnum<Vj5S0>(PolicyModeOffset); }
-		public void SetPolicyMode(Vj5S0 value) { this.source.WriteEnum(PolicyModeOffset, value); }
+		public PolicyMode vpS9S() { return this.source.ReadEnum<PolicyMode>(PolicyModeOffset); }
+		public void SetPolicyMode(PolicyMode value) { this.source.WriteEnum(PolicyModeOffset, value); }
 
 		public CounterRegisters Counters()
 		{

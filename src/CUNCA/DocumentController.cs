@@ -306,7 +306,7 @@ namespace CUNCA
             // If validation fails the update is skipped, but listeners are still notified.
             if (this.registers.ValidateRegister(ViewMode.Visible, false))
             {
-                this.registers.ApplyRegisterUpdate(ViewMode.Visible, Constants2.IxnsD.Load, this.startupPrompt.PromptFlag().IsEnabled(), index);
+                this.registers.ApplyRegisterUpdate(ViewMode.Visible, Constants2.CheckValueUpdate.Load, this.startupPrompt.PromptFlag().IsEnabled(), index);
             }
 
             this.OnChanged(new EventArgs());
@@ -350,7 +350,7 @@ namespace CUNCA
             this.ResetDocument();
 
             // Runs after the reset, so it acts on the preset data just copied into Active.
-            this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.IxnsD.Load, this.startupPrompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies());
+            this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.CheckValueUpdate.Load, this.startupPrompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies());
 
             if (!this.startupPrompt.CommandLineFlag().IsEnabled())
             {
@@ -411,7 +411,7 @@ namespace CUNCA
                 // Order matters here. Active takes the loaded data, SyncSlot may switch preset
                 // from it, and only then does ClearDirty pin the result as baseline.
                 this.registers.CopyRegister(ViewMode.Active, ViewMode.Loaded);
-                this.SyncSlot(ViewMode.Active, Constants2.IxnsD.Load);
+                this.SyncSlot(ViewMode.Active, Constants2.CheckValueUpdate.Load);
 
                 this.ClearDirty();
 
@@ -492,7 +492,7 @@ namespace CUNCA
 
             // The save update is applied to Active before its bytes are read, so the file contains
             // it.
-            this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.IxnsD.Save, this.startupPrompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies());
+            this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.CheckValueUpdate.Save, this.startupPrompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies());
 
             var exp = new HexImageFile(Constants2.ColumnSet.ProcessId, Constants2.ColumnSet.RecordLength, Constants2.ColumnSet.RomSize);
             var device = this.registers.GetPrimaryRegister();
@@ -559,7 +559,7 @@ namespace CUNCA
         /// </summary>
         /// <param name="device">エリア識別キー</param>
         /// <param name="crckey">CRCCHECK種別</param>
-        public void SyncSlot(ViewMode device, Constants2.IxnsD crckey)
+        public void SyncSlot(ViewMode device, Constants2.CheckValueUpdate crckey)
         {
             // The register status is used as the slot index. Switching first means the update
             // below runs after the preset for that same slot is loaded.

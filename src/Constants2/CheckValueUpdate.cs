@@ -3,7 +3,7 @@ namespace Constants2
     /// <summary>
     /// The kind of check-value update RegisterBank.ApplyRegisterUpdate makes.
     /// </summary>
-    public enum IxnsD
+    public enum CheckValueUpdate
     {
         Load,
         Save,

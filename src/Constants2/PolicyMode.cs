@@ -1,6 +1,6 @@
 namespace Constants2
 {
-    public enum Vj5S0
+    public enum PolicyMode
     {
     }
 }

@@ -222,7 +222,7 @@ namespace Constants2
 		/// <summary>
 		/// Stores the slot and brings the check value up to date for the update kind.
 		/// </summary>
-		public void ApplyLevel(RegisterSource other, IxnsD channel, bool enabled, ColumnKind kind)
+		public void ApplyLevel(RegisterSource other, CheckValueUpdate channel, bool enabled, ColumnKind kind)
 		{
 			this.WriteEnum(ModeOffset, kind);
 			this.SendCommand(channel, enabled);
@@ -232,9 +232,9 @@ namespace Constants2
 		/// The check value covers the whole saved range except its own two bytes. A load keeps the
 		/// value the image came with unless forced; every other update writes it afresh.
 		/// </summary>
-		public void SendCommand(IxnsD channel, bool force)
+		public void SendCommand(CheckValueUpdate channel, bool force)
 		{
-			if (channel != IxnsD.Load || force)
+			if (channel != CheckValueUpdate.Load || force)
 			{
 				this.WriteNumber(CheckOffset, 2, this.ComputeCheck());
 			}

@@ -100,7 +100,7 @@ namespace Launcher
                 MessageBusHolder.Bus().Subscribe(Messages2.MainFormKey(), () => mainFormController.ShowOrClose()),
                 MessageBusHolder.Bus().Subscribe(Messages2.SuspendRedrawKey(), () => ControlRedrawExtensions.SuspendRedraw(summaryPanel)),
                 MessageBusHolder.Bus().Subscribe(Messages2.ResumeRedrawKey(), () => ControlRedrawExtensions.ResumeRedraw(summaryPanel)),
-                MessageBusHolder.Bus().Subscribe(Messages2.RegisterUpdateKey(), () => registerBank.ApplyRegisterUpdate(ViewMode.Default, IxnsD.Kind1, prompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies()))
+                MessageBusHolder.Bus().Subscribe(Messages2.RegisterUpdateKey(), () => registerBank.ApplyRegisterUpdate(ViewMode.Default, CheckValueUpdate.Kind1, prompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies()))
             };
             // This handler is attached before the one in the constructor, so the bus subscriptions
             // are released before the model is disposed.

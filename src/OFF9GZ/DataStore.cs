@@ -91,7 +91,7 @@ namespace OFF9GZ
         /// </summary>
         public async Task<bool> dcp(IProgress<ProgressInfo> progress)
         {
-            this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.IxnsD.Save, this.startupPrompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies());
+            this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.CheckValueUpdate.Save, this.startupPrompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies());
             byte[] data = this.registers.ReadRegisterBytes(ViewMode.Active);
             DocumentBase result = await Task.Run(() =>
             {
@@ -232,7 +232,7 @@ namespace OFF9GZ
             }
 
             this.registers.CopyRegister(ViewMode.Active, ViewMode.Loaded);
-            this.documents.SyncSlot(ViewMode.Active, Constants2.IxnsD.Load);
+            this.documents.SyncSlot(ViewMode.Active, Constants2.CheckValueUpdate.Load);
             this.documents.MarkDirty();
             return Tier.None;
         }

@@ -1,8 +1,8 @@
 namespace App.Configuration
 {
 	/// <summary>
-	/// Key of ParameterRegistry.Entries. The casts in ReportLayouts and ParameterRegistry.8 fix their
-	/// values (a FieldNNN name keeps the number of the cast it replaced); the other values follow
+	/// Key of ParameterRegistry.Entries. The casts in ReportLayouts and ParameterRegistry.TextMapping
+	/// fix their values (a FieldNNN name keeps the number of the cast it replaced); the other values follow
 	/// the order in which InitializeState registers the parameters, which is the order of the sheets
 	/// that show them. A name that a sheet or a choice reads for a parameter that the registry
 	/// registers under another name is set to that name. Blocks that no registration holds yet
