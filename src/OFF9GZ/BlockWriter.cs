@@ -116,18 +116,18 @@ namespace OFF9GZ
             int count;
             List<byte> payload;
             Frame frame;
-            // All ranges are sent. The end frame goes out only once PortIsReady is true; until
+            // All ranges are sent. The end frame goes out only once PortIsDrained is true; until
             // then the state timeout runs.
             if (rangeIndex >= ranges.Count)
             {
-                bool ready = false;
-                try { ready = PortIsReady(); }
+                bool drained = false;
+                try { drained = PortIsDrained(); }
                 catch (Exception ex) when (ex is System.IO.IOException || ex is InvalidOperationException)
                 {
                     GetResult().SetFormat(Tier.Tier4);
                     return Channel.Delta;
                 }
-                if (ready) { return Channel.Mu; }
+                if (drained) { return Channel.Mu; }
                 return current;
             }
             // Stops at the next 64-byte boundary: address 0x0130 gives 64 - 48 = 16 bytes, ending

@@ -64,7 +64,7 @@ namespace OFF9GZ
         protected void SetResult(DocumentBase value) { result = value; }
         protected bool HasStateChanged() { return stateChanged; }
         protected void SetStateChanged(bool value) { stateChanged = value; }
-        protected bool PortIsReady() { return port.IsConnected(); }
+        protected bool PortIsDrained() { return port.IsDrained(); }
 
         private void Advance()
         {
@@ -87,16 +87,16 @@ namespace OFF9GZ
                 case Channel.Alpha:
                     break;
                 case Channel.Delta:
-                    // If the readiness check throws, ready stays false and the session remains in
+                    // If the drain check throws, drained stays false and the session remains in
                     // Delta.
-                    bool ready = false;
-                    try { ready = PortIsReady(); }
+                    bool drained = false;
+                    try { drained = PortIsDrained(); }
                     catch (Exception ex) when (ex is System.IO.IOException || ex is System.InvalidOperationException)
                     {
                         GetResult().SetFormat(Tier.Tier4);
                         SetNextState(Channel.Delta);
                     }
-                    if (ready)
+                    if (drained)
                     {
                         SetNextState(Channel.Epsilon);
                     }

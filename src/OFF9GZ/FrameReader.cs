@@ -35,7 +35,7 @@ namespace OFF9GZ
 			}
 		}
 
-		public bool IsConnected() => this.link.IsDrained();
+		public bool IsDrained() => this.link.IsDrained();
 
 		public bool Configure(int portNumber, int baudRate, bool flag) => this.link.Open(portNumber, baudRate, flag);
 
