@@ -649,9 +649,9 @@ namespace Grid
                 return;
             }
 
-            if (s.GetBackColor().HasValue)
+            if (s.GetForeColor().HasValue)
             {
-                c.Style.ForeColor = s.GetBackColor().Value;
+                c.Style.ForeColor = s.GetForeColor().Value;
             }
 
             if (!s.GetAlignment().Equals(System.Windows.Forms.DataGridViewContentAlignment.NotSet))

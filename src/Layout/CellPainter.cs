@@ -232,7 +232,7 @@ namespace Layout
                             CellStyle resolved = ResolveStyle(registry, style);
                             GridCell cell = new GridCell(section, row, column);
                             cell.Text(BuildText(registry, converters, style, resolved));
-                            Color? color = resolved?.GetBackColor();
+                            Color? color = resolved?.GetForeColor();
                             cell.ForeColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.ControlText);
                             color = style.GetBackColor();
                             cell.BackColor(color.HasValue ? color.GetValueOrDefault() : SystemColors.Window);

@@ -1101,20 +1101,20 @@ namespace App.Grid
 
 		private static void ApplyStyle(ref DataGridViewCellStyle cellStyle, CellStyle style, bool hasFocus)
 		{
-			if (style.GetBackColor().HasValue)
+			if (style.GetForeColor().HasValue)
 			{
-				cellStyle.ForeColor = style.GetBackColor().Value;
+				cellStyle.ForeColor = style.GetForeColor().Value;
 			}
 			if (hasFocus)
 			{
-				if (style.GetForeColor().HasValue)
+				if (style.GetSelectionForeColor().HasValue)
 				{
-					cellStyle.SelectionForeColor = style.GetForeColor().Value;
+					cellStyle.SelectionForeColor = style.GetSelectionForeColor().Value;
 				}
 			}
-			else if (style.GetBorderColor().HasValue)
+			else if (style.GetInactiveSelectionForeColor().HasValue)
 			{
-				cellStyle.SelectionForeColor = style.GetBorderColor().Value;
+				cellStyle.SelectionForeColor = style.GetInactiveSelectionForeColor().Value;
 			}
 			if (!style.GetAlignment().Equals(DataGridViewContentAlignment.NotSet))
 			{

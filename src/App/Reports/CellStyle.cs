@@ -11,37 +11,37 @@ namespace App.Reports {
     /// </summary>
     internal sealed class CellStyle {
         private readonly string text;
-        private readonly Color? backColor;
         private readonly Color? foreColor;
-        private readonly Color? borderColor;
+        private readonly Color? selectionForeColor;
+        private readonly Color? inactiveSelectionForeColor;
         private readonly DataGridViewContentAlignment alignment;
 
         public string GetText() {
             return this.text;
         }
 
-        public Color? GetBackColor() {
-            return this.backColor;
-        }
-
         public Color? GetForeColor() {
             return this.foreColor;
         }
 
-        public Color? GetBorderColor() {
-            return this.borderColor;
+        public Color? GetSelectionForeColor() {
+            return this.selectionForeColor;
+        }
+
+        public Color? GetInactiveSelectionForeColor() {
+            return this.inactiveSelectionForeColor;
         }
 
         public DataGridViewContentAlignment GetAlignment() {
             return this.alignment;
         }
 
-        public CellStyle(string text = null, Color? backColor = null, Color? foreColor = null, Color? borderColor = null,
+        public CellStyle(string text = null, Color? foreColor = null, Color? selectionForeColor = null, Color? inactiveSelectionForeColor = null,
             DataGridViewContentAlignment alignment = DataGridViewContentAlignment.NotSet) {
             this.text = text;
-            this.backColor = backColor;
             this.foreColor = foreColor;
-            this.borderColor = borderColor;
+            this.selectionForeColor = selectionForeColor;
+            this.inactiveSelectionForeColor = inactiveSelectionForeColor;
             this.alignment = alignment;
         }
     }
@@ -68,8 +68,8 @@ namespace App.Reports {
 
         /// <summary>
         /// Each set field of overrideStyle wins over the same field of baseStyle. Example: base
-        /// Alignment4 (White back, MiddleLeft) with override Alignment2 (Black border, MiddleRight)
-        /// gives White back, Black border and MiddleRight.
+        /// Alignment4 (White text, MiddleLeft) with override Alignment2 (Black selected text while
+        /// the grid has no focus, MiddleRight) gives both colours and MiddleRight.
         /// </summary>
         public static CellStyle MergeStyles(CellStyle baseStyle, CellStyle overrideStyle) {
             // Never returns null: when both inputs are null, an all-unset style is returned.
@@ -87,42 +87,42 @@ namespace App.Reports {
 
             return new CellStyle(
                 overrideStyle.GetText() ?? baseStyle.GetText(),
-                overrideStyle.GetBackColor() ?? baseStyle.GetBackColor(),
                 overrideStyle.GetForeColor() ?? baseStyle.GetForeColor(),
-                overrideStyle.GetBorderColor() ?? baseStyle.GetBorderColor(),
+                overrideStyle.GetSelectionForeColor() ?? baseStyle.GetSelectionForeColor(),
+                overrideStyle.GetInactiveSelectionForeColor() ?? baseStyle.GetInactiveSelectionForeColor(),
                 !overrideStyle.GetAlignment().Equals(DataGridViewContentAlignment.NotSet) ? overrideStyle.GetAlignment() : baseStyle.GetAlignment());
         }
 
         /// <summary>
         /// Entries that leave alignment unset take it from the base style when merged. Alignment11
-        /// and Alignment12 set the fore colour equal to the back colour, so any text is drawn in
-        /// the background colour.
+        /// to Alignment14 keep their text colour when the cell is selected (Alignment11 turns it to
+        /// the window colour while the grid has no focus).
         /// </summary>
         private static readonly IReadOnlyDictionary<Alignment, CellStyle>
             styles = new Dictionary<Alignment, CellStyle>() {
                 {Alignment.Alignment1, new
                     CellStyle(alignment:DataGridViewContentAlignment.MiddleRight) },
                 {Alignment.Alignment2, new
-                    CellStyle(borderColor:Color.Black,
+                    CellStyle(inactiveSelectionForeColor:Color.Black,
                     alignment:DataGridViewContentAlignment.MiddleRight) },
                 {Alignment.Alignment3, new
                     CellStyle(alignment:DataGridViewContentAlignment.MiddleCenter) },
                 {Alignment.Alignment4, new
-                    CellStyle(backColor:Color.White,
+                    CellStyle(foreColor:Color.White,
                     alignment:DataGridViewContentAlignment.MiddleLeft) },
                 {Alignment.Alignment5, new
-                    CellStyle(backColor:Color.White,
+                    CellStyle(foreColor:Color.White,
                     alignment:DataGridViewContentAlignment.MiddleCenter) },
                 {Alignment.Alignment6, new
-                    CellStyle(backColor:Color.White,
+                    CellStyle(foreColor:Color.White,
                     alignment:DataGridViewContentAlignment.MiddleRight) },
                 {Alignment.Alignment7, new
-                    CellStyle(backColor:Color.Teal, alignment:DataGridViewContentAlignment.MiddleRight) },
+                    CellStyle(foreColor:Color.Teal, alignment:DataGridViewContentAlignment.MiddleRight) },
                 {Alignment.Alignment8, new
-                    CellStyle(backColor:Color.Green,
+                    CellStyle(foreColor:Color.Green,
                     alignment:DataGridViewContentAlignment.MiddleCenter) },
                 {Alignment.Alignment9, new
-                    CellStyle(backColor:Color.Blue,
+                    CellStyle(foreColor:Color.Blue,
                     alignment:DataGridViewContentAlignment.MiddleCenter) },
                 {Alignment.Alignment10, new
                     CellStyle(alignment:DataGridViewContentAlignment.MiddleCenter) },
@@ -130,14 +130,14 @@ namespace App.Reports {
                 {Alignment.Alignment12, new CellStyle(null, Color.Olive, Color.Olive, Color.Olive) },
                 {Alignment.Alignment13, new
                     CellStyle(Messages2.gwa(),
-                    backColor:Color.Olive,
                     foreColor:Color.Olive,
-                    borderColor:Color.Olive) },
+                    selectionForeColor:Color.Olive,
+                    inactiveSelectionForeColor:Color.Olive) },
                 {Alignment.Alignment14, new
                     CellStyle(Messages2.gwa(),
-                    backColor:Color.Olive,
                     foreColor:Color.Olive,
-                    borderColor:Color.Olive,
+                    selectionForeColor:Color.Olive,
+                    inactiveSelectionForeColor:Color.Olive,
                     alignment:DataGridViewContentAlignment.MiddleCenter) },
                 {Alignment.Alignment16, new
                     CellStyle(Messages2.gwb(),
