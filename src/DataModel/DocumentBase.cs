@@ -68,9 +68,9 @@ namespace DataModel
     /// </summary>
     public class FileRecord : DocumentBase
     {
-        private int tag;
+        private int deviceType;
 
-        private int count;
+        private int deviceVersion;
 
         /// <summary>
         /// Null until SetPayload is called, so GetPayload returns null on a new record.
@@ -78,39 +78,39 @@ namespace DataModel
         private byte[] payload;
 
         /// <summary>
-        /// Gets the tag.
+        /// Gets the device type.
         /// </summary>
-        /// <returns>The tag.</returns>
-        public int GetTag()
+        /// <returns>The device type.</returns>
+        public int GetDeviceType()
         {
-            return this.tag;
+            return this.deviceType;
         }
 
         /// <summary>
-        /// Sets the tag.
+        /// Sets the device type.
         /// </summary>
-        /// <param name="tag">The tag.</param>
-        public void SetTag(int tag)
+        /// <param name="deviceType">The device type.</param>
+        public void SetDeviceType(int deviceType)
         {
-            this.tag = tag;
+            this.deviceType = deviceType;
         }
 
         /// <summary>
-        /// Gets the count.
+        /// Gets the device version.
         /// </summary>
-        /// <returns>The count.</returns>
-        public int GetCount()
+        /// <returns>The device version.</returns>
+        public int GetDeviceVersion()
         {
-            return this.count;
+            return this.deviceVersion;
         }
 
         /// <summary>
-        /// Sets the count.
+        /// Sets the device version.
         /// </summary>
-        /// <param name="count">The count.</param>
-        public void SetCount(int count)
+        /// <param name="deviceVersion">The device version.</param>
+        public void SetDeviceVersion(int deviceVersion)
         {
-            this.count = count;
+            this.deviceVersion = deviceVersion;
         }
 
         /// <summary>

@@ -185,12 +185,12 @@ namespace OFF9GZ
                 return info.GetFormat();
             }
 
-            if (info.GetTag() != DeviceType)
+            if (info.GetDeviceType() != DeviceType)
             {
                 return Tier.Tier11;
             }
 
-            if (info.GetCount() != DeviceVersion)
+            if (info.GetDeviceVersion() != DeviceVersion)
             {
                 return Tier.Tier12;
             }

@@ -115,10 +115,10 @@ namespace OFF9GZ
 
 			FileRecord instance = this.GetResult() as FileRecord;
 
-			// Tag and count are combined big-endian without BCD conversion, e.g. 0x12 0x34 gives
-			// 4660, not 1234.
-			instance.SetTag((receive.GetPayload()[0] << 8) + receive.GetPayload()[1]);
-			instance.SetCount((receive.GetPayload()[2] << 8) + receive.GetPayload()[3]);
+			// Type and version are combined big-endian without BCD conversion, e.g. 0x12 0x34 gives
+			// 0x1234: SendQuery sends them as X4 hex text, so their decimal digits are the nibbles.
+			instance.SetDeviceType((receive.GetPayload()[0] << 8) + receive.GetPayload()[1]);
+			instance.SetDeviceVersion((receive.GetPayload()[2] << 8) + receive.GetPayload()[3]);
 			instance.SetPayload(receive.GetPayload().Skip(4));
 
 			// 要求終了
