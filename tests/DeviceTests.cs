@@ -89,27 +89,27 @@ namespace Tests
                 image[i] = (byte)(i * 3);
             }
             this.registers.WriteRegisterBytes(ViewMode.Active, image);
-            Assert.True(this.store.dcm(false));
-            Assert.True(await this.store.dcp(new Progress<ProgressInfo>()));
+            Assert.True(this.store.CheckBeforeWrite(false));
+            Assert.True(await this.store.WriteToDeviceAsync(new Progress<ProgressInfo>()));
             byte[] written = this.registers.ReadRegisterBytes(ViewMode.Active);
-            Assert.True(await this.store.dct());
+            Assert.True(await this.store.CompareWithDeviceAsync());
 
             this.registers.WriteRegisterBytes(ViewMode.Active, new byte[written.Length]);
-            Assert.True(this.store.dcj());
-            Assert.True(await this.store.Krb9bZ(new Progress<ProgressInfo>()));
+            Assert.True(this.store.CheckBeforeRead());
+            Assert.True(await this.store.ReadFromDeviceAsync(new Progress<ProgressInfo>()));
             Assert.Equal(written, this.registers.ReadRegisterBytes(ViewMode.Active));
 
             byte[] changed = written.ToArray();
             changed[0x120] ^= 0xFF;
             this.registers.WriteRegisterBytes(ViewMode.Active, changed);
-            Assert.False(await this.store.dct());
+            Assert.False(await this.store.CompareWithDeviceAsync());
         }
 
         [Fact]
         public void NoAnswerEndsInTheTimeout()
         {
             this.Start("--silent");
-            Assert.False(this.store.dcj());
+            Assert.False(this.store.CheckBeforeRead());
             using (var session = new QuerySession(0, 0, 3, 38400, false))
             {
                 Assert.Equal(Tier.Tier5, session.QueryInfo().GetFormat());

@@ -108,11 +108,11 @@ namespace Bindings
 				private int currentState;
 
 				public bool IsSessionIdle() { return this.sessionIdle; }
-				public void BDxFI(bool value) { this.sessionIdle = value; }
+				public void SetSessionIdle(bool value) { this.sessionIdle = value; }
 				public bool IsSessionBusy() { return this.sessionBusy; }
-				public void ext(bool value) { this.sessionBusy = value; }
+				public void SetSessionBusy(bool value) { this.sessionBusy = value; }
 				public Color SessionStateColor() { return this.sessionColor; }
-				public void exu(Color value) { this.sessionColor = value; }
+				public void SetSessionStateColor(Color value) { this.sessionColor = value; }
 				public int GetCurrentState() { return this.currentState; }
 				public void SetCurrentState(int value) { this.currentState = value; }
 
@@ -171,7 +171,7 @@ namespace Bindings
 				public void SetLabel2(string value) { }
 				public void SetLabel3(string value) { }
 				public void SetIndex60(int value) { }
-				public void BjgsCZ(bool value) { }
+				public void SetSpecialItem(bool value) { }
 				public void OnNameChangedHandler(string value) { }
 				public void OnNotReadyAChangedHandler(bool value) { }
 				public void OnNotReadyBChangedHandler(bool value) { }

@@ -39,7 +39,7 @@ namespace Bindings
 			// different describers although their numeric shape is the same.
 			this.AddEntry(global::App.Configuration.FieldId.Setting722, new global::System.Func<int>(SettingAccessors.GetSetting722), new global::System.Action<int>(SettingAccessors.SetSetting722), KindCode, SensorMax, 1, null, null, null, null, null, null, DescribeModeA);
 			this.AddEntry(global::App.Configuration.FieldId.Setting723, new global::System.Func<int>(SettingAccessors.GetSetting723), new global::System.Action<int>(SettingAccessors.SetSetting723), FirstFlag, AlarmMax, 1);
-			this.AddEntry(global::App.Configuration.FieldId.Setting724, new global::System.Func<int>(SettingAccessors.GetSetting724), new global::System.Action<int>(SettingAccessors.SetSetting724), LowerBoundChvz, FourthFlag, 1);
+			this.AddEntry(global::App.Configuration.FieldId.Setting724, new global::System.Func<int>(SettingAccessors.GetSetting724), new global::System.Action<int>(SettingAccessors.SetSetting724), LowerBound724, FourthFlag, 1);
 			this.AddEntry(global::App.Configuration.FieldId.Setting725, new global::System.Func<int>(SettingAccessors.GetSetting725), new global::System.Action<int>(SettingAccessors.SetSetting725), FifthMarker, FanMax, 1, null, null, null, null, null, null, DescribeModeB);
 			this.AddEntry(global::App.Configuration.FieldId.Setting726, new global::System.Func<bool>(SettingAccessors.GetSetting726), new global::System.Action<bool>(SettingAccessors.SetSetting726));
 		}

@@ -18,40 +18,40 @@ namespace Bindings
         {
 
             AddEntry<int>(App.Configuration.FieldId.SummaryValue01, SettingAccessors.GetSummaryValue01,
-                SettingAccessors.kEmhpZ,
+                SettingAccessors.SetSummaryValue01,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.SummaryValue02, SettingAccessors.GetSummaryValue02,
                 SettingAccessors.SetSummaryValue02,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.SummaryValue03, SettingAccessors.GetSummaryValue03,
-                SettingAccessors.C5eb7Z,
+                SettingAccessors.SetSummaryValue03,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.SummaryValue04, SettingAccessors.XeC9G,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue04, SettingAccessors.GetSummaryValue04,
                 SettingAccessors.SetSummaryValue04,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.SummaryValue05, SettingAccessors.er1i4Z,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue05, SettingAccessors.GetSummaryValue05,
                 SettingAccessors.SetSummaryValue05,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.SummaryValue06, SettingAccessors.twFmX,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue06, SettingAccessors.GetSummaryValue06,
                 SettingAccessors.SetSummaryValue06,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.SummaryValue07, SettingAccessors.hz4hqZ,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue07, SettingAccessors.GetSummaryValue07,
                 SettingAccessors.SetSummaryValue07,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.SummaryValue08, SettingAccessors.s3RtNZ,
-                SettingAccessors.W8Hx7,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue08, SettingAccessors.GetSummaryValue08,
+                SettingAccessors.SetSummaryValue08,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.SummaryValue09, SettingAccessors.KfhDm,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue09, SettingAccessors.GetSummaryValue09,
                 SettingAccessors.SetSummaryValue09,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.SummaryValue10, SettingAccessors.MpdmgZ,
-                SettingAccessors.RxzdwZ,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue10, SettingAccessors.GetSummaryValue10,
+                SettingAccessors.SetSummaryValue10,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.SummaryValue11, SettingAccessors.GetSummaryValue11,
                 SettingAccessors.SetSummaryValue11,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.SummaryValue12, SettingAccessors.GetSummaryValue12,
-                SettingAccessors.nMpWUZ,
+                SettingAccessors.SetSummaryValue12,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.SummaryValue13, SettingAccessors.GetSummaryValue13,
                 SettingAccessors.SetSummaryValue13,
@@ -63,13 +63,13 @@ namespace Bindings
                 SettingAccessors.SetSummaryValue15,
                 NameWidth, SecondsPerHour, 1);
             AddEntry<int>(App.Configuration.FieldId.SummaryValue16, SettingAccessors.GetSummaryValue16,
-                SettingAccessors.oOzuO,
+                SettingAccessors.SetSummaryValue16,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.sJFyh, SettingAccessors.GetSummaryValue17,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue17, SettingAccessors.GetSummaryValue17,
                 SettingAccessors.SetSummaryValue17,
                 NameWidth, SecondsPerHour, 1);
-            AddEntry<int>(App.Configuration.FieldId.SummaryValue18, SettingAccessors.Jq9MJZ,
-                SettingAccessors.ZJztSZ,
+            AddEntry<int>(App.Configuration.FieldId.SummaryValue18, SettingAccessors.GetSummaryValue18,
+                SettingAccessors.SetSummaryValue18,
                 NameWidth, SecondsPerHour, 1);
         }
         /// <summary>
@@ -80,35 +80,35 @@ namespace Bindings
         {
             AddEntry<Constants2.OptionValueA>(
                 App.Configuration.FieldId.Field97, SettingAccessors.GetField97,
-                SettingAccessors.GAi7lZ);
+                SettingAccessors.SetField97);
             AddEntry<Constants2.OptionValueB>(
-                App.Configuration.FieldId.Field98, SettingAccessors.WbuQKZ,
+                App.Configuration.FieldId.Field98, SettingAccessors.GetField98,
                 SettingAccessors.SetField98);
             AddEntry<bool>(App.Configuration.FieldId.Field99, SettingAccessors.GetField99,
                 SettingAccessors.SetField99);
             AddEntry<bool>(App.Configuration.FieldId.Field100, SettingAccessors.GetField100,
-                SettingAccessors.HecpG);
+                SettingAccessors.SetField100);
             AddEntry<bool>(App.Configuration.FieldId.Field101, SettingAccessors.GetField101,
                 SettingAccessors.SetField101);
             AddEntry<bool>(App.Configuration.FieldId.Field102, SettingAccessors.GetField102,
                 SettingAccessors.SetField102);
-            AddEntry<bool>(App.Configuration.FieldId.ExtraFlag, SettingAccessors.vJHNSZ,
+            AddEntry<bool>(App.Configuration.FieldId.ExtraFlag, SettingAccessors.GetExtraFlag,
                 SettingAccessors.SetExtraFlag);
-            AddEntry<int>(App.Configuration.FieldId.Field104, SettingAccessors.gV9yp,
+            AddEntry<int>(App.Configuration.FieldId.Field104, SettingAccessors.GetField104,
                 SettingAccessors.SetField104,
                 Constants2.ColumnSet.
                     Field104Minimum,
                 Constants2.ColumnSet.
                     Field104Maximum, 1);
-            AddEntry<int>(App.Configuration.FieldId.Field105, SettingAccessors.sJFyh,
-                SettingAccessors.vXfEmZ,
+            AddEntry<int>(App.Configuration.FieldId.Field105, SettingAccessors.GetField105,
+                SettingAccessors.SetField105,
                 Constants2.ColumnSet.
                     Field105Minimum,
                 Constants2.ColumnSet.
                     Field105Maximum, 1);
             AddEntry<bool>(App.Configuration.FieldId.Field106, SettingAccessors.GetField106,
-                SettingAccessors.mafmH);
-            AddEntry<int>(App.Configuration.FieldId.Field107, SettingAccessors.cGedk,
+                SettingAccessors.SetField106);
+            AddEntry<int>(App.Configuration.FieldId.Field107, SettingAccessors.GetField107,
                 SettingAccessors.SetField107,
                 Constants2.ColumnSet.
                     Field107Minimum,
@@ -117,11 +117,11 @@ namespace Bindings
             AddEntry<Constants2.OptionValueC>(
                 App.Configuration.FieldId.Field108,
                 SettingAccessors.GetField108,
-                SettingAccessors.rVF2l);
+                SettingAccessors.SetField108);
             AddEntry<bool>(App.Configuration.FieldId.Field109, SettingAccessors.GetField109,
-                SettingAccessors.vdTfEZ);
-            AddEntry<int>(App.Configuration.FieldId.Field110, SettingAccessors.FU5JGZ,
-                SettingAccessors.ISD3OZ,
+                SettingAccessors.SetField109);
+            AddEntry<int>(App.Configuration.FieldId.Field110, SettingAccessors.GetField110,
+                SettingAccessors.SetField110,
                 Constants2.ColumnSet.
                      Field110Minimum,
                 Constants2.ColumnSet.
@@ -134,10 +134,10 @@ namespace Bindings
                     Field112Minimum,
                 Constants2.ColumnSet.
                     Field112Maximum, 1);
-            AddEntry<bool>(App.Configuration.FieldId.Field113, SettingAccessors.AnMmu,
+            AddEntry<bool>(App.Configuration.FieldId.Field113, SettingAccessors.GetField113,
                 SettingAccessors.SetField113);
             AddEntry<int>(App.Configuration.FieldId.Field114, SettingAccessors.GetField114,
-                SettingAccessors.jbmXBZ,
+                SettingAccessors.SetField114,
                 Constants2.ColumnSet.
                      Field114Minimum,
                 Constants2.ColumnSet.
@@ -153,20 +153,20 @@ namespace Bindings
                 SettingAccessors.SetDetailsKey);
             // The three nulls leave the range arguments unset, so the check delegate lands in its
             // own parameter position.
-            AddEntry<bool>(App.Configuration.FieldId.DetailsValue1, SettingAccessors.IJAMe,
-                SettingAccessors.mTMXmZ,
+            AddEntry<bool>(App.Configuration.FieldId.DetailsValue1, SettingAccessors.GetDetailsValue1,
+                SettingAccessors.SetDetailsValue1,
                 null, null, null, CheckAllWithFlag);
-            // TDbge is passed two slots after the check delegate, with null in between, so the
+            // IsNotReadyD is passed two slots after the check delegate, with null in between, so the
             // position order must be kept.
             AddEntry<bool>(App.Configuration.FieldId.DetailsValue2, SettingAccessors.GetDetailsValue2,
                 SettingAccessors.SetDetailsValue2,
                 null, null, null, CheckAllWithFlagIfReady, null, IsNotReadyD);
-            AddEntry<bool>(App.Configuration.FieldId.DetailsValue3, SettingAccessors.gmxZ1Z,
+            AddEntry<bool>(App.Configuration.FieldId.DetailsValue3, SettingAccessors.GetDetailsValue3,
                 SettingAccessors.SetDetailsValue3,
                 null, null, null, CheckAllWithFlagIfStateB,
                 null, IsNotReadyE);
             AddEntry<bool>(App.Configuration.FieldId.SpecialItem, IsSpecialItem,
-                DelegateCache.DelegateTargets.BjgsCZ);
+                DelegateCache.DelegateTargets.SetSpecialItem);
         }
         /// <summary>
         /// Keys at or above this threshold use the extended label set rather than the KeyCodes
@@ -249,11 +249,11 @@ namespace Bindings
         private void RegisterColorSettings()
         {
             AddEntry<bool>(App.Configuration.FieldId.SessionIdle, DelegateCache.DelegateTargets.IsSessionIdle,
-                DelegateCache.DelegateTargets.BDxFI);
+                DelegateCache.DelegateTargets.SetSessionIdle);
             AddEntry<bool>(App.Configuration.FieldId.SessionBusy, DelegateCache.DelegateTargets.IsSessionBusy,
-                DelegateCache.DelegateTargets.ext);
+                DelegateCache.DelegateTargets.SetSessionBusy);
             AddEntry<System.Drawing.Color>(App.Configuration.FieldId.SessionStateColor, DelegateCache.DelegateTargets.SessionStateColor,
-                DelegateCache.DelegateTargets.exu);
+                DelegateCache.DelegateTargets.SetSessionStateColor);
         }
     }
 }

@@ -136,18 +136,18 @@ namespace Bindings
 		}
 
 		/// <summary>
-		/// Always true when rRjcA holds. Otherwise true only under one of the two access
+		/// Always true when IsAttentionRequired holds. Otherwise true only under one of the two access
 		/// combinations below.
 		/// </summary>
 		private bool NeedsAttention()
 		{
-			if (!SettingAccessors.rRjcA())
+			if (!SettingAccessors.IsAttentionRequired())
 			{
-				if (SettingAccessors.uGb7KZ() && CanAccess())
+				if (SettingAccessors.IsAttentionOnAccess() && CanAccess())
 				{
 					return true;
 				}
-				if (SettingAccessors.sQ28h() && (CanEdit() || CanExport()))
+				if (SettingAccessors.IsAttentionOnEditOrExport() && (CanEdit() || CanExport()))
 				{
 					return true;
 				}
@@ -231,7 +231,7 @@ namespace Bindings
 		[SpecialName]
 		public Constants2.PolicyMode Policy()
 		{
-			return SettingAccessors.vpS9S();
+			return SettingAccessors.GetPolicyMode();
 		}
 
 		[SpecialName]
@@ -248,22 +248,22 @@ namespace Bindings
 
 		private void RegisterHandlers()
 		{
-			AddEntry<Constants2.Palette>((FieldId)45, SettingAccessors.qprca, SettingAccessors.SetField45, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Palette>((FieldId)45, SettingAccessors.GetField45, SettingAccessors.SetField45, null, null, null, null, null, null, null, null, null, null);
 			AddEntry<bool>((FieldId)46, SettingAccessors.GetField46, SettingAccessors.SetField46, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<int>((FieldId)47, SettingAccessors.GetField47, SettingAccessors.VmBsV, null, null, ClampToRange, null, null, null, null, null, null, null);
-			AddEntry<bool>(FieldId.Flag48, SettingAccessors.GetField48, SettingAccessors.IgqdgZ, null, null, null, null, null, NeedsAttention, null, null, null, null);
+			AddEntry<int>((FieldId)47, SettingAccessors.GetField47, SettingAccessors.SetField47, null, null, ClampToRange, null, null, null, null, null, null, null);
+			AddEntry<bool>(FieldId.Flag48, SettingAccessors.GetField48, SettingAccessors.SetField48, null, null, null, null, null, NeedsAttention, null, null, null, null);
 			AddEntry<Constants2.Bands>(FieldId.Band49, SettingAccessors.GetField49, SettingAccessors.SetField49, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<int>((FieldId)50, SettingAccessors.fWLCv, SettingAccessors.DnZ2g, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<Constants2.Index16>((FieldId)51, SettingAccessors.IrP2IZ, SettingAccessors.SetField51, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<int>((FieldId)50, SettingAccessors.GetField50, SettingAccessors.SetField50, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Index16>((FieldId)51, SettingAccessors.GetField51, SettingAccessors.SetField51, null, null, null, null, null, null, null, null, null, null);
 			AddEntry<Constants2.Index16>((FieldId)52, SettingAccessors.GetField52, SettingAccessors.SetField52, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<Constants2.Index16>((FieldId)53, SettingAccessors.GetField53, SettingAccessors.mZjtV, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Index16>((FieldId)53, SettingAccessors.GetField53, SettingAccessors.SetField53, null, null, null, null, null, null, null, null, null, null);
 			AddEntry<Constants2.Index12>(FieldId.Index54, SettingAccessors.GetField54, SettingAccessors.SetField54, null, null, null, null, null, IsNotExpired, null, null, null, null);
-			AddEntry<Constants2.Level>((FieldId)55, SettingAccessors.GetField55, SettingAccessors.ucGKy, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<Constants2.Phase>(FieldId.Phase56, SettingAccessors.GetField56, SettingAccessors.ucGKx, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Level>((FieldId)55, SettingAccessors.GetField55, SettingAccessors.SetField55, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Phase>(FieldId.Phase56, SettingAccessors.GetField56, SettingAccessors.SetField56, null, null, null, null, null, null, null, null, null, null);
 			AddEntry<bool>(FieldId.Flag57, SettingAccessors.GetField57, SettingAccessors.SetField57, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<Constants2.Quadrant>((FieldId)58, SettingAccessors.mHFmf, SettingAccessors.SetField58, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<Constants2.Stage>(FieldId.Stage59, SettingAccessors.GetField59, SettingAccessors.aNGJn, null, null, null, null, null, null, null, null, null, null);
-			AddEntry<bool>((FieldId)60, SettingAccessors.GetField60, SettingAccessors.Kc3FCZ, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Quadrant>((FieldId)58, SettingAccessors.GetField58, SettingAccessors.SetField58, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<Constants2.Stage>(FieldId.Stage59, SettingAccessors.GetField59, SettingAccessors.SetField59, null, null, null, null, null, null, null, null, null, null);
+			AddEntry<bool>((FieldId)60, SettingAccessors.GetField60, SettingAccessors.SetField60, null, null, null, null, null, null, null, null, null, null);
 			AddIndexedEntries<Constants2.Category>(FieldId.Categories, Constants2.ColumnSet.CategoryCount, SettingAccessors.GetCategoryEntry, SettingAccessors.SetCategoryEntry, null, null, null, MatchesRule, IsRuleSatisfied, null, null, null, null, null);
 			AddEntry<Constants2.Group>((FieldId)62, SettingAccessors.GetField62, SettingAccessors.SetField62, null, null, null, null, null, null, null, null, null, null);
 			AddEntry<bool>(FieldId.TitleNotEmpty, IsNotEmptyCell, DelegateCache.DelegateTargets.SetToggle19, null, null, null, null, null, null, null, null, null, null);

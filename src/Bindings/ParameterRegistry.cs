@@ -39,7 +39,7 @@ namespace Bindings
         private readonly int SensorMax;
         private readonly int FirstFlag;
         private readonly int AlarmMax;
-        private readonly int LowerBoundChvz;
+        private readonly int LowerBound724;
         private readonly int FourthFlag;
         private readonly int FifthMarker;
         private readonly int FanMax;

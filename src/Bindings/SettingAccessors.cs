@@ -20,46 +20,46 @@ namespace Bindings
 		private const int DeviceEntryCount = 13;
 		private const int RuleFlagCount = 4;
 
-		private static readonly int sOWltsOWltOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int JftTaJftTaOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int Fv2zQFv2zQOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int NswfENswfEOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int K3W4boK3W4boOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int vT9uWvT9uWOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int DXhyaDXhyaOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int qdxOkqdxOkOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int CptWuCptWuOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int yVGaMyVGaMOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int jsxopjsxopOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int i6il6i6il6Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int aq9Lsaq9LsOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int BFfiTZBFfiTZOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int Y0RLkY0RLkOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int x4H3vx4H3vOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int sJFyhOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int XRXRDXRXRDOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int gz2HFgz2HFOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int BokAHBokAHOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int GTtWvGTtWvOffset = RegisterSource.Allocate(1);
-		private static readonly int lZaTtlZaTtOffset = RegisterSource.Allocate(1);
-		private static readonly int ZpVoCZpVoCOffset = RegisterSource.Allocate(1);
-		private static readonly int IHK6RIHK6ROffset = RegisterSource.Allocate(1);
+		private static readonly int SummaryValue01Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue02Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue03Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue04Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue05Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue06Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue07Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue08Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue09Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue10Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue11Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue12Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue13Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue14Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue15Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue16Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue17Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int SummaryValue18Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field97Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field98Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field99Offset = RegisterSource.Allocate(1);
+		private static readonly int Field100Offset = RegisterSource.Allocate(1);
+		private static readonly int Field101Offset = RegisterSource.Allocate(1);
+		private static readonly int Field102Offset = RegisterSource.Allocate(1);
 		private static readonly int ExtraFlagOffset = RegisterSource.Allocate(1);
-		private static readonly int I8RwJI8RwJOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int RHkRbRHkRbOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int N7UTGZN7UTGZOffset = RegisterSource.Allocate(1);
-		private static readonly int xj5RNxj5RNOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int IBKmgIBKmgOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int bGeQEZbGeQEZOffset = RegisterSource.Allocate(1);
-		private static readonly int Ce4XACe4XAOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int tmJKZZtmJKZZOffset = RegisterSource.Allocate(1);
-		private static readonly int ohQ6pohQ6pOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int h66Iwh66IwOffset = RegisterSource.Allocate(1);
-		private static readonly int wGktUwGktUOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int N4O836N4O836Offset = RegisterSource.Allocate(8);
-		private static readonly int rYdhrYdhOffset = RegisterSource.Allocate(1);
-		private static readonly int v6DbWv6DbWOffset = RegisterSource.Allocate(1);
-		private static readonly int giZ90giZ90Offset = RegisterSource.Allocate(1);
+		private static readonly int Field104Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field105Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field106Offset = RegisterSource.Allocate(1);
+		private static readonly int Field107Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field108Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field109Offset = RegisterSource.Allocate(1);
+		private static readonly int Field110Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field111Offset = RegisterSource.Allocate(1);
+		private static readonly int Field112Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field113Offset = RegisterSource.Allocate(1);
+		private static readonly int Field114Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int DetailsKeyOffset = RegisterSource.Allocate(8);
+		private static readonly int DetailsValue1Offset = RegisterSource.Allocate(1);
+		private static readonly int DetailsValue2Offset = RegisterSource.Allocate(1);
+		private static readonly int DetailsValue3Offset = RegisterSource.Allocate(1);
 		private static readonly int SequenceOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int ToggleAOffset = RegisterSource.Allocate(1);
 		private static readonly int SettingKindOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
@@ -194,20 +194,20 @@ namespace Bindings
 		private static readonly int Field45Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int Field46Offset = RegisterSource.Allocate(1);
 		private static readonly int Field47Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int GQknuZGQknuZOffset = RegisterSource.Allocate(1);
-		private static readonly int TTAGOZTTAGOZOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field48Offset = RegisterSource.Allocate(1);
+		private static readonly int Field49Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int Field50Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int Field51Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int Field52Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int Field53Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int DASe6ZDASe6ZOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field54Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int Field55Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int hwvikhwvikOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int nVd6bnVd6bOffset = RegisterSource.Allocate(1);
+		private static readonly int Field56Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field57Offset = RegisterSource.Allocate(1);
 		private static readonly int Field58Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
-		private static readonly int M7PBrM7PBrOffset = RegisterSource.Allocate(RegisterSource.NumberWidth);
+		private static readonly int Field59Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int Field60Offset = RegisterSource.Allocate(1);
-		private static readonly int cXu1McXu1MOffset = RegisterSource.Allocate((int)ColumnSet.CategoryCount * RegisterSource.NumberWidth);
+		private static readonly int CategoriesOffset = RegisterSource.Allocate((int)ColumnSet.CategoryCount * RegisterSource.NumberWidth);
 		private static readonly int Field62Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int ReadyOffset = RegisterSource.Allocate(3);
 		private static readonly int ItemReadyOffset = RegisterSource.Allocate(3);
@@ -260,86 +260,86 @@ namespace Bindings
 			this.policy = new PolicyRegisters(source);
 		}
 
-		public int GetSummaryValue01() { return this.source.ReadInt(sOWltsOWltOffset); }
-		public void kEmhpZ(int value) { this.source.WriteInt(sOWltsOWltOffset, value); }
-		public int GetSummaryValue02() { return this.source.ReadInt(JftTaJftTaOffset); }
-		public void SetSummaryValue02(int value) { this.source.WriteInt(JftTaJftTaOffset, value); }
-		public int GetSummaryValue03() { return this.source.ReadInt(Fv2zQFv2zQOffset); }
-		public void C5eb7Z(int value) { this.source.WriteInt(Fv2zQFv2zQOffset, value); }
-		public int XeC9G() { return this.source.ReadInt(NswfENswfEOffset); }
-		public void SetSummaryValue04(int value) { this.source.WriteInt(NswfENswfEOffset, value); }
-		public int er1i4Z() { return this.source.ReadInt(K3W4boK3W4boOffset); }
-		public void SetSummaryValue05(int value) { this.source.WriteInt(K3W4boK3W4boOffset, value); }
-		public int twFmX() { return this.source.ReadInt(vT9uWvT9uWOffset); }
-		public void SetSummaryValue06(int value) { this.source.WriteInt(vT9uWvT9uWOffset, value); }
-		public int hz4hqZ() { return this.source.ReadInt(DXhyaDXhyaOffset); }
-		public void SetSummaryValue07(int value) { this.source.WriteInt(DXhyaDXhyaOffset, value); }
-		public int s3RtNZ() { return this.source.ReadInt(qdxOkqdxOkOffset); }
-		public void W8Hx7(int value) { this.source.WriteInt(qdxOkqdxOkOffset, value); }
-		public int KfhDm() { return this.source.ReadInt(CptWuCptWuOffset); }
-		public void SetSummaryValue09(int value) { this.source.WriteInt(CptWuCptWuOffset, value); }
-		public int MpdmgZ() { return this.source.ReadInt(yVGaMyVGaMOffset); }
-		public void RxzdwZ(int value) { this.source.WriteInt(yVGaMyVGaMOffset, value); }
-		public int GetSummaryValue11() { return this.source.ReadInt(jsxopjsxopOffset); }
-		public void SetSummaryValue11(int value) { this.source.WriteInt(jsxopjsxopOffset, value); }
-		public int GetSummaryValue12() { return this.source.ReadInt(i6il6i6il6Offset); }
-		public void nMpWUZ(int value) { this.source.WriteInt(i6il6i6il6Offset, value); }
-		public int GetSummaryValue13() { return this.source.ReadInt(aq9Lsaq9LsOffset); }
-		public void SetSummaryValue13(int value) { this.source.WriteInt(aq9Lsaq9LsOffset, value); }
-		public int GetSummaryValue14() { return this.source.ReadInt(BFfiTZBFfiTZOffset); }
-		public void SetSummaryValue14(int value) { this.source.WriteInt(BFfiTZBFfiTZOffset, value); }
-		public int GetSummaryValue15() { return this.source.ReadInt(Y0RLkY0RLkOffset); }
-		public void SetSummaryValue15(int value) { this.source.WriteInt(Y0RLkY0RLkOffset, value); }
-		public int GetSummaryValue16() { return this.source.ReadInt(x4H3vx4H3vOffset); }
-		public void oOzuO(int value) { this.source.WriteInt(x4H3vx4H3vOffset, value); }
-		public int GetSummaryValue17() { return this.source.ReadInt(sJFyhOffset); }
-		public void SetSummaryValue17(int value) { this.source.WriteInt(sJFyhOffset, value); }
-		public int Jq9MJZ() { return this.source.ReadInt(XRXRDXRXRDOffset); }
-		public void ZJztSZ(int value) { this.source.WriteInt(XRXRDXRXRDOffset, value); }
-		public OptionValueA GetField97() { return this.source.ReadEnum<OptionValueA>(gz2HFgz2HFOffset); }
-		public void GAi7lZ(OptionValueA value) { this.source.WriteEnum(gz2HFgz2HFOffset, value); }
-		public OptionValueB WbuQKZ() { return this.source.ReadEnum<OptionValueB>(BokAHBokAHOffset); }
-		public void SetField98(OptionValueB value) { this.source.WriteEnum(BokAHBokAHOffset, value); }
-		public bool GetField99() { return this.source.ReadFlag(GTtWvGTtWvOffset); }
-		public void SetField99(bool value) { this.source.WriteFlag(GTtWvGTtWvOffset, value); }
-		public bool GetField100() { return this.source.ReadFlag(lZaTtlZaTtOffset); }
-		public void HecpG(bool value) { this.source.WriteFlag(lZaTtlZaTtOffset, value); }
-		public bool GetField101() { return this.source.ReadFlag(ZpVoCZpVoCOffset); }
-		public void SetField101(bool value) { this.source.WriteFlag(ZpVoCZpVoCOffset, value); }
-		public bool GetField102() { return this.source.ReadFlag(IHK6RIHK6ROffset); }
-		public void SetField102(bool value) { this.source.WriteFlag(IHK6RIHK6ROffset, value); }
-		public bool vJHNSZ() { return this.source.ReadFlag(ExtraFlagOffset); }
+		public int GetSummaryValue01() { return this.source.ReadInt(SummaryValue01Offset); }
+		public void SetSummaryValue01(int value) { this.source.WriteInt(SummaryValue01Offset, value); }
+		public int GetSummaryValue02() { return this.source.ReadInt(SummaryValue02Offset); }
+		public void SetSummaryValue02(int value) { this.source.WriteInt(SummaryValue02Offset, value); }
+		public int GetSummaryValue03() { return this.source.ReadInt(SummaryValue03Offset); }
+		public void SetSummaryValue03(int value) { this.source.WriteInt(SummaryValue03Offset, value); }
+		public int GetSummaryValue04() { return this.source.ReadInt(SummaryValue04Offset); }
+		public void SetSummaryValue04(int value) { this.source.WriteInt(SummaryValue04Offset, value); }
+		public int GetSummaryValue05() { return this.source.ReadInt(SummaryValue05Offset); }
+		public void SetSummaryValue05(int value) { this.source.WriteInt(SummaryValue05Offset, value); }
+		public int GetSummaryValue06() { return this.source.ReadInt(SummaryValue06Offset); }
+		public void SetSummaryValue06(int value) { this.source.WriteInt(SummaryValue06Offset, value); }
+		public int GetSummaryValue07() { return this.source.ReadInt(SummaryValue07Offset); }
+		public void SetSummaryValue07(int value) { this.source.WriteInt(SummaryValue07Offset, value); }
+		public int GetSummaryValue08() { return this.source.ReadInt(SummaryValue08Offset); }
+		public void SetSummaryValue08(int value) { this.source.WriteInt(SummaryValue08Offset, value); }
+		public int GetSummaryValue09() { return this.source.ReadInt(SummaryValue09Offset); }
+		public void SetSummaryValue09(int value) { this.source.WriteInt(SummaryValue09Offset, value); }
+		public int GetSummaryValue10() { return this.source.ReadInt(SummaryValue10Offset); }
+		public void SetSummaryValue10(int value) { this.source.WriteInt(SummaryValue10Offset, value); }
+		public int GetSummaryValue11() { return this.source.ReadInt(SummaryValue11Offset); }
+		public void SetSummaryValue11(int value) { this.source.WriteInt(SummaryValue11Offset, value); }
+		public int GetSummaryValue12() { return this.source.ReadInt(SummaryValue12Offset); }
+		public void SetSummaryValue12(int value) { this.source.WriteInt(SummaryValue12Offset, value); }
+		public int GetSummaryValue13() { return this.source.ReadInt(SummaryValue13Offset); }
+		public void SetSummaryValue13(int value) { this.source.WriteInt(SummaryValue13Offset, value); }
+		public int GetSummaryValue14() { return this.source.ReadInt(SummaryValue14Offset); }
+		public void SetSummaryValue14(int value) { this.source.WriteInt(SummaryValue14Offset, value); }
+		public int GetSummaryValue15() { return this.source.ReadInt(SummaryValue15Offset); }
+		public void SetSummaryValue15(int value) { this.source.WriteInt(SummaryValue15Offset, value); }
+		public int GetSummaryValue16() { return this.source.ReadInt(SummaryValue16Offset); }
+		public void SetSummaryValue16(int value) { this.source.WriteInt(SummaryValue16Offset, value); }
+		public int GetSummaryValue17() { return this.source.ReadInt(SummaryValue17Offset); }
+		public void SetSummaryValue17(int value) { this.source.WriteInt(SummaryValue17Offset, value); }
+		public int GetSummaryValue18() { return this.source.ReadInt(SummaryValue18Offset); }
+		public void SetSummaryValue18(int value) { this.source.WriteInt(SummaryValue18Offset, value); }
+		public OptionValueA GetField97() { return this.source.ReadEnum<OptionValueA>(Field97Offset); }
+		public void SetField97(OptionValueA value) { this.source.WriteEnum(Field97Offset, value); }
+		public OptionValueB GetField98() { return this.source.ReadEnum<OptionValueB>(Field98Offset); }
+		public void SetField98(OptionValueB value) { this.source.WriteEnum(Field98Offset, value); }
+		public bool GetField99() { return this.source.ReadFlag(Field99Offset); }
+		public void SetField99(bool value) { this.source.WriteFlag(Field99Offset, value); }
+		public bool GetField100() { return this.source.ReadFlag(Field100Offset); }
+		public void SetField100(bool value) { this.source.WriteFlag(Field100Offset, value); }
+		public bool GetField101() { return this.source.ReadFlag(Field101Offset); }
+		public void SetField101(bool value) { this.source.WriteFlag(Field101Offset, value); }
+		public bool GetField102() { return this.source.ReadFlag(Field102Offset); }
+		public void SetField102(bool value) { this.source.WriteFlag(Field102Offset, value); }
+		public bool GetExtraFlag() { return this.source.ReadFlag(ExtraFlagOffset); }
 		public void SetExtraFlag(bool value) { this.source.WriteFlag(ExtraFlagOffset, value); }
-		public int gV9yp() { return this.source.ReadInt(I8RwJI8RwJOffset); }
-		public void SetField104(int value) { this.source.WriteInt(I8RwJI8RwJOffset, value); }
-		public int sJFyh() { return this.source.ReadInt(RHkRbRHkRbOffset); }
-		public void vXfEmZ(int value) { this.source.WriteInt(RHkRbRHkRbOffset, value); }
-		public bool GetField106() { return this.source.ReadFlag(N7UTGZN7UTGZOffset); }
-		public void mafmH(bool value) { this.source.WriteFlag(N7UTGZN7UTGZOffset, value); }
-		public int cGedk() { return this.source.ReadInt(xj5RNxj5RNOffset); }
-		public void SetField107(int value) { this.source.WriteInt(xj5RNxj5RNOffset, value); }
-		public OptionValueC GetField108() { return this.source.ReadEnum<OptionValueC>(IBKmgIBKmgOffset); }
-		public void rVF2l(OptionValueC value) { this.source.WriteEnum(IBKmgIBKmgOffset, value); }
-		public bool GetField109() { return this.source.ReadFlag(bGeQEZbGeQEZOffset); }
-		public void vdTfEZ(bool value) { this.source.WriteFlag(bGeQEZbGeQEZOffset, value); }
-		public int FU5JGZ() { return this.source.ReadInt(Ce4XACe4XAOffset); }
-		public void ISD3OZ(int value) { this.source.WriteInt(Ce4XACe4XAOffset, value); }
-		public bool GetField111() { return this.source.ReadFlag(tmJKZZtmJKZZOffset); }
-		public void SetField111(bool value) { this.source.WriteFlag(tmJKZZtmJKZZOffset, value); }
-		public int GetField112() { return this.source.ReadInt(ohQ6pohQ6pOffset); }
-		public void SetField112(int value) { this.source.WriteInt(ohQ6pohQ6pOffset, value); }
-		public bool AnMmu() { return this.source.ReadFlag(h66Iwh66IwOffset); }
-		public void SetField113(bool value) { this.source.WriteFlag(h66Iwh66IwOffset, value); }
-		public int GetField114() { return this.source.ReadInt(wGktUwGktUOffset); }
-		public void jbmXBZ(int value) { this.source.WriteInt(wGktUwGktUOffset, value); }
-		public long? GetDetailsKey() { return this.source.ReadOptionalLong(N4O836N4O836Offset); }
-		public void SetDetailsKey(long? value) { this.source.WriteOptionalLong(N4O836N4O836Offset, value); }
-		public bool IJAMe() { return this.source.ReadFlag(rYdhrYdhOffset); }
-		public void mTMXmZ(bool value) { this.source.WriteFlag(rYdhrYdhOffset, value); }
-		public bool GetDetailsValue2() { return this.source.ReadFlag(v6DbWv6DbWOffset); }
-		public void SetDetailsValue2(bool value) { this.source.WriteFlag(v6DbWv6DbWOffset, value); }
-		public bool gmxZ1Z() { return this.source.ReadFlag(giZ90giZ90Offset); }
-		public void SetDetailsValue3(bool value) { this.source.WriteFlag(giZ90giZ90Offset, value); }
+		public int GetField104() { return this.source.ReadInt(Field104Offset); }
+		public void SetField104(int value) { this.source.WriteInt(Field104Offset, value); }
+		public int GetField105() { return this.source.ReadInt(Field105Offset); }
+		public void SetField105(int value) { this.source.WriteInt(Field105Offset, value); }
+		public bool GetField106() { return this.source.ReadFlag(Field106Offset); }
+		public void SetField106(bool value) { this.source.WriteFlag(Field106Offset, value); }
+		public int GetField107() { return this.source.ReadInt(Field107Offset); }
+		public void SetField107(int value) { this.source.WriteInt(Field107Offset, value); }
+		public OptionValueC GetField108() { return this.source.ReadEnum<OptionValueC>(Field108Offset); }
+		public void SetField108(OptionValueC value) { this.source.WriteEnum(Field108Offset, value); }
+		public bool GetField109() { return this.source.ReadFlag(Field109Offset); }
+		public void SetField109(bool value) { this.source.WriteFlag(Field109Offset, value); }
+		public int GetField110() { return this.source.ReadInt(Field110Offset); }
+		public void SetField110(int value) { this.source.WriteInt(Field110Offset, value); }
+		public bool GetField111() { return this.source.ReadFlag(Field111Offset); }
+		public void SetField111(bool value) { this.source.WriteFlag(Field111Offset, value); }
+		public int GetField112() { return this.source.ReadInt(Field112Offset); }
+		public void SetField112(int value) { this.source.WriteInt(Field112Offset, value); }
+		public bool GetField113() { return this.source.ReadFlag(Field113Offset); }
+		public void SetField113(bool value) { this.source.WriteFlag(Field113Offset, value); }
+		public int GetField114() { return this.source.ReadInt(Field114Offset); }
+		public void SetField114(int value) { this.source.WriteInt(Field114Offset, value); }
+		public long? GetDetailsKey() { return this.source.ReadOptionalLong(DetailsKeyOffset); }
+		public void SetDetailsKey(long? value) { this.source.WriteOptionalLong(DetailsKeyOffset, value); }
+		public bool GetDetailsValue1() { return this.source.ReadFlag(DetailsValue1Offset); }
+		public void SetDetailsValue1(bool value) { this.source.WriteFlag(DetailsValue1Offset, value); }
+		public bool GetDetailsValue2() { return this.source.ReadFlag(DetailsValue2Offset); }
+		public void SetDetailsValue2(bool value) { this.source.WriteFlag(DetailsValue2Offset, value); }
+		public bool GetDetailsValue3() { return this.source.ReadFlag(DetailsValue3Offset); }
+		public void SetDetailsValue3(bool value) { this.source.WriteFlag(DetailsValue3Offset, value); }
 		public Sequence GetSequence() { return this.source.ReadEnum<Sequence>(SequenceOffset); }
 		public void SetSequence(Sequence value) { this.source.WriteEnum(SequenceOffset, value); }
 		public bool GetToggleA() { return this.source.ReadFlag(ToggleAOffset); }
@@ -602,40 +602,40 @@ namespace Bindings
 		public void SetFileMatch(uint index, bool value) { this.source.WriteFlag(FileMatchOffset + (int)index, value); }
 		public string GetSetting695(uint index) { return this.source.ReadString(Setting695Offset + (int)index * RegisterSource.NameLength, RegisterSource.NameLength); }
 		public void SetSetting695(uint index, string value) { this.source.WriteString(Setting695Offset + (int)index * RegisterSource.NameLength, RegisterSource.NameLength, value); }
-		public Palette qprca() { return this.source.ReadEnum<Palette>(Field45Offset); }
+		public Palette GetField45() { return this.source.ReadEnum<Palette>(Field45Offset); }
 		public void SetField45(Palette value) { this.source.WriteEnum(Field45Offset, value); }
 		public bool GetField46() { return this.source.ReadFlag(Field46Offset); }
 		public void SetField46(bool value) { this.source.WriteFlag(Field46Offset, value); }
 		public int GetField47() { return this.source.ReadInt(Field47Offset); }
-		public void VmBsV(int value) { this.source.WriteInt(Field47Offset, value); }
-		public bool GetField48() { return this.source.ReadFlag(GQknuZGQknuZOffset); }
-		public void IgqdgZ(bool value) { this.source.WriteFlag(GQknuZGQknuZOffset, value); }
-		public Bands GetField49() { return this.source.ReadEnum<Bands>(TTAGOZTTAGOZOffset); }
-		public void SetField49(Bands value) { this.source.WriteEnum(TTAGOZTTAGOZOffset, value); }
-		public int fWLCv() { return this.source.ReadInt(Field50Offset); }
-		public void DnZ2g(int value) { this.source.WriteInt(Field50Offset, value); }
-		public Index16 IrP2IZ() { return this.source.ReadEnum<Index16>(Field51Offset); }
+		public void SetField47(int value) { this.source.WriteInt(Field47Offset, value); }
+		public bool GetField48() { return this.source.ReadFlag(Field48Offset); }
+		public void SetField48(bool value) { this.source.WriteFlag(Field48Offset, value); }
+		public Bands GetField49() { return this.source.ReadEnum<Bands>(Field49Offset); }
+		public void SetField49(Bands value) { this.source.WriteEnum(Field49Offset, value); }
+		public int GetField50() { return this.source.ReadInt(Field50Offset); }
+		public void SetField50(int value) { this.source.WriteInt(Field50Offset, value); }
+		public Index16 GetField51() { return this.source.ReadEnum<Index16>(Field51Offset); }
 		public void SetField51(Index16 value) { this.source.WriteEnum(Field51Offset, value); }
 		public Index16 GetField52() { return this.source.ReadEnum<Index16>(Field52Offset); }
 		public void SetField52(Index16 value) { this.source.WriteEnum(Field52Offset, value); }
 		public Index16 GetField53() { return this.source.ReadEnum<Index16>(Field53Offset); }
-		public void mZjtV(Index16 value) { this.source.WriteEnum(Field53Offset, value); }
-		public Index12 GetField54() { return this.source.ReadEnum<Index12>(DASe6ZDASe6ZOffset); }
-		public void SetField54(Index12 value) { this.source.WriteEnum(DASe6ZDASe6ZOffset, value); }
+		public void SetField53(Index16 value) { this.source.WriteEnum(Field53Offset, value); }
+		public Index12 GetField54() { return this.source.ReadEnum<Index12>(Field54Offset); }
+		public void SetField54(Index12 value) { this.source.WriteEnum(Field54Offset, value); }
 		public Level GetField55() { return this.source.ReadEnum<Level>(Field55Offset); }
-		public void ucGKy(Level value) { this.source.WriteEnum(Field55Offset, value); }
-		public Phase GetField56() { return this.source.ReadEnum<Phase>(hwvikhwvikOffset); }
-		public void ucGKx(Phase value) { this.source.WriteEnum(hwvikhwvikOffset, value); }
-		public bool GetField57() { return this.source.ReadFlag(nVd6bnVd6bOffset); }
-		public void SetField57(bool value) { this.source.WriteFlag(nVd6bnVd6bOffset, value); }
-		public Quadrant mHFmf() { return this.source.ReadEnum<Quadrant>(Field58Offset); }
+		public void SetField55(Level value) { this.source.WriteEnum(Field55Offset, value); }
+		public Phase GetField56() { return this.source.ReadEnum<Phase>(Field56Offset); }
+		public void SetField56(Phase value) { this.source.WriteEnum(Field56Offset, value); }
+		public bool GetField57() { return this.source.ReadFlag(Field57Offset); }
+		public void SetField57(bool value) { this.source.WriteFlag(Field57Offset, value); }
+		public Quadrant GetField58() { return this.source.ReadEnum<Quadrant>(Field58Offset); }
 		public void SetField58(Quadrant value) { this.source.WriteEnum(Field58Offset, value); }
-		public Stage GetField59() { return this.source.ReadEnum<Stage>(M7PBrM7PBrOffset); }
-		public void aNGJn(Stage value) { this.source.WriteEnum(M7PBrM7PBrOffset, value); }
+		public Stage GetField59() { return this.source.ReadEnum<Stage>(Field59Offset); }
+		public void SetField59(Stage value) { this.source.WriteEnum(Field59Offset, value); }
 		public bool GetField60() { return this.source.ReadFlag(Field60Offset); }
-		public void Kc3FCZ(bool value) { this.source.WriteFlag(Field60Offset, value); }
-		public Category GetCategoryEntry(uint index) { return this.source.ReadEnum<Category>(cXu1McXu1MOffset + (int)index * RegisterSource.NumberWidth); }
-		public void SetCategoryEntry(uint index, Category value) { this.source.WriteEnum(cXu1McXu1MOffset + (int)index * RegisterSource.NumberWidth, value); }
+		public void SetField60(bool value) { this.source.WriteFlag(Field60Offset, value); }
+		public Category GetCategoryEntry(uint index) { return this.source.ReadEnum<Category>(CategoriesOffset + (int)index * RegisterSource.NumberWidth); }
+		public void SetCategoryEntry(uint index, Category value) { this.source.WriteEnum(CategoriesOffset + (int)index * RegisterSource.NumberWidth, value); }
 		public Group GetField62() { return this.source.ReadEnum<Group>(Field62Offset); }
 		public void SetField62(Group value) { this.source.WriteEnum(Field62Offset, value); }
 
@@ -652,9 +652,9 @@ namespace Bindings
 		public int GetStateB() { return this.source.ReadInt(StateOffset + RegisterSource.NumberWidth); }
 		public int GetStateC() { return this.source.ReadInt(StateOffset + 2 * RegisterSource.NumberWidth); }
 		public int? GetPendingValue() { return this.source.ReadOptionalInt(PendingValueOffset); }
-		public bool rRjcA() { return this.source.ReadFlag(AttentionOffset); }
-		public bool uGb7KZ() { return this.source.ReadFlag(AttentionOffset + 1); }
-		public bool sQ28h() { return this.source.ReadFlag(AttentionOffset + 2); }
+		public bool IsAttentionRequired() { return this.source.ReadFlag(AttentionOffset); }
+		public bool IsAttentionOnAccess() { return this.source.ReadFlag(AttentionOffset + 1); }
+		public bool IsAttentionOnEditOrExport() { return this.source.ReadFlag(AttentionOffset + 2); }
 		public bool IsBlockedA() { return this.source.ReadFlag(BlockOffset); }
 		public bool IsBlockedB() { return this.source.ReadFlag(BlockOffset + 1); }
 		public bool IsBlockedC() { return this.source.ReadFlag(BlockOffset + 2); }
@@ -702,7 +702,7 @@ namespace Bindings
 
 		public CurrentMode GetCurrentMode() { return this.source.ReadEnum<CurrentMode>(CurrentModeOffset); }
 		public void SetCurrentMode(CurrentMode value) { this.source.WriteEnum(CurrentModeOffset, value); }
-		public PolicyMode vpS9S() { return this.source.ReadEnum<PolicyMode>(PolicyModeOffset); }
+		public PolicyMode GetPolicyMode() { return this.source.ReadEnum<PolicyMode>(PolicyModeOffset); }
 		public void SetPolicyMode(PolicyMode value) { this.source.WriteEnum(PolicyModeOffset, value); }
 
 		public CounterRegisters Counters()

@@ -394,10 +394,10 @@ namespace CUNCA
 
             Cursor.Current = Cursors.WaitCursor;
 
-            var dureyi = this.ReadFile(fileName);
-            if (dureyi != Priority.None)
+            var error = this.ReadFile(fileName);
+            if (error != Priority.None)
             {
-                ErrorReporter.Report(dureyi, this.output);
+                ErrorReporter.Report(error, this.output);
             }
             else
             {
@@ -500,11 +500,11 @@ namespace CUNCA
             exp.SetTitle((string)device.EntriesFor(FieldId.Text01)[0].GetInnerValue());
 
             var data = this.registers.ReadRegisterBytes(ViewMode.Active);
-            var dureyi = exp.Save(fileName, data, Blocks);
+            var error = exp.Save(fileName, data, Blocks);
             // On failure the path and dirty state stay unchanged and false is returned.
-            if (dureyi != Priority.None)
+            if (error != Priority.None)
             {
-                ErrorReporter.Report(dureyi, this.output);
+                ErrorReporter.Report(error, this.output);
             }
             else
             {

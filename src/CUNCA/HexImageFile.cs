@@ -270,8 +270,8 @@ namespace CUNCA
             // TrimStart removes any leading run of characters found in the prefix, in any order,
             // not the prefix exactly once. The rest is parsed as a decimal integer in the current
             // culture, matching the invariant decimal that Save writes.
-            char[] spo100 = RomSizePrefix.ToArray();
-            if (!int.TryParse(address.TrimStart(spo100), out var recordRomSize) || (recordRomSize != this.romSize))
+            char[] prefixChars = RomSizePrefix.ToArray();
+            if (!int.TryParse(address.TrimStart(prefixChars), out var recordRomSize) || (recordRomSize != this.romSize))
             {
                 return Priority.Critical;
             }
@@ -323,31 +323,31 @@ namespace CUNCA
         /// ファイル情報のレコード形式チェックを行う。
         /// </summary>
         /// <param name="rom">ROM領域</param>
-        /// <param name="smdrs">file record</param>
+        /// <param name="record">file record</param>
         /// <param name="checkEntry">ブロック操作小ハンドリング</param>
         /// <returns>処理結果</returns>
-        private static Priority ReadRecord(byte[] rom, string smdrs, ByteRangeMask checkEntry)
+        private static Priority ReadRecord(byte[] rom, string record, ByteRangeMask checkEntry)
         {
             // A record is 4 hex digits of address, 2 hex digits of byte count, then two digits per
             // byte. The longest record is 6 + 0xFF × 2 = 516 characters. The minimum of 8 means at
             // least one data byte, so a zero-count record is always rejected.
-            if (smdrs.Length < 8 || 516 < smdrs.Length)
+            if (record.Length < 8 || 516 < record.Length)
             {
                 return Priority.InvalidFormat;
             }
 
             // Any non-hex character, including a space, rejects the whole record.
-            if (smdrs.Any(c => Uri.IsHexDigit(c) == false))
+            if (record.Any(c => Uri.IsHexDigit(c) == false))
             {
                 return Priority.InvalidFormat;
             }
 
-            var address = Convert.ToInt32(smdrs.Substring(0, 4), 16);
-            var length = Convert.ToInt32(smdrs.Substring(4, 2), 16);
+            var address = Convert.ToInt32(record.Substring(0, 4), 16);
+            var length = Convert.ToInt32(record.Substring(4, 2), 16);
             // This is the address of the last byte. Example: address 0x0010 with count 0x10 gives
             // a tail of 0x001F.
             var tail = address + (length - 1);
-            var data = smdrs.Substring(6);
+            var data = record.Substring(6);
 
             /* Check an length mismatch */
             if (data.Length != length * 2)

@@ -51,7 +51,7 @@ namespace OFF9GZ
         /// <summary>
         /// Before a read: the device must answer as the type and version this program is made for.
         /// </summary>
-        public bool dcj()
+        public bool CheckBeforeRead()
         {
             return this.Report(this.CheckDevice());
         }
@@ -60,7 +60,7 @@ namespace OFF9GZ
         /// Reads the device's memory into the Active image, as DocumentController.OpenFile does
         /// with a file; the image then differs from the file, so the document is marked edited.
         /// </summary>
-        public async Task<bool> Krb9bZ(IProgress<ProgressInfo> progress)
+        public async Task<bool> ReadFromDeviceAsync(IProgress<ProgressInfo> progress)
         {
             MemoryBlock block = await Task.Run(() => this.Upload(progress));
             Tier result = block.GetFormat();
@@ -73,23 +73,23 @@ namespace OFF9GZ
         }
 
         /// <summary>
-        /// Before a write: no setting may show a warning, and the device must answer as dcj asks.
+        /// Before a write: no setting may show a warning, and the device must answer as CheckBeforeRead asks.
         /// </summary>
-        public bool dcm(bool hasWarnings)
+        public bool CheckBeforeWrite(bool hasWarnings)
         {
             if (hasWarnings)
             {
                 return this.Report(Tier.Tier13);
             }
 
-            return this.dcj();
+            return this.CheckBeforeRead();
         }
 
         /// <summary>
         /// Writes the Active image to the device. The update SaveFile applies goes into Active
         /// first, so the device holds what a saved file would.
         /// </summary>
-        public async Task<bool> dcp(IProgress<ProgressInfo> progress)
+        public async Task<bool> WriteToDeviceAsync(IProgress<ProgressInfo> progress)
         {
             this.registers.ApplyRegisterUpdate(ViewMode.Active, Constants2.CheckValueUpdate.Save, this.startupPrompt.PromptFlag().IsEnabled(), AppData.GetExportOptions().GetCopies());
             byte[] data = this.registers.ReadRegisterBytes(ViewMode.Active);
@@ -107,7 +107,7 @@ namespace OFF9GZ
         /// Compares the device's memory with the Active image under its own progress dialog; a
         /// difference is reported as Tier18.
         /// </summary>
-        public async Task<bool> dct()
+        public async Task<bool> CompareWithDeviceAsync()
         {
             // Created on the UI thread so that its reports arrive there; the job starts before the
             // modal dialog is shown, and its last report closes it.
@@ -120,7 +120,7 @@ namespace OFF9GZ
         /// <summary>
         /// Reads the device information into the registry's device entries.
         /// </summary>
-        public async Task ddb()
+        public async Task ReadDeviceInfoAsync()
         {
             FileRecord info = await Task.Run(() => this.Query());
             if (this.Report(info.GetFormat()))

@@ -74,7 +74,7 @@ namespace Pipelines
         /// </summary>
         private async void OnSaveRequested()
         {
-            await dataStore.ddb();
+            await dataStore.ReadDeviceInfoAsync();
             MessageBusHolder.Bus().Publish(Messages2.RefreshMessage(), null);
         }
 

@@ -392,7 +392,7 @@ namespace App.Shell
 		private async void SyncAll()
 		{
 			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
-			if (this.dataStore.dcj())
+			if (this.dataStore.CheckBeforeRead())
 			{
 				// Progress<T> captures the synchronization context at construction, so it must be
 				// created on the UI thread for reports to arrive there.
@@ -408,7 +408,7 @@ namespace App.Shell
 
 		private async Task ReportProgressAsync(IProgress<ProgressInfo> progress)
 		{
-			await this.dataStore.Krb9bZ(progress);
+			await this.dataStore.ReadFromDeviceAsync(progress);
 			// One more empty ProgressInfo is reported after the store call finishes, also when the
 			// call returns false.
 			progress.Report(new ProgressInfo());
@@ -418,7 +418,7 @@ namespace App.Shell
 		{
 			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
 			bool hasMatchingRows = this.ruleDictionary.Any((KeyValuePair<string, ConditionalRule> z) => z.Value.HasMatchingRow);
-			if (this.dataStore.dcm(hasMatchingRows))
+			if (this.dataStore.CheckBeforeWrite(hasMatchingRows))
 			{
 				Progress<ProgressInfo> progress = new Progress<ProgressInfo>();
 				Task task = this.ReportAsync(progress);
@@ -430,17 +430,17 @@ namespace App.Shell
 
 		private async Task ReportAsync(IProgress<ProgressInfo> progress)
 		{
-			await this.dataStore.dcp(progress);
+			await this.dataStore.WriteToDeviceAsync(progress);
 			progress.Report(new ProgressInfo());
 		}
 
 		/// <summary>
-		/// ObjectFormKey is published only when dct() completes with true.
+		/// ObjectFormKey is published only when CompareWithDeviceAsync() completes with true.
 		/// </summary>
 		private async void RefreshData()
 		{
 			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
-			if (await this.dataStore.dct())
+			if (await this.dataStore.CompareWithDeviceAsync())
 			{
 				MessageBusHolder.Bus().Publish(Messages2.ObjectFormKey(), null);
 			}
@@ -448,7 +448,7 @@ namespace App.Shell
 
 		/// <summary>
 		/// The confirmation is skipped when PromptFlag().IsEnabled() is already true. PromptFlag is set
-		/// only when the store call ran and returned true; if dcj() is false the flag stays false.
+		/// only when the store call ran and returned true; if CheckBeforeRead() is false the flag stays false.
 		/// </summary>
 		private async void ConfirmAndSave()
 		{
@@ -463,7 +463,7 @@ namespace App.Shell
 			}
 			MessageBusHolder.Bus().Publish(Messages2.EndEditKey(), null);
 			bool flag = false;
-			if (this.dataStore.dcj())
+			if (this.dataStore.CheckBeforeRead())
 			{
 				Progress<ProgressInfo> progress = new Progress<ProgressInfo>();
 				Task<bool> task = this.TrackProgressAsync(progress);
@@ -479,7 +479,7 @@ namespace App.Shell
 
 		private async Task<bool> TrackProgressAsync(IProgress<ProgressInfo> progress)
 		{
-			bool result = await this.dataStore.Krb9bZ(progress);
+			bool result = await this.dataStore.ReadFromDeviceAsync(progress);
 			progress.Report(new ProgressInfo());
 			return result;
 		}
