@@ -300,10 +300,10 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
     /// </summary>
     private static TValue ClampWithStep<TValue>(TValue value, TValue minimum, TValue maximum, TValue step, bool increase, bool wrap) where TValue : struct
     {
-        decimal current = (decimal)Convert.ChangeType((object)value, typeof(decimal), (IFormatProvider)CultureInfo.InvariantCulture);
-        decimal lower = (decimal)Convert.ChangeType((object)minimum, typeof(decimal), (IFormatProvider)CultureInfo.InvariantCulture);
-        decimal upper = (decimal)Convert.ChangeType((object)maximum, typeof(decimal), (IFormatProvider)CultureInfo.InvariantCulture);
-        decimal delta = (decimal)Convert.ChangeType((object)step, typeof(decimal), (IFormatProvider)CultureInfo.InvariantCulture);
+        decimal current = (decimal)Convert.ChangeType(value, typeof(decimal), CultureInfo.InvariantCulture);
+        decimal lower = (decimal)Convert.ChangeType(minimum, typeof(decimal), CultureInfo.InvariantCulture);
+        decimal upper = (decimal)Convert.ChangeType(maximum, typeof(decimal), CultureInfo.InvariantCulture);
+        decimal delta = (decimal)Convert.ChangeType(step, typeof(decimal), CultureInfo.InvariantCulture);
         decimal result = increase ? current + delta : current - delta;
         if (result > upper)
         {
@@ -313,7 +313,7 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
         {
             result = wrap ? upper : lower;
         }
-        return (TValue)Convert.ChangeType((object)result, typeof(TValue), (IFormatProvider)CultureInfo.InvariantCulture);
+        return (TValue)Convert.ChangeType(result, typeof(TValue), CultureInfo.InvariantCulture);
     }
 
     static ParameterRegistry()
@@ -339,15 +339,15 @@ internal partial class ParameterRegistry : IEnumerable<KeyValuePair<FieldId, IRe
     /// </summary>
     internal static string FormatValue(uint value)
     {
-        int[] codes = Enumerable.ToArray<int>(Enumerable.Cast<int>((IEnumerable)Enum.GetValues(typeof(KeyCodes))));
+        int[] codes = Enumerable.ToArray<int>(Enumerable.Cast<int>(Enum.GetValues(typeof(KeyCodes))));
         long limit = codes.Length * ColumnSet.KeysPerCode;
         if (value >= limit)
         {
-            return string.Format(Messages2.ExtendedValueFormat(), (object)(value - ColumnSet.BaseOffset));
+            return string.Format(Messages2.ExtendedValueFormat(), value - ColumnSet.BaseOffset);
         }
         else
         {
-            return FormattableString.Invariant(FormattableStringFactory.Create(Messages2.KeyValueFormat(), new object[] { (object)(codes[(long)value % codes.Length] + (long)value / codes.Length) }));
+            return FormattableString.Invariant(FormattableStringFactory.Create(Messages2.KeyValueFormat(), new object[] { codes[value % codes.Length] + value / codes.Length }));
         }
     }
 

@@ -30,7 +30,7 @@ namespace Bindings
 			// instead of a SettingAccessors getter.
 			this.AddEntry<bool>(FieldId.Flag12, IsSpecialCurrent, DelegateCache.SetToggle3, null, null, null, null, null, null, null, null, null, null);
 			this.AddEntry<bool>(FieldId.Flag11, IsOrdinaryCurrent, DelegateCache.SetToggle4, null, null, null, null, null, null, null, null, null, null);
-			this.AddEntry<string>(FieldId.Text08, SettingAccessors.GetText08, SettingAccessors.SetText08, (Func<string>)null, null, null, null, null, null, null, null, null, null);
+			this.AddEntry<string>(FieldId.Text08, SettingAccessors.GetText08, SettingAccessors.SetText08, null, null, null, null, null, null, null, null, null, null);
 			this.AddEntry<string>(FieldId.Text09, SettingAccessors.GetText09, SettingAccessors.SetText09, null, null, null, null, null, IsNotReady2, null, null, null, null);
 			this.AddEntry<string>(FieldId.Text10, SettingAccessors.GetText10, SettingAccessors.SetText10, null, null, null, null, null, IsNotBusy, null, null, null, null);
 			this.AddEntry<bool>(FieldId.Flag13, DelegateCache.GetToggle2, DelegateCache.SetToggle5, null, null, null, null, AlwaysTrue, null, null, null, null, null);

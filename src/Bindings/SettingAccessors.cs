@@ -75,11 +75,11 @@ namespace Bindings
 		private static readonly int ToggleGOffset = RegisterSource.Allocate(1);
 		private static readonly int ToggleHOffset = RegisterSource.Allocate(1);
 		private static readonly int ToggleIOffset = RegisterSource.Allocate(1);
-		private static readonly int SlotFlagAOffset = RegisterSource.Allocate((int)SlotFlagCount * 1);
-		private static readonly int SlotFlagBOffset = RegisterSource.Allocate((int)SlotFlagCount * 1);
-		private static readonly int SlotFlagCOffset = RegisterSource.Allocate((int)SlotFlagCount * 1);
-		private static readonly int SlotFlagDOffset = RegisterSource.Allocate((int)SlotFlagCount * 1);
-		private static readonly int SlotTextOffset = RegisterSource.Allocate((int)SlotTextCount * RegisterSource.NameLength);
+		private static readonly int SlotFlagAOffset = RegisterSource.Allocate(SlotFlagCount * 1);
+		private static readonly int SlotFlagBOffset = RegisterSource.Allocate(SlotFlagCount * 1);
+		private static readonly int SlotFlagCOffset = RegisterSource.Allocate(SlotFlagCount * 1);
+		private static readonly int SlotFlagDOffset = RegisterSource.Allocate(SlotFlagCount * 1);
+		private static readonly int SlotTextOffset = RegisterSource.Allocate(SlotTextCount * RegisterSource.NameLength);
 		private static readonly int ColumnValueOffset = RegisterSource.Allocate((int)ColumnSet.ColumnCount * 4);
 		private static readonly int LinkedValueOffset = RegisterSource.Allocate((int)ColumnSet.LinkedColumnCount * 4);
 		private static readonly int SlotNameOffset = RegisterSource.Allocate((int)ColumnSet.LinkedColumnCount * RegisterSource.NameLength);
@@ -189,8 +189,8 @@ namespace Bindings
 		private static readonly int Setting725Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int Setting726Offset = RegisterSource.Allocate(1);
 		private static readonly int Setting119Offset = RegisterSource.Allocate((int)ColumnSet.RowCount * RegisterSource.NameLength);
-		private static readonly int FileMatchOffset = RegisterSource.Allocate((int)FileCount * 1);
-		private static readonly int Setting695Offset = RegisterSource.Allocate((int)FileCount * RegisterSource.NameLength);
+		private static readonly int FileMatchOffset = RegisterSource.Allocate(FileCount * 1);
+		private static readonly int Setting695Offset = RegisterSource.Allocate(FileCount * RegisterSource.NameLength);
 		private static readonly int Field45Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);
 		private static readonly int Field46Offset = RegisterSource.Allocate(1);
 		private static readonly int Field47Offset = RegisterSource.Allocate(RegisterSource.NumberWidth);

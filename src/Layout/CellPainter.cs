@@ -207,7 +207,7 @@ namespace Layout
                         context.Row = new GridRow(context.Section);
                         // The indexed Select pairs the n-th style with the n-th column; a row with
                         // more styles than columns makes ElementAt throw.
-                        IEnumerable<GridCell> built = Enumerable.Select<TextStyle, GridCell>((IEnumerable<TextStyle>)cells, context.BuildCell);
+                        IEnumerable<GridCell> built = Enumerable.Select<TextStyle, GridCell>(cells, context.BuildCell);
                         context.Row.Cells().AddRange(built);
                         // Short rows are padded with filler cells so every row has exactly one
                         // cell per column. With 5 columns and 3 styles, two fillers are added.

@@ -114,7 +114,7 @@ namespace OFF9GZ
 
       // The request goes out with sender 0xEF and receiver 0xEE; the reply must carry the same IDs
       // in swapped roles.
-      var send = Frame.Create((byte)0xE8, data, (byte)0xEF, 0xEE);
+      var send = Frame.Create(0xE8, data, 0xEF, 0xEE);
 
       try
       {

@@ -55,7 +55,7 @@ namespace OFF9GZ
 		{
 			var data = string.Format(CultureInfo.InvariantCulture, Messages2.Π(), this.deviceType, this.deviceVersion);
 
-			var send = Frame.Create((byte)0xE0, data, (byte)0xEF, 0xEE);
+			var send = Frame.Create(0xE0, data, 0xEF, 0xEE);
 
 			try
 			{

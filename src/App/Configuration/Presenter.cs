@@ -620,7 +620,7 @@ namespace App.Configuration
         private bool IsSlotSet(FieldId slot)
         {
             // Reads the slot as a whole, with no column index and no code kind.
-            return CellReference.Evaluate<bool>(new CellReference(slot, (uint?)null, (CodeKind?)null), _registry, _converters);
+            return CellReference.Evaluate<bool>(new CellReference(slot, null, null), _registry, _converters);
         }
     }
 }

@@ -225,14 +225,14 @@ namespace App.Converters
             ScaledIntConverter2 converter = inner;
             int raw = (int) value;
             int? divisor = factor;
-            return divisor == null ? null : converter.Process((int?) raw / divisor);
+            return divisor == null ? null : converter.Process(raw / divisor);
         }
 
         public object Transform(object value)
         {
             var scaled = (int) inner.Transform(value);
             int? multiplier = factor;
-            return multiplier == null ? null : (int?) scaled * multiplier;
+            return multiplier == null ? null : scaled * multiplier;
         }
     }
 
@@ -260,7 +260,7 @@ namespace App.Converters
         public object Transform(object value)
         {
             long scaled = ((int) inner.Transform(value)) * 10;
-            if (scaled % (long) Constants2.ColumnSet.Step <= 0)
+            if (scaled % Constants2.ColumnSet.Step <= 0)
             {
                 return (int) scaled;
             }

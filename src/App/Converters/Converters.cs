@@ -114,7 +114,7 @@ namespace App.Converters
                     break;
             }
 
-            if (intValue >= (long)Constants2.ColumnSet.CustomNameBase)
+            if (intValue >= Constants2.ColumnSet.CustomNameBase)
             {
                 // Values from CustomNameBase upward index the custom name list, so CustomNameBase
                 // itself maps to the first custom name.
@@ -258,7 +258,7 @@ namespace App.Converters
             {
                 // Scales a 0..255 reading to 0..range. With range 3, a reading of 255 gives 3.00
                 // and 128 gives 1.51 (3 * 128 / 255 = 1.5059). Zero and negative readings show 0.
-                num = Math.Round(range * ((decimal)intValue * 1.0m) / byte.MaxValue, roundTo);
+                num = Math.Round(range * (intValue * 1.0m) / byte.MaxValue, roundTo);
             }
 
             return num.ToString(Bindings.Messages2.NumberFormat()) + Bindings.Messages2.PercentSuffix();

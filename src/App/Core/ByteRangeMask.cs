@@ -17,8 +17,8 @@ namespace App.Core
 
 		public ByteRangeMask(int count, IEnumerable<SizePair> lps)
 		{
-			this.marked = Enumerable.ToArray<byte>(Enumerable.Repeat<byte>((byte)0, count));
-			this.expected = Enumerable.ToArray<byte>(Enumerable.Repeat<byte>((byte)0, count));
+			this.marked = Enumerable.ToArray<byte>(Enumerable.Repeat<byte>(0, count));
+			this.expected = Enumerable.ToArray<byte>(Enumerable.Repeat<byte>(0, count));
 			if (lps != null)
 			{
 				foreach (SizePair range in lps)

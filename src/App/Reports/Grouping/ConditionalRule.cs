@@ -68,7 +68,7 @@ namespace App.Reports.Grouping
                 }
                 foreach (FieldId key in this.keys)
                 {
-                    if (Enumerable.Any<ISessionState>((IEnumerable<ISessionState>)this.registry.EntriesFor(key), state => state.CheckPrimaryFlag()))
+                    if (Enumerable.Any<ISessionState>(this.registry.EntriesFor(key), state => state.CheckPrimaryFlag()))
                     {
                         return true;
                     }
