@@ -758,9 +758,8 @@ this.width = e;
 	int? num2 = this.Grid().GetColumnCursor();
 	if (num2 != null)
 	{
-		int num3 = num;
 		num2 = this.Grid().GetColumnCursor();
-		if (num3 <= num2.GetValueOrDefault() && num2 != null)
+		if (num <= num2.GetValueOrDefault() && num2 != null)
 		{
 			num = num - (this.Grid().GetColumnCursor().Value + 1);
 		}
@@ -885,9 +884,8 @@ this.height = e;
 	int? num2 = this.Grid().GetRowCursor();
 	if (num2 != null)
 	{
-		int num3 = num;
 		num2 = this.Grid().GetRowCursor();
-		if (num3 <= num2.GetValueOrDefault() && num2 != null)
+		if (num <= num2.GetValueOrDefault() && num2 != null)
 		{
 			num = num - (this.Grid().GetRowCursor().Value + 1);
 		}

@@ -96,10 +96,9 @@ namespace Bindings
 			string source = text ?? "";
 			StringBuilder builder = new StringBuilder();
 			int offset = 0;
-			var array = segments;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < segments.Length; i++)
 			{
-				var(alphabet, length) = array[i];
+				var(alphabet, length) = segments[i];
 				if (source.Length <= offset)
 				{
 					break;

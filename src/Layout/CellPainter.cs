@@ -69,10 +69,8 @@ namespace Layout
             // when SetDepth is called, not while pages print.
             this.layouts = Enumerable.ToArray<ReportLayout>(Enumerable.Select<string, ReportLayout>(sheetNames, delegate (string sheetName)
             {
-                ParameterRegistry currentRegistry = this.registry;
-                ConverterRegistry currentConverters = this.converters;
                 FormatRule sheet = ReportLayouts.GetSheet(sheetName);
-                return CellFactory.CreateColumnCell(currentRegistry, currentConverters, sheet, font);
+                return CellFactory.CreateColumnCell(this.registry, this.converters, sheet, font);
             }));
         }
 
@@ -82,8 +80,7 @@ namespace Layout
             // any sheet is painted.
             if (!this.arranged)
             {
-                ReportLayout[] allLayouts = this.layouts;
-                foreach (ReportLayout layout in allLayouts)
+                foreach (ReportLayout layout in this.layouts)
                 {
                     layout.Arrange(graphics);
                 }

@@ -116,12 +116,11 @@ namespace Printing
         {
             if (label.Title() == PageLabelKeys.PageNumberLabel)
             {
-                IScreen target = label;
                 string format = Messages2.PageNumberFormat();
                 // Arguments are the one-based page and GetPosition(); start page 2 with position 5
                 // gives 3 and 5. Before BindDocument the first argument is null and formats as
                 // empty.
-                target.SetStatus(FormattableString.Invariant(FormattableStringFactory.Create(format, printJob?.GetStartPage() + 1, jobState.GetPosition())));
+                label.SetStatus(FormattableString.Invariant(FormattableStringFactory.Create(format, printJob?.GetStartPage() + 1, jobState.GetPosition())));
             }
         }
 

@@ -222,17 +222,14 @@ namespace App.Converters
             {
                 return null;
             }
-            ScaledIntConverter2 converter = inner;
             int raw = (int) value;
-            int? divisor = factor;
-            return divisor == null ? null : converter.Process(raw / divisor);
+            return factor == null ? null : inner.Process(raw / factor);
         }
 
         public object Transform(object value)
         {
             var scaled = (int) inner.Transform(value);
-            int? multiplier = factor;
-            return multiplier == null ? null : scaled * multiplier;
+            return factor == null ? null : scaled * factor;
         }
     }
 

@@ -100,8 +100,7 @@ namespace App.Views
                 // Inserts right after the first earlier sibling that is still in the collection,
                 // or at index 0 if there is none, so the node keeps its relative order.
                 int index = (item.GetPreviousSiblings().FirstOrDefault(sibling => nodes.Contains(sibling.GetValue())))?.GetValue().Index + 1 ?? 0;
-                int position = index;
-                nodes.Insert(position, item.GetValue()!);
+                nodes.Insert(index, item.GetValue()!);
                 return;
             }
             nodes.Remove(item.GetValue()!);
