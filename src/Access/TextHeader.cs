@@ -49,7 +49,7 @@ namespace Access
         /// </summary>
         public Font GetFont()
         {
-            return font ?? (font = FontExtensions.ToRegular(FontExtensions.WithSize(SystemFonts.DefaultFont, 14f)));
+            return font ?? (font = FontExtensions.ToRegular(FontExtensions.WithSize(SystemFonts.DefaultFont, TitleFontSize)));
         }
 
         public int GetHeight()
@@ -83,7 +83,7 @@ namespace Access
         /// </summary>
         public int MeasureHeight(Graphics graphics)
         {
-            return MeasureTextHeight(graphics) + 2 + 5;
+            return MeasureTextHeight(graphics) + RuleThickness + RuleMargin;
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace Access
 
             return (int) Math.Ceiling((from line in new string[2] {GetTitle(), GetSubtitle()}
                     select graphics.MeasureString(line, GetFont(), PointF.Empty, format).Height)
-                .Max()) + 1;
+                .Max()) + LineSpacing;
         }
 
         public void Paint(Graphics graphics)
@@ -135,7 +135,7 @@ namespace Access
         {
             using var solidBrush = new SolidBrush(Color.Black);
 
-            graphics.FillRectangle(solidBrush, new Rectangle(GetBounds().X, GetBounds().Bottom - 1 - 2 - 5, GetBounds().Width, 2));
+            graphics.FillRectangle(solidBrush, new Rectangle(GetBounds().X, GetBounds().Bottom - 1 - RuleThickness - RuleMargin, GetBounds().Width, RuleThickness));
         }
     }
 }

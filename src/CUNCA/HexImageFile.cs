@@ -135,7 +135,7 @@ namespace CUNCA
                     {
                         // Lines break on 16-byte boundaries. Example: block 0x0A..0x25 gives lines
                         // at 0x0A (6 bytes), 0x10 (16 bytes) and 0x20 (6 bytes).
-                        var length = 16 - (address % 16);
+                        var length = BytesPerLine - (address % BytesPerLine);
                         if (block.GetSecond() < address + length - 1)
                         {
                             length = block.GetSecond() - address + 1;

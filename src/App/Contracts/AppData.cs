@@ -23,7 +23,7 @@ namespace App.Contracts
         private static readonly RegistryBinding<int> version = new RegistryBinding<int>(new RegistryPath(ConverterMode.yes, new string[]
         {
             Path.Combine(RegistryKeys.RootKeyPath, RegistryKeys.ConfigKeyPath)
-        }), new IdSerializer(), () => 753951);
+        }), new IdSerializer(), () => ExpectedVersion);
 
         private static readonly RegistryBinding<SectionCollection> sessionState = new RegistryBinding<SectionCollection>(new RegistryPath(ConverterMode.yes, new string[]
         {
@@ -41,7 +41,7 @@ namespace App.Contracts
         private static readonly RegistryBinding<RecentFiles> recentFiles = new RegistryBinding<RecentFiles>(new RegistryPath(ConverterMode.yes, new string[]
         {
             Path.Combine(RegistryKeys.RootKeyPath, RegistryKeys.CacheKeyPath)
-        }), new StringListSerializer(), () => new RecentFiles(10));
+        }), new StringListSerializer(), () => new RecentFiles(RecentFileLimit));
 
         private static readonly RegistryBinding<Rectangle> windowBounds = new RegistryBinding<Rectangle>(new RegistryPath(ConverterMode.yes, new string[]
         {
@@ -257,7 +257,7 @@ namespace App.Contracts
             }
             // This is checked after loading, so data from another version is discarded even when
             // it read without error.
-            if (GetVersion() != 753951)
+            if (GetVersion() != ExpectedVersion)
             {
                 ResetAll();
             }

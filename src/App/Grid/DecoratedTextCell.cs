@@ -141,7 +141,7 @@ namespace App.Grid
 			Icon icon = Resources2.ResourceIcon01();
 			// Places the icon 5 pixels from the right and 2 from the bottom. A 16x16 icon in
 			// bounds (0, 0, 100, 22) lands at (79, 4).
-			Rectangle rectangle = new Rectangle(bounds.Right - icon.Width - 5, bounds.Bottom - icon.Height - 2, icon.Width, icon.Height);
+			Rectangle rectangle = new Rectangle(bounds.Right - icon.Width - IconRightMargin, bounds.Bottom - icon.Height - IconBottomMargin, icon.Width, icon.Height);
 			graphics.DrawIcon(icon, rectangle);
 		}
 
@@ -273,7 +273,7 @@ namespace App.Grid
 			Padding borderInsets = GetBaseBorderInsets();
 			Size size = GetContentSize(graphics, cellStyle);
 			int num = size.Width + borderInsets.GetTop() + cellStyle.Padding.Horizontal;
-			int num2 = size.Height + borderInsets.GetBottom() + cellStyle.Padding.Vertical + 3;
+			int num2 = size.Height + borderInsets.GetBottom() + cellStyle.Padding.Vertical + PreferredHeightExtra;
 			Size result = sizeAxis switch
 			{
 				SizeAxis.WidthOnly => new Size(num, 0), 

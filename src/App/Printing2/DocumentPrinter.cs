@@ -133,7 +133,7 @@ namespace App.Printing2
                 document.DocumentName = documentName;
                 // A printer name that is not installed falls back to the first installed printer.
                 document.PrinterSettings.PrinterName = ResolvePrinterName(document.PrinterSettings.PrinterName);
-                document.DefaultPageSettings.Margins = new Margins(LeftMargin, 20, TopMargin, 20);
+                document.DefaultPageSettings.Margins = new Margins(LeftMargin, RightMargin, TopMargin, BottomMargin);
                 document.BeginPrint += new PrintEventHandler(OnBeginPrint);
                 document.PrintPage += new PrintPageEventHandler(OnPrintPage);
                 // Handlers may adjust the document's settings, and the job runs only if none of
