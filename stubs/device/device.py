@@ -179,8 +179,8 @@ class Device:
 
     def read_info(self, payload):
         device_type, version = self.identity(payload)
-        # The device information (--info) follows type and version; DataStore.ddb hands it to the
-        # registry's DeviceInfo.
+        # The device information (--info) follows type and version; DataStore.ReadDeviceInfoAsync
+        # hands it to the registry's DeviceInfo.
         self.send(INFO, bytes((device_type >> 8 & 0xFF, device_type & 0xFF, version >> 8 & 0xFF, version & 0xFF)) + self.info)
 
     def read_memory(self):
