@@ -112,7 +112,7 @@ namespace Tests
             Assert.False(this.store.CheckBeforeRead());
             using (var session = new QuerySession(0, 0, 3, 38400, false))
             {
-                Assert.Equal(Tier.Tier5, session.QueryInfo().GetFormat());
+                Assert.Equal(Tier.Timeout, session.QueryInfo().GetResultCode());
             }
         }
     }

@@ -10,15 +10,15 @@ namespace DataModel
     public class DocumentBase
     {
         /// <summary>
-        /// Every derived object starts as Tier2 until SetFormat is called.
+        /// Every derived object starts as PortOpenFailed until SetResultCode is called.
         /// </summary>
-        private Tier format = Tier.Tier2;
+        private Tier format = Tier.PortOpenFailed;
 
         /// <summary>
         /// 形式を取得する
         /// </summary>
         /// <returns>形式</returns>
-        public Tier GetFormat()
+        public Tier GetResultCode()
         {
             return this.format;
         }
@@ -26,10 +26,10 @@ namespace DataModel
         /// <summary>
         /// 形式を設定する
         /// </summary>
-        /// <param name="format">形式</param>
-        public void SetFormat(Tier format)
+        /// <param name="resultCode">形式</param>
+        public void SetResultCode(Tier resultCode)
         {
-            this.format = format;
+            this.format = resultCode;
         }
     }
 

@@ -36,15 +36,15 @@ namespace OFF9GZ
     public BatchSession(int portNumber, int baudRate, int deviceType, int deviceVersion, bool flag) : base(portNumber, baudRate, deviceType, deviceVersion, flag) { }
 
     /// <summary>
-    /// The caller's commands are copied once into pending; Severity.Fatal maps to the Xi state that
-    /// dispatches them.
+    /// The caller's commands are copied once into pending; Severity.Batch maps to the
+    /// SendingNextBatchCommand state that dispatches them.
     /// </summary>
     public ByteBuffer SendBatch(IEnumerable<ScheduledCommand> commands)
     {
       this.SetResult(new ByteBuffer());
       if (this.IsIdle())
       {
-        this.StartPhase(Severity.Fatal);
+        this.StartPhase(Severity.Batch);
         this.pending = commands.ToList();
 
         while (this.Step())
@@ -57,16 +57,16 @@ namespace OFF9GZ
     }
 
     protected override Channel MapCommandToState(Severity severity)
-      => ((severity == Severity.Fatal)
-        ? Channel.Xi
+      => ((severity == Severity.Batch)
+        ? Channel.SendingNextBatchCommand
         : base.MapCommandToState(severity));
 
     protected override Channel RunState(Channel state)
-      => (state == Channel.Xi ? this.SendNext() : base.RunState(state));
+      => (state == Channel.SendingNextBatchCommand ? this.SendNext() : base.RunState(state));
 
     /// <summary>
-    /// Takes commands in order and sends each through Rho; the same buffer collects every reply. An
-    /// empty list finishes at once with Tier.None.
+    /// Takes commands in order and sends each through SendingRequest; the same buffer collects
+    /// every reply. An empty list finishes at once with Tier.None.
     /// </summary>
     private Channel SendNext()
     {
@@ -76,11 +76,11 @@ namespace OFF9GZ
         this.pending.RemoveAt(0);
 
         this.SetRequest(message.GetCommand(), message.GetPayload(), message.GetExpectResponse());
-        return Channel.Rho;
+        return Channel.SendingRequest;
       }
 
       // 要求終了
-      this.GetResult().SetFormat(Tier.None);
+      this.GetResult().SetResultCode(Tier.None);
       return Channel.Finished;
     }
 
@@ -88,13 +88,13 @@ namespace OFF9GZ
     /// A command without a reply goes straight on to the next one.
     /// </summary>
     protected override Channel ResolveAfterHandshake()
-      => (this.GetExpectResponse() ? Channel.AwaitingResponse : Channel.Xi);
+      => (this.GetExpectResponse() ? Channel.AwaitingResponse : Channel.SendingNextBatchCommand);
 
     /// <summary>
     /// After a reply is stored, the next command follows; a send failure still ends the whole
     /// batch.
     /// </summary>
     protected override Channel FailResponse(Channel state)
-      => Channel.Xi;
+      => Channel.SendingNextBatchCommand;
   }
 }

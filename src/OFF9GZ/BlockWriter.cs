@@ -39,7 +39,7 @@ namespace OFF9GZ
             SetResult(new DocumentBase());
             if (IsIdle())
             {
-                BeginWrite(Severity.Warning, writeRanges);
+                BeginWrite(Severity.Write, writeRanges);
                 // Works on a copy, so changes the caller makes during the transfer are not sent.
                 data = source.ToArray();
                 int reported = 0;
@@ -76,7 +76,7 @@ namespace OFF9GZ
         }
         protected override Channel MapCommandToState(Severity phase) 
         { 
-            if (phase == Severity.Warning) { return Channel.Kappa; }
+            if (phase == Severity.Write) { return Channel.SendingWriteRequest; }
             return base.MapCommandToState(phase);
         }
 #pragma warning disable IDE0060 // 사용되지 않는 매개 변수 제거
@@ -85,17 +85,17 @@ namespace OFF9GZ
             switch (current)
             {
                 default: return base.RunState(current);
-                case Channel.Kappa: return SendWriteRequest();
-                case Channel.Lambda: return SendNextBlock(current);
-                case Channel.Mu: return SendEnd();
-                case Channel.Nu: return ReceiveReply(current);
+                case Channel.SendingWriteRequest: return SendWriteRequest();
+                case Channel.SendingWriteBlocks: return SendNextBlock(current);
+                case Channel.SendingWriteEnd: return SendEnd();
+                case Channel.AwaitingWriteReply: return ReceiveReply(current);
             }
         }
 #pragma warning restore IDE0060 // 사용되지 않는 매개 변수 제거
         protected override long GetStateTimeout(Channel current)
         {
             // The end reply gets 2000 ms instead of the 1000 ms default.
-            if (current == Channel.Nu) { return ReplyTimeout; }
+            if (current == Channel.AwaitingWriteReply) { return ReplyTimeout; }
             return base.GetStateTimeout(current);
         }
         private Channel SendWriteRequest()
@@ -105,11 +105,11 @@ namespace OFF9GZ
             try { port.SendFrame(request); }
             catch (Exception ex) when (ex is System.IO.IOException || ex is System.TimeoutException || ex is System.InvalidOperationException || ex is LinkException)
             {
-                GetResult().SetFormat(Tier.Tier4);
-                return Channel.Delta;
+                GetResult().SetResultCode(Tier.CommunicationError);
+                return Channel.Finished;
             }
             Thread.Sleep(Delays.ShortDelay);
-            return Channel.Lambda;
+            return Channel.SendingWriteBlocks;
         }
         private Channel SendNextBlock(Channel current)
         {
@@ -124,10 +124,10 @@ namespace OFF9GZ
                 try { drained = PortIsDrained(); }
                 catch (Exception ex) when (ex is System.IO.IOException || ex is InvalidOperationException)
                 {
-                    GetResult().SetFormat(Tier.Tier4);
-                    return Channel.Delta;
+                    GetResult().SetResultCode(Tier.CommunicationError);
+                    return Channel.Finished;
                 }
-                if (drained) { return Channel.Mu; }
+                if (drained) { return Channel.SendingWriteEnd; }
                 return current;
             }
             // Stops at the next 64-byte boundary: address 0x0130 gives 64 - 48 = 16 bytes, ending
@@ -147,8 +147,8 @@ namespace OFF9GZ
                 try { port.SendFrame(frame); }
                 catch (Exception ex) when (ex is System.IO.IOException || ex is System.TimeoutException || ex is System.InvalidOperationException || ex is LinkException)
                 {
-                    GetResult().SetFormat(Tier.Tier4);
-                    return Channel.Delta;
+                    GetResult().SetResultCode(Tier.CommunicationError);
+                    return Channel.Finished;
                 }
                 Thread.Sleep(Delays.LongDelay);
                 // Restarts the state timer, so each block gets a fresh timeout.
@@ -196,10 +196,10 @@ namespace OFF9GZ
             try { port.SendFrame(frame); }
             catch (Exception ex) when (ex is System.IO.IOException || ex is System.TimeoutException || ex is System.InvalidOperationException || ex is LinkException)
             {
-                GetResult().SetFormat(Tier.Tier4);
-                return Channel.Delta;
+                GetResult().SetResultCode(Tier.CommunicationError);
+                return Channel.Finished;
             }
-            return Channel.Nu;
+            return Channel.AwaitingWriteReply;
         }
         private Channel ReceiveReply(Channel current)
         {
@@ -207,12 +207,12 @@ namespace OFF9GZ
             try { reply = port.ReceiveFrame(); }
             catch (System.IO.IOException)
             {
-                GetResult().SetFormat(Tier.Tier4);
-                return Channel.Delta;
+                GetResult().SetResultCode(Tier.CommunicationError);
+                return Channel.Finished;
             }
             if (reply == null) { return current; } // 다음 turn 시도
             // Success needs exactly one zero byte under command 230 with the expected receiver and
-            // sender. Anything else is Tier10.
+            // sender. Anything else is WriteNotAcknowledged.
             if
                 (
                 reply.GetPayload().Count != 1 ||
@@ -222,13 +222,13 @@ namespace OFF9GZ
                 reply.GetPayload()[0] != 0
                 )
             {
-                GetResult().SetFormat(Tier.Tier10);
+                GetResult().SetResultCode(Tier.WriteNotAcknowledged);
             }
             else
             {
-                GetResult().SetFormat(Tier.None);
+                GetResult().SetResultCode(Tier.None);
             }
-            return Channel.Delta;
+            return Channel.Finished;
         }
     }
 }

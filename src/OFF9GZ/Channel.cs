@@ -1,26 +1,26 @@
 namespace OFF9GZ
 {
     /// <summary>
-    /// State of the DeviceSession loop; Alpha (the default value) is idle and Finished is Delta, the state that ends the session.
+    /// State of the DeviceSession loop; Idle is the default value, and Finished is the state that
+    /// ends the session.
     /// </summary>
     internal enum Channel
     {
-        Alpha,
-        Beta,
-        Gamma,
-        Delta,
-        Epsilon,
-        Zeta,
+        Idle,
+        Starting,
+        OpeningPort,
+        Finished,
+        Disconnecting,
+        SendingQuery,
         AwaitingInfo,
-        Theta,
-        Iota,
-        Kappa,
-        Lambda,
-        Mu,
-        Nu,
-        Xi,
-        Rho,
-        AwaitingResponse,
-        Finished = Delta
+        SendingUploadRequest,
+        ReceivingUploadBlocks,
+        SendingWriteRequest,
+        SendingWriteBlocks,
+        SendingWriteEnd,
+        AwaitingWriteReply,
+        SendingNextBatchCommand,
+        SendingRequest,
+        AwaitingResponse
     }
 }

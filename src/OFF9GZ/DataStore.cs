@@ -63,7 +63,7 @@ namespace OFF9GZ
         public async Task<bool> ReadFromDeviceAsync(IProgress<ProgressInfo> progress)
         {
             MemoryBlock block = await Task.Run(() => this.Upload(progress));
-            Tier result = block.GetFormat();
+            Tier result = block.GetResultCode();
             if (result == Tier.None)
             {
                 result = this.Load(block.GetData().ToArray());
@@ -79,7 +79,7 @@ namespace OFF9GZ
         {
             if (hasWarnings)
             {
-                return this.Report(Tier.Tier13);
+                return this.Report(Tier.SettingsHaveWarnings);
             }
 
             return this.CheckBeforeRead();
@@ -100,12 +100,12 @@ namespace OFF9GZ
                     return writer.Write(progress, data, DocumentController.Blocks);
                 }
             });
-            return this.Report(result.GetFormat());
+            return this.Report(result.GetResultCode());
         }
 
         /// <summary>
         /// Compares the device's memory with the Active image under its own progress dialog; a
-        /// difference is reported as Tier18.
+        /// difference is reported as CompareMismatch.
         /// </summary>
         public async Task<bool> CompareWithDeviceAsync()
         {
@@ -123,7 +123,7 @@ namespace OFF9GZ
         public async Task ReadDeviceInfoAsync()
         {
             FileRecord info = await Task.Run(() => this.Query());
-            if (this.Report(info.GetFormat()))
+            if (this.Report(info.GetResultCode()))
             {
                 this.registers.GetPrimaryRegister().VerifyBytes(info.GetPayload().ToArray(), 0);
             }
@@ -141,7 +141,7 @@ namespace OFF9GZ
                     return session.SendRequest(command, payload, false);
                 }
             });
-            this.Report(result.GetFormat());
+            this.Report(result.GetResultCode());
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace OFF9GZ
                     return session.SendRequest(command, payload, false);
                 }
             });
-            this.Report(result.GetFormat());
+            this.Report(result.GetResultCode());
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace OFF9GZ
                     return session.SendRequest(command, new byte[1], true);
                 }
             });
-            if (this.Report(result.GetFormat()))
+            if (this.Report(result.GetResultCode()))
             {
                 this.registers.GetPrimaryRegister().EntriesFor(field)[0].ExecuteWithArgument((int)result.GetBytes().First());
             }
@@ -180,19 +180,19 @@ namespace OFF9GZ
         private Tier CheckDevice()
         {
             FileRecord info = this.Query();
-            if (info.GetFormat() != Tier.None)
+            if (info.GetResultCode() != Tier.None)
             {
-                return info.GetFormat();
+                return info.GetResultCode();
             }
 
             if (info.GetDeviceType() != DeviceType)
             {
-                return Tier.Tier11;
+                return Tier.DeviceTypeMismatch;
             }
 
             if (info.GetDeviceVersion() != DeviceVersion)
             {
-                return Tier.Tier12;
+                return Tier.DeviceVersionMismatch;
             }
 
             return Tier.None;
@@ -216,19 +216,20 @@ namespace OFF9GZ
 
         /// <summary>
         /// The checks of DocumentController.ReadFile, in its order: an image that fails validation
-        /// gives Tier15 and read-only mode Tier16, the texts of OutOfRange and ReadOnly.
+        /// gives ImageValidationFailed and read-only mode ReadOnlyMode, the texts of OutOfRange and
+        /// ReadOnly.
         /// </summary>
         private Tier Load(byte[] data)
         {
             this.registers.WriteRegisterBytes(ViewMode.Loaded, data);
             if (!this.registers.ValidateRegister(ViewMode.Loaded, false))
             {
-                return Tier.Tier15;
+                return Tier.ImageValidationFailed;
             }
 
             if (RegisterBank.IsReadOnlyMode())
             {
-                return Tier.Tier16;
+                return Tier.ReadOnlyMode;
             }
 
             this.registers.CopyRegister(ViewMode.Active, ViewMode.Loaded);
@@ -242,9 +243,9 @@ namespace OFF9GZ
             byte[] image = this.registers.ReadRegisterBytes(ViewMode.Active);
             MemoryBlock block = await Task.Run(() => this.Upload(progress));
             progress.Report(new ProgressInfo());
-            if (block.GetFormat() != Tier.None)
+            if (block.GetResultCode() != Tier.None)
             {
-                return block.GetFormat();
+                return block.GetResultCode();
             }
 
             byte[] data = block.GetData().ToArray();
@@ -253,7 +254,7 @@ namespace OFF9GZ
                 int count = range.GetSecond() - range.GetFirst() + 1;
                 if (!data.Skip(range.GetFirst()).Take(count).SequenceEqual(image.Skip(range.GetFirst()).Take(count)))
                 {
-                    return Tier.Tier18;
+                    return Tier.CompareMismatch;
                 }
             }
 

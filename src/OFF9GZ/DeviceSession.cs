@@ -5,8 +5,9 @@ using App.Core;
 namespace OFF9GZ
 {
     /// <summary>
-    /// Base state loop: Alpha is idle. StartPhase enters Beta, then Gamma opens the port and
-    /// subclass states run. Delta waits for the port, and Epsilon disconnects and returns to Alpha.
+    /// Base state loop: the session rests in Idle. StartPhase enters Starting, then OpeningPort
+    /// opens the port and subclass states run. Finished waits for the port, and Disconnecting
+    /// disconnects and returns to Idle.
     /// </summary>
     internal class DeviceSession : IDisposable
     {
@@ -31,25 +32,25 @@ namespace OFF9GZ
             baudRate = baud;
             echoCheck = echo;
         }
-        protected bool IsIdle() { return GetState() == Channel.Alpha; }
+        protected bool IsIdle() { return GetState() == Channel.Idle; }
         /// <summary>
-        /// Returns false only if already idle on entry. The step that reaches Epsilon still returns
+        /// Returns false only if already idle on entry. The step that reaches Disconnecting still returns
         /// true, so the caller polls once more.
         /// </summary>
         protected bool Step()
         {
             bool running = false;
-            if (GetState() != Channel.Alpha)
+            if (GetState() != Channel.Idle)
             {
                 Advance();
                 running = true;
             }
-            if (GetState() == Channel.Epsilon)
+            if (GetState() == Channel.Disconnecting)
             {
-                // Disconnect errors are ignored so the session always returns to Alpha.
+                // Disconnect errors are ignored so the session always returns to Idle.
                 try { port.Disconnect(); }
                 catch (System.IO.IOException) { }
-                SetState(Channel.Alpha);
+                SetState(Channel.Idle);
             }
             return running;
         }
@@ -78,27 +79,27 @@ namespace OFF9GZ
                 default:
                     SetNextState(RunState(GetState()));
                     break;
-                case Channel.Beta:
-                    SetNextState(Channel.Gamma);
+                case Channel.Starting:
+                    SetNextState(Channel.OpeningPort);
                     break;
-                case Channel.Gamma:
+                case Channel.OpeningPort:
                     SetNextState(OpenPort(baudRate));
                     break;
-                case Channel.Alpha:
+                case Channel.Idle:
                     break;
-                case Channel.Delta:
+                case Channel.Finished:
                     // If the drain check throws, drained stays false and the session remains in
-                    // Delta.
+                    // Finished.
                     bool drained = false;
                     try { drained = PortIsDrained(); }
                     catch (Exception ex) when (ex is System.IO.IOException || ex is System.InvalidOperationException)
                     {
-                        GetResult().SetFormat(Tier.Tier4);
-                        SetNextState(Channel.Delta);
+                        GetResult().SetResultCode(Tier.CommunicationError);
+                        SetNextState(Channel.Finished);
                     }
                     if (drained)
                     {
-                        SetNextState(Channel.Epsilon);
+                        SetNextState(Channel.Disconnecting);
                     }
                     break;
             }
@@ -110,28 +111,28 @@ namespace OFF9GZ
         protected void StartPhase(Severity value)
         {
             SetPhase(value);
-            // Leaving Alpha makes IsIdle false. The result must already be set, since later states
+            // Leaving Idle makes IsIdle false. The result must already be set, since later states
             // write into it.
-            SetState(Channel.Beta);
+            SetState(Channel.Starting);
             SetNextState(GetState());
         }
         protected virtual Channel RunState(Channel current)
         {
-            return Channel.Delta;
+            return Channel.Finished;
         }
         private Channel OpenPort(int baud)
         {
             if (!port.Configure(portNumber, baud, echoCheck))
             {
-                GetResult().SetFormat(Tier.Tier2);
-                return Channel.Delta;
+                GetResult().SetResultCode(Tier.PortOpenFailed);
+                return Channel.Finished;
             }
             return MapCommandToState(GetPhase());
         }
 #pragma warning disable IDE0060 // 사용되지 않는 매개 변수 제거
         protected virtual Channel MapCommandToState(Severity value)
         {
-            return Channel.Delta;
+            return Channel.Finished;
         }
 #pragma warning restore IDE0060 // 사용되지 않는 매개 변수 제거
         private void UpdateTimer()
@@ -143,9 +144,9 @@ namespace OFF9GZ
             }
             else if (timer.GetRemaining() == 0L)
             {
-                // The timeout overwrites any earlier result with Tier5.
-                GetResult().SetFormat(Tier.Tier5);
-                SetNextState(Channel.Delta);
+                // The timeout overwrites any earlier result with Timeout.
+                GetResult().SetResultCode(Tier.Timeout);
+                SetNextState(Channel.Finished);
             }
         }
 #pragma warning disable IDE0060 // 사용되지 않는 매개 변수 제거

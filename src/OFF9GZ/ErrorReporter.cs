@@ -19,24 +19,24 @@ namespace OFF9GZ
         private static readonly IReadOnlyDictionary<Tier, string> ErrorMessages = new Dictionary<Tier, string>()
         {
             { Tier.None, ResourceStrings.ResourceText053 },
-            { Tier.Tier1, ResourceStrings.ResourceText054 },
-            { Tier.Tier2, ResourceStrings.ResourceText055 },
+            { Tier.BlockReceived, ResourceStrings.ResourceText054 },
+            { Tier.PortOpenFailed, ResourceStrings.ResourceText055 },
             { Tier.Tier3, ResourceStrings.ResourceText056 },
-            { Tier.Tier4, ResourceStrings.ResourceText057 },
-            { Tier.Tier5, ResourceStrings.ResourceText058 },
-            { Tier.Tier6, ResourceStrings.ResourceText059 },
-            { Tier.Tier7, ResourceStrings.ResourceText060 },
-            { Tier.Tier8, ResourceStrings.ResourceText061 },
-            { Tier.Tier9, ResourceStrings.ResourceText062 },
-            { Tier.Tier10, ResourceStrings.ResourceText063 },
-            { Tier.Tier11, ResourceStrings.ResourceText064 },
-            { Tier.Tier12, ResourceStrings.ResourceText065 },
-            { Tier.Tier13, ResourceStrings.ResourceText066 },
+            { Tier.CommunicationError, ResourceStrings.ResourceText057 },
+            { Tier.Timeout, ResourceStrings.ResourceText058 },
+            { Tier.InvalidResponse, ResourceStrings.ResourceText059 },
+            { Tier.BlockCountMismatch, ResourceStrings.ResourceText060 },
+            { Tier.MissingData, ResourceStrings.ResourceText061 },
+            { Tier.AddressOutOfRange, ResourceStrings.ResourceText062 },
+            { Tier.WriteNotAcknowledged, ResourceStrings.ResourceText063 },
+            { Tier.DeviceTypeMismatch, ResourceStrings.ResourceText064 },
+            { Tier.DeviceVersionMismatch, ResourceStrings.ResourceText065 },
+            { Tier.SettingsHaveWarnings, ResourceStrings.ResourceText066 },
             { Tier.Tier14, ResourceStrings.ResourceText067 },
-            { Tier.Tier15, ResourceStrings.ResourceText068 },
-            { Tier.Tier16, ResourceStrings.ResourceText069 },
+            { Tier.ImageValidationFailed, ResourceStrings.ResourceText068 },
+            { Tier.ReadOnlyMode, ResourceStrings.ResourceText069 },
             { Tier.Tier17, ResourceStrings.ResourceText070 },
-            { Tier.Tier18, ResourceStrings.ResourceText071 }
+            { Tier.CompareMismatch, ResourceStrings.ResourceText071 }
         };
         public static void ShowError(Tier tier, MessageBoxService messageBox)
         {
@@ -50,29 +50,29 @@ namespace OFF9GZ
                     // An empty message suppresses the dialog below.
                     message = string.Empty;
                     break;
-                case Tier.Tier2:
+                case Tier.PortOpenFailed:
                     // Replaces the looked-up text. ResourceText055 is used as a format string
                     // filled with a value from the print options.
                     message = string.Format(System.Globalization.CultureInfo.InvariantCulture, ResourceStrings.ResourceText055, AppData.GetPrintOptions().Level);
                     message += Messages2.Ρ();
                     message += ResourceStrings.ResourceText072 + Messages2.Σ() + ResourceStrings.ResourceText073 + Messages2.Σ() + ResourceStrings.ResourceText074 + Messages2.Σ() + ResourceStrings.ResourceText075;
                     break;
-                case Tier.Tier10:
+                case Tier.WriteNotAcknowledged:
                     message += ResourceStrings.ResourceText072 + Messages2.Σ() + ResourceStrings.ResourceText074 + Messages2.Σ() + ResourceStrings.ResourceText075;
                     break;
-                case Tier.Tier11:
-                case Tier.Tier12:
+                case Tier.DeviceTypeMismatch:
+                case Tier.DeviceVersionMismatch:
                     message += ResourceStrings.ResourceText072 + Messages2.Σ() + ResourceStrings.ResourceText073 + Messages2.Σ() + ResourceStrings.ResourceText074 + Messages2.Σ() + ResourceStrings.ResourceText075 + Messages2.Σ() + ResourceStrings.ResourceText076 + Messages2.Σ() + ResourceStrings.ResourceText077;
                     break;
-                case Tier.Tier13:
+                case Tier.SettingsHaveWarnings:
                     message += ResourceStrings.ResourceText078 + Messages2.Σ() + ResourceStrings.ResourceText079;
                     break;
                 case Tier.Tier14:
                     message += ResourceStrings.ResourceText072 + Messages2.Σ() + ResourceStrings.ResourceText076 + Messages2.Σ() + ResourceStrings.ResourceText077;
                     break;
                 // These tiers show their own text with no hint lines appended.
-                case Tier.Tier16:
-                case Tier.Tier18:
+                case Tier.ReadOnlyMode:
+                case Tier.CompareMismatch:
                     break;
                 default:
                     message += ResourceStrings.ResourceText072 + Messages2.Σ() + ResourceStrings.ResourceText073 + Messages2.Σ() + ResourceStrings.ResourceText074 + Messages2.Σ() + ResourceStrings.ResourceText075;

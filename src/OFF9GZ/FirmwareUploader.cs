@@ -32,7 +32,7 @@ namespace OFF9GZ
             SetResult(new MemoryBlock(memorySize));
             if (IsIdle())
             {
-                BeginUpload(Severity.Notice, ranges);
+                BeginUpload(Severity.Upload, ranges);
                 // BeginUpload throws on null ranges before this point, so the mask is always built
                 // from a non-null sequence.
                 receivedMask = new ByteRangeMask(memorySize, ranges);
@@ -69,7 +69,7 @@ namespace OFF9GZ
         }
         protected override Channel MapCommandToState(Severity phase) 
         {
-            if (phase == Severity.Notice) { return Channel.Theta; }
+            if (phase == Severity.Upload) { return Channel.SendingUploadRequest; }
             return base.MapCommandToState(phase);
         }
 #pragma warning disable IDE0060 // 사용되지 않는 매개 변수 제거
@@ -77,8 +77,8 @@ namespace OFF9GZ
         {
             switch (current)
             {
-                case Channel.Theta: return SendUploadRequest(); // 데이터전송 요청
-                case Channel.Iota: return ReceiveBlock(current); // 수신
+                case Channel.SendingUploadRequest: return SendUploadRequest(); // 데이터전송 요청
+                case Channel.ReceivingUploadBlocks: return ReceiveBlock(current); // 수신
             }
             return base.RunState(current);
         }
@@ -92,10 +92,10 @@ namespace OFF9GZ
             try { port.SendFrame(request); }
             catch (Exception ex) when (ex is System.IO.IOException || ex is System.TimeoutException || ex is System.InvalidOperationException || ex is LinkException)
             {
-                GetResult().SetFormat(Tier.Tier4);
-                return Channel.Delta;
+                GetResult().SetResultCode(Tier.CommunicationError);
+                return Channel.Finished;
             }
-            return Channel.Iota;
+            return Channel.ReceivingUploadBlocks;
         }
         private Channel ReceiveBlock(Channel current)
         {
@@ -104,8 +104,8 @@ namespace OFF9GZ
             try { frame = port.ReceiveFrame(); } 
             catch (System.IO.IOException)
             {
-                GetResult().SetFormat(Tier.Tier4);
-                return Channel.Delta;
+                GetResult().SetResultCode(Tier.CommunicationError);
+                return Channel.Finished;
             }
             // No complete frame yet. The state is unchanged, so the state timeout keeps counting
             // down.
@@ -116,10 +116,10 @@ namespace OFF9GZ
             if (outcome == Tier.None)
             {
                 outcome = VerifyMask(receivedMask);
-                GetResult().SetFormat(outcome);
-                next = Channel.Delta;
+                GetResult().SetResultCode(outcome);
+                next = Channel.Finished;
             }
-            else if (outcome == Tier.Tier1)
+            else if (outcome == Tier.BlockReceived)
             {
                 blockCount++;
                 // Restarts the state timer, so a long upload times out only on a gap between
@@ -128,21 +128,21 @@ namespace OFF9GZ
             }
             else
             {
-                GetResult().SetFormat(outcome);
-                next = Channel.Delta;
+                GetResult().SetResultCode(outcome);
+                next = Channel.Finished;
             }
             return next;
         }
         private Tier CheckFrame(Frame frame)
         {
             // The shortest valid payload is the three header bytes plus the checksum.
-            if (frame.GetPayload().Count < 4) { return Tier.Tier6; }
-            if (frame.GetPayload().Count > 263) { return Tier.Tier6; }
-            if (frame.GetReceiver() != 239) { return Tier.Tier6; }
-            if (frame.GetSender() != 238) { return Tier.Tier6; }
+            if (frame.GetPayload().Count < 4) { return Tier.InvalidResponse; }
+            if (frame.GetPayload().Count > 263) { return Tier.InvalidResponse; }
+            if (frame.GetReceiver() != 239) { return Tier.InvalidResponse; }
+            if (frame.GetSender() != 238) { return Tier.InvalidResponse; }
             if (frame.GetCommand() == 228) { return StoreData(frame); }
             if (frame.GetCommand() == 229) { return CheckEnd(frame); }
-            return Tier.Tier6;
+            return Tier.InvalidResponse;
         }
         private Tier StoreData(Frame frame)
         {
@@ -156,11 +156,11 @@ namespace OFF9GZ
             values.RemoveRange(0, 3);
             values.RemoveAt(values.Count - 1);
             // The count byte must equal the number of bytes between the header and the checksum.
-            if (count != values.Count) { return Tier.Tier6; }
-            if (checksum != 0) { return Tier.Tier6; }
-            // Checked only after the checksum passes, so a corrupt address reports Tier6 rather
-            // than Tier9.
-            if (address + count > memorySize) { return Tier.Tier9; }
+            if (count != values.Count) { return Tier.InvalidResponse; }
+            if (checksum != 0) { return Tier.InvalidResponse; }
+            // Checked only after the checksum passes, so a corrupt address reports InvalidResponse
+            // rather than AddressOutOfRange.
+            if (address + count > memorySize) { return Tier.AddressOutOfRange; }
             MemoryBlock block = GetResult() as MemoryBlock;
             foreach (OrderedPair<int, int> item in values.Select((value, index) => new OrderedPair<int, int>(value, index)))
             {
@@ -170,7 +170,7 @@ namespace OFF9GZ
                 receivedMask.Mark(address + item.Second());
             }
             receivedBytes += count;
-            return Tier.Tier1; // 성공
+            return Tier.BlockReceived; // 성공
         }
         private Tier CheckEnd(Frame frame)
         {
@@ -179,17 +179,17 @@ namespace OFF9GZ
             List<byte> expected = Encoding.ASCII.GetBytes(text).ToList();
             if (expected.SequenceEqual(frame.GetPayload())) return Tier.None;
             // Same length and the same first nine bytes, so the difference lies after them. This
-            // reports Tier7 instead of Tier6.
-            if (expected.Count == frame.GetPayload().Count && expected.Take(9).SequenceEqual(frame.GetPayload().Take(9))) return Tier.Tier7;
-            return Tier.Tier6;
+            // reports BlockCountMismatch instead of InvalidResponse.
+            if (expected.Count == frame.GetPayload().Count && expected.Take(9).SequenceEqual(frame.GetPayload().Take(9))) return Tier.BlockCountMismatch;
+            return Tier.InvalidResponse;
         }
         private static Tier VerifyMask(ByteRangeMask mask)
         {
             if (mask == null) { throw new System.ArgumentNullException(Messages2.Τ()); }
             switch (mask.Verify())
             {
-                case CommandKind.Alternate: return Tier.Tier9;
-                case CommandKind.Extra: return Tier.Tier8;
+                case CommandKind.Alternate: return Tier.AddressOutOfRange;
+                case CommandKind.Extra: return Tier.MissingData;
             }
             return Tier.None;
         }

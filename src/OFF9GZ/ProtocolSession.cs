@@ -87,7 +87,7 @@ namespace OFF9GZ
     // 次の状態を決める
     protected override Channel MapCommandToState(Severity severity)
       => severity == Severity.Request
-        ? Channel.Rho
+        ? Channel.SendingRequest
         : base.MapCommandToState(severity);
 
     // 各状態に応じて処理を分けて記述する
@@ -95,7 +95,7 @@ namespace OFF9GZ
     {
       switch (state)
       {
-        case Channel.Rho:
+        case Channel.SendingRequest:
           return this.SendHandshake();
         case Channel.AwaitingResponse:
           return this.ReceiveResponse(state);
@@ -124,7 +124,7 @@ namespace OFF9GZ
       when (exception is LinkException || exception is IOException || exception is TimeoutException || exception is InvalidOperationException)
       {
         // 送信失敗
-        this.GetResult().SetFormat(Tier.CommunicationError);
+        this.GetResult().SetResultCode(Tier.CommunicationError);
         // A send failure ends the session with CommunicationError; nothing is retried.
         return Channel.Finished;
       }
@@ -143,7 +143,7 @@ namespace OFF9GZ
         return Channel.AwaitingResponse;
 
       // 要求終了
-      this.GetResult().SetFormat(Tier.None);
+      this.GetResult().SetResultCode(Tier.None);
       return Channel.Finished;
     }
 
@@ -186,7 +186,7 @@ namespace OFF9GZ
         // The first two payload bytes must be deviceType's high and low byte, e.g. 0x1234 gives
         // 0x12, 0x34. A mismatch records InvalidResponse but keeps waiting, so a later valid frame
         // overwrites that result.
-        this.GetResult().SetFormat(Tier.InvalidResponse);
+        this.GetResult().SetResultCode(Tier.InvalidResponse);
         return state;
       }
 
@@ -196,7 +196,7 @@ namespace OFF9GZ
 
       if (flag)
       {
-        this.GetResult().SetFormat(Tier.InvalidResponse);
+        this.GetResult().SetResultCode(Tier.InvalidResponse);
         return state;
       }
 
@@ -210,7 +210,7 @@ namespace OFF9GZ
     protected virtual Channel FailResponse(Channel state)
     {
       // 要求終了
-      this.GetResult().SetFormat(Tier.None);
+      this.GetResult().SetResultCode(Tier.None);
       return Channel.Finished;
     }
 

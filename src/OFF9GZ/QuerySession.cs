@@ -35,14 +35,14 @@ namespace OFF9GZ
 
 		protected override Channel MapCommandToState(Severity severity)
 			=> severity == Severity.Query
-				? Channel.Zeta
+				? Channel.SendingQuery
 				: base.MapCommandToState(severity);
 
 		protected override Channel RunState(Channel state)
 		{
 			switch (state)
 			{
-				case Channel.Zeta:
+				case Channel.SendingQuery:
 					return this.SendQuery();
 				case Channel.AwaitingInfo:
 					return this.ReceiveInfo(state);
@@ -65,7 +65,7 @@ namespace OFF9GZ
 			when (exception is LinkException || exception is System.IO.IOException || exception is TimeoutException || exception is InvalidOperationException)
 			{
 				// 送信失敗
-				this.GetResult().SetFormat(Tier.CommunicationError);
+				this.GetResult().SetResultCode(Tier.CommunicationError);
 				return Channel.Finished;
 			}
 
@@ -85,7 +85,7 @@ namespace OFF9GZ
 			// 受信のスレッドのみから呼び出されているので、Waitを使用しているユーザはBreakをすることで終了させる。
 			catch (System.IO.IOException)
 			{
-				this.GetResult().SetFormat(Tier.CommunicationError);
+				this.GetResult().SetResultCode(Tier.CommunicationError);
 				return Channel.Finished;
 			};
 
@@ -98,7 +98,7 @@ namespace OFF9GZ
 				receive.GetSender() != 0xEE ||
 				receive.GetCommand() != 0xE1)
 			{
-				this.GetResult().SetFormat(Tier.InvalidResponse);
+				this.GetResult().SetResultCode(Tier.InvalidResponse);
 				return state;
 			}
 
@@ -108,7 +108,7 @@ namespace OFF9GZ
 			{
 				if (0x9 < receive.GetPayload()[i] >> 4 || 0x9 < (receive.GetPayload()[i] & 0x0F))
 				{
-					this.GetResult().SetFormat(Tier.InvalidResponse);
+					this.GetResult().SetResultCode(Tier.InvalidResponse);
 					return state;
 				}
 			}
@@ -122,7 +122,7 @@ namespace OFF9GZ
 			instance.SetPayload(receive.GetPayload().Skip(4));
 
 			// 要求終了
-			instance.SetFormat(Tier.None);
+			instance.SetResultCode(Tier.None);
 			return Channel.Finished;
 		}
 	}

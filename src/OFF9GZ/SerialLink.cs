@@ -100,7 +100,7 @@ namespace OFF9GZ
             serialPort.Write(bytes.ToArray(), 0, bytes.Count());
             if (!verifyEcho) { return; }
             // A mismatch or echo timeout throws LinkException, which the senders catch and report as
-            // Tier4.
+            // CommunicationError.
             if (!CheckEcho(bytes.ToArray())) { throw new LinkException(); }
             return;
         }

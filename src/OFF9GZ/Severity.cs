@@ -6,9 +6,9 @@ namespace OFF9GZ
     internal enum Severity
     {
         Query,
-        Notice,
-        Warning,
-        Fatal,
+        Upload,
+        Write,
+        Batch,
         Request
     }
 }

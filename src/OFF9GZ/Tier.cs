@@ -1,30 +1,29 @@
 namespace OFF9GZ
 {
     /// <summary>
-    /// Result code of a device session; ErrorReporter maps each one to its message, so None and Tier1 to Tier18 are distinct.
+    /// Result code of a device session; ErrorReporter maps each one to its message, so every value
+    /// is distinct.
     /// </summary>
     public enum Tier
     {
         None,
-        Tier1,
-        Tier2,
+        BlockReceived,
+        PortOpenFailed,
         Tier3,
-        Tier4,
-        Tier5,
-        Tier6,
-        Tier7,
-        Tier8,
-        Tier9,
-        Tier10,
-        Tier11,
-        Tier12,
-        Tier13,
+        CommunicationError,
+        Timeout,
+        InvalidResponse,
+        BlockCountMismatch,
+        MissingData,
+        AddressOutOfRange,
+        WriteNotAcknowledged,
+        DeviceTypeMismatch,
+        DeviceVersionMismatch,
+        SettingsHaveWarnings,
         Tier14,
-        Tier15,
-        Tier16,
+        ImageValidationFailed,
+        ReadOnlyMode,
         Tier17,
-        Tier18,
-        CommunicationError = Tier4,
-        InvalidResponse = Tier6
+        CompareMismatch
     }
 }
