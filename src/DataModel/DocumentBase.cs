@@ -12,7 +12,7 @@ namespace DataModel
         /// <summary>
         /// Every derived object starts as PortOpenFailed until SetResultCode is called.
         /// </summary>
-        private Tier format = Tier.PortOpenFailed;
+        private Tier resultCode = Tier.PortOpenFailed;
 
         /// <summary>
         /// 形式を取得する
@@ -20,7 +20,7 @@ namespace DataModel
         /// <returns>形式</returns>
         public Tier GetResultCode()
         {
-            return this.format;
+            return this.resultCode;
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace DataModel
         /// <param name="resultCode">形式</param>
         public void SetResultCode(Tier resultCode)
         {
-            this.format = resultCode;
+            this.resultCode = resultCode;
         }
     }
 
