@@ -188,9 +188,9 @@ namespace App.Shell
 		}
 
 		/// <summary>
-		/// The value of IsEnabled is read before SwitchSlot runs, so what SetEnabled writes afterwards is the
-		/// pre-switch value. If slot equals GetExportOptions().GetCopies(), nothing happens and no
-		/// confirmation is raised.
+		/// PromptFlag takes the command-line flag's value after the switch, as after each reset in
+		/// DocumentController, so a new slot asks again unless the command line said not to. If slot
+		/// equals GetExportOptions().GetCopies(), nothing happens and no confirmation is raised.
 		/// </summary>
 		private void SwitchToSlot(int slot)
 		{
